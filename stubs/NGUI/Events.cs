@@ -1,0 +1,383 @@
+// Stand-in for NGUI's input side: event delegates, UIEventListener, UICamera's touch bookkeeping, and
+// the controls that react to the messages NGUI's camera sends (buttons, inputs, toggles, sliders).
+// The host plays the camera's part: it sets the touch and sends OnClick/OnPress/OnDrag messages.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    Callback mCallback;
+    public bool oneShot;
+
+    public EventDelegate(Callback call)
+    {
+        mCallback = call;
+    }
+
+    public bool isValid
+    {
+        get { return mCallback != null; }
+    }
+
+    public bool Execute()
+    {
+        if (mCallback == null) return false;
+        mCallback();
+        return true;
+    }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        foreach (EventDelegate del in list.ToArray())
+        {
+            if (del == null) continue;
+            del.Execute();
+            if (del.oneShot) list.Remove(del);
+        }
+    }
+
+    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+    {
+        if (list == null) return null;
+        EventDelegate del = new EventDelegate(callback);
+        list.Clear();
+        list.Add(del);
+        return del;
+    }
+
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+    {
+        return Add(list, callback, false);
+    }
+
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    {
+        if (list == null) return null;
+        foreach (EventDelegate del in list)
+        {
+            if (del != null && del.mCallback == callback) return del;
+        }
+        EventDelegate added = new EventDelegate(callback);
+        added.oneShot = oneShot;
+        list.Add(added);
+        return added;
+    }
+
+    public static bool Remove(List<EventDelegate> list, Callback callback)
+    {
+        if (list == null) return false;
+        return list.RemoveAll(d => d != null && d.mCallback == callback) > 0;
+    }
+
+    public static bool IsValid(List<EventDelegate> list)
+    {
+        return list != null && list.Exists(d => d != null && d.isValid);
+    }
+}
+
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+    public delegate void BoolDelegate(GameObject go, bool state);
+    public delegate void FloatDelegate(GameObject go, float delta);
+    public delegate void VectorDelegate(GameObject go, Vector2 delta);
+    public delegate void ObjectDelegate(GameObject go, GameObject obj);
+    public delegate void KeyCodeDelegate(GameObject go, KeyCode key);
+
+    public object parameter;
+
+    public VoidDelegate onSubmit;
+    public VoidDelegate onClick;
+    public VoidDelegate onDoubleClick;
+    public BoolDelegate onHover;
+    public BoolDelegate onPress;
+    public BoolDelegate onSelect;
+    public FloatDelegate onScroll;
+    public VectorDelegate onDrag;
+    public ObjectDelegate onDrop;
+    public KeyCodeDelegate onKey;
+
+    void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
+    void OnClick() { if (onClick != null) onClick(gameObject); }
+    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
+    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
+    void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+    void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
+    void OnScroll(float delta) { if (onScroll != null) onScroll(gameObject, delta); }
+    void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
+    void OnDrop(GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
+    void OnKey(KeyCode key) { if (onKey != null) onKey(gameObject, key); }
+
+    public static UIEventListener Get(GameObject go)
+    {
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        if (listener == null) listener = go.AddComponent<UIEventListener>();
+        return listener;
+    }
+}
+
+public class MouseOrTouch
+{
+    public Vector2 pos;
+    public Vector2 lastPos;
+    public Vector2 delta;
+    public Vector2 totalDelta;
+    public bool pressed;
+    public GameObject current;
+}
+
+public class UICamera : MonoBehaviour
+{
+    static readonly Dictionary<int, MouseOrTouch> touches = new Dictionary<int, MouseOrTouch>();
+    static MouseOrTouch mCurrentTouch;
+
+    public static int currentTouchID = -1;
+    public static Camera currentCamera;
+    public static Vector2 lastTouchPosition = Vector2.zero;
+    public static GameObject hoveredObject;
+    public static GameObject selectedObject;
+
+    /// <summary>The touch being handled: the one set, else the one of currentTouchID.</summary>
+    public static MouseOrTouch currentTouch
+    {
+        get { return mCurrentTouch ?? GetTouch(currentTouchID); }
+        set { mCurrentTouch = value; }
+    }
+
+    public static MouseOrTouch GetTouch(int id)
+    {
+        MouseOrTouch touch;
+        if (!touches.TryGetValue(id, out touch))
+        {
+            touch = new MouseOrTouch();
+            touches[id] = touch;
+        }
+        return touch;
+    }
+}
+
+public class UIButton : MonoBehaviour
+{
+    public static UIButton current;
+
+    public GameObject tweenTarget;
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    [SerializeField]
+    bool mIsEnabled = true;
+    [SerializeField]
+    Color mDefaultColor = Color.white;
+    [SerializeField]
+    bool mDefaultColorSet;
+
+    void Awake()
+    {
+        if (tweenTarget == null) tweenTarget = gameObject;
+    }
+
+    /// <summary>Follows the collider when there is one, else a flag of its own; off while the button is disabled.</summary>
+    public bool isEnabled
+    {
+        get
+        {
+            if (!enabled) return false;
+            Collider col = GetComponent<Collider>();
+            return col != null ? col.enabled : mIsEnabled;
+        }
+        set
+        {
+            Collider col = GetComponent<Collider>();
+            if (col != null) col.enabled = value;
+            else mIsEnabled = value;
+        }
+    }
+
+    /// <summary>The tween target's widget colour when first asked, unless set.</summary>
+    public Color defaultColor
+    {
+        get
+        {
+            if (!mDefaultColorSet)
+            {
+                GameObject target = tweenTarget != null ? tweenTarget : gameObject;
+                UIWidget w = target.GetComponent<UIWidget>();
+                if (w != null) mDefaultColor = w.color;
+                mDefaultColorSet = true;
+            }
+            return mDefaultColor;
+        }
+        set
+        {
+            mDefaultColor = value;
+            mDefaultColorSet = true;
+        }
+    }
+
+    void OnClick()
+    {
+        if (current != null || !isEnabled) return;
+        current = this;
+        try
+        {
+            EventDelegate.Execute(onClick);
+        }
+        finally
+        {
+            current = null;
+        }
+    }
+}
+
+public class UIInput : MonoBehaviour
+{
+    public static UIInput current;
+
+    public UILabel label;
+    public string defaultText;
+    public int characterLimit;
+    public List<EventDelegate> onSubmit = new List<EventDelegate>();
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    [SerializeField]
+    string mValue = string.Empty;
+
+    void Awake()
+    {
+        if (label != null && defaultText == null) defaultText = label.text;
+    }
+
+    /// <summary>Setting it also shows it on the label (the default text when empty) and runs onChange.</summary>
+    public string value
+    {
+        get { return mValue; }
+        set
+        {
+            string v = value ?? string.Empty;
+            if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
+            if (v == mValue) return;
+            mValue = v;
+            if (label != null) label.text = v.Length == 0 && defaultText != null ? defaultText : v;
+            UIInput before = current;
+            current = this;
+            try
+            {
+                EventDelegate.Execute(onChange);
+            }
+            finally
+            {
+                current = before;
+            }
+        }
+    }
+
+    public void Submit()
+    {
+        UIInput before = current;
+        current = this;
+        try
+        {
+            EventDelegate.Execute(onSubmit);
+        }
+        finally
+        {
+            current = before;
+        }
+    }
+}
+
+public class UIToggle : MonoBehaviour
+{
+    public static List<UIToggle> list = new List<UIToggle>();
+    public static UIToggle current;
+
+    public int group;
+    public UIWidget activeSprite;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    [SerializeField]
+    bool mIsActive;
+
+    void OnEnable()
+    {
+        list.Add(this);
+    }
+
+    void OnDisable()
+    {
+        list.Remove(this);
+    }
+
+    /// <summary>Turning one of a group on turns the others of that group off.</summary>
+    public bool value
+    {
+        get { return mIsActive; }
+        set
+        {
+            if (mIsActive == value) return;
+            if (value && group != 0)
+            {
+                foreach (UIToggle t in list.ToArray())
+                {
+                    if (t != this && t.group == group) t.value = false;
+                }
+            }
+            mIsActive = value;
+            if (activeSprite != null) activeSprite.alpha = value ? 1f : 0f;
+            UIToggle before = current;
+            current = this;
+            try
+            {
+                EventDelegate.Execute(onChange);
+            }
+            finally
+            {
+                current = before;
+            }
+        }
+    }
+
+    void OnClick()
+    {
+        if (!enabled || (group != 0 && mIsActive)) return;
+        value = !value;
+    }
+}
+
+public class UIProgressBar : MonoBehaviour
+{
+    public static UIProgressBar current;
+
+    public UIWidget foregroundWidget;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    [SerializeField]
+    float mValue = 1f;
+
+    public float value
+    {
+        get { return mValue; }
+        set
+        {
+            float v = Mathf.Clamp01(value);
+            if (v == mValue) return;
+            mValue = v;
+            UIProgressBar before = current;
+            current = this;
+            try
+            {
+                EventDelegate.Execute(onChange);
+            }
+            finally
+            {
+                current = before;
+            }
+        }
+    }
+}
+
+public class UISlider : UIProgressBar
+{
+}

@@ -1,0 +1,287 @@
+// Stand-in for NGUI's NGUITools helpers: adding children and widgets, activating, layers, depth
+// ordering of widgets and panels, finding parents, destroying, and sounds (kept by AudioSource).
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class NGUITools
+{
+    public static float soundVolume = 1f;
+
+    /// <summary>A new empty child named "GameObject" at the parent's origin, on the parent's layer.</summary>
+    public static GameObject AddChild(GameObject parent)
+    {
+        GameObject go = new GameObject("GameObject");
+        if (parent != null)
+        {
+            Transform t = go.transform;
+            t.SetParent(parent.transform, false);
+            t.localPosition = Vector3.zero;
+            t.localRotation = Quaternion.identity;
+            t.localScale = Vector3.one;
+            go.layer = parent.layer;
+        }
+        return go;
+    }
+
+    /// <summary>A copy of the prefab (named "...(Clone)") under parent, keeping the prefab's local values, on the parent's layer.</summary>
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        if (parent == null) return (GameObject)Object.Instantiate(prefab);
+        GameObject go = Object.Instantiate(prefab, parent.transform);
+        go.layer = parent.layer;
+        return go;
+    }
+
+    public static T AddChild<T>(GameObject parent) where T : Component
+    {
+        GameObject go = AddChild(parent);
+        go.name = typeof(T).Name;
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>A new child carrying a widget drawn above the others under go.</summary>
+    public static T AddWidget<T>(GameObject go) where T : UIWidget
+    {
+        int depth = CalculateNextDepth(go);
+        T widget = AddChild<T>(go);
+        widget.width = 100;
+        widget.height = 100;
+        widget.depth = depth;
+        return widget;
+    }
+
+    public static void SetActive(GameObject go, bool state)
+    {
+        SetActive(go, state, true);
+    }
+
+    public static void SetActive(GameObject go, bool state, bool compatibilityMode)
+    {
+        if (go != null) go.SetActive(state);
+    }
+
+    public static void SetActiveSelf(GameObject go, bool state)
+    {
+        if (go != null && go.activeSelf != state) go.SetActive(state);
+    }
+
+    public static bool GetActive(GameObject go)
+    {
+        return go != null && go.activeInHierarchy;
+    }
+
+    public static bool GetActive(Behaviour mb)
+    {
+        return mb != null && mb.enabled && mb.gameObject.activeInHierarchy;
+    }
+
+    /// <summary>Sets the layer of go and of everything under it.</summary>
+    public static void SetLayer(GameObject go, int layer)
+    {
+        go.layer = layer;
+        SetChildLayer(go.transform, layer);
+    }
+
+    /// <summary>Sets the layer of everything under t, not of t itself.</summary>
+    public static void SetChildLayer(Transform t, int layer)
+    {
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform child = t.GetChild(i);
+            child.gameObject.layer = layer;
+            SetChildLayer(child, layer);
+        }
+    }
+
+    /// <summary>Raises the widgets and panels under go above all the other live ones, keeping their order.</summary>
+    public static void BringForward(GameObject go)
+    {
+        Restack(go, true);
+    }
+
+    /// <summary>Lowers the widgets and panels under go below all the other live ones, keeping their order.</summary>
+    public static void PushBack(GameObject go)
+    {
+        Restack(go, false);
+    }
+
+    static void Restack(GameObject go, bool forward)
+    {
+        UIPanel[] panels = go.GetComponentsInChildren<UIPanel>(true);
+        List<int> own = new List<int>();
+        List<int> others = new List<int>();
+        foreach (UIPanel p in panels) own.Add(p.depth);
+        foreach (UIPanel p in Object.FindObjectsOfType<UIPanel>())
+        {
+            if (!IsChild(go.transform, p.transform)) others.Add(p.depth);
+        }
+        int shift = Shift(own, others, forward);
+        foreach (UIPanel p in panels) p.depth += shift;
+
+        UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>(true);
+        own.Clear();
+        others.Clear();
+        foreach (UIWidget w in widgets) own.Add(w.depth);
+        foreach (UIWidget w in Object.FindObjectsOfType<UIWidget>())
+        {
+            if (!IsChild(go.transform, w.transform)) others.Add(w.depth);
+        }
+        shift = Shift(own, others, forward);
+        foreach (UIWidget w in widgets) w.depth += shift;
+    }
+
+    static int Shift(List<int> own, List<int> others, bool forward)
+    {
+        if (own.Count == 0 || others.Count == 0) return 0;
+        if (forward)
+        {
+            int shift = Max(others) + 1 - Min(own);
+            return shift > 0 ? shift : 0;
+        }
+        int back = Min(others) - 1 - Max(own);
+        return back < 0 ? back : 0;
+    }
+
+    static int Max(List<int> list)
+    {
+        int m = int.MinValue;
+        foreach (int v in list) m = Mathf.Max(m, v);
+        return m;
+    }
+
+    static int Min(List<int> list)
+    {
+        int m = int.MaxValue;
+        foreach (int v in list) m = Mathf.Min(m, v);
+        return m;
+    }
+
+    /// <summary>Adds adjustment to the depth of the panels under go (returns 1), else of its widgets (returns 2); 0 when there are none.</summary>
+    public static int AdjustDepth(GameObject go, int adjustment)
+    {
+        if (go == null) return 0;
+        UIPanel[] panels = go.GetComponentsInChildren<UIPanel>(true);
+        if (panels.Length > 0)
+        {
+            foreach (UIPanel p in panels) p.depth += adjustment;
+            return 1;
+        }
+        UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>(true);
+        foreach (UIWidget w in widgets) w.depth += adjustment;
+        return widgets.Length > 0 ? 2 : 0;
+    }
+
+    /// <summary>One more than the highest widget depth under go (0 when there is none).</summary>
+    public static int CalculateNextDepth(GameObject go)
+    {
+        int depth = -1;
+        foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true)) depth = Mathf.Max(depth, w.depth);
+        return depth + 1;
+    }
+
+    public static T FindInParents<T>(GameObject go) where T : Component
+    {
+        return go == null ? null : FindInParents<T>(go.transform);
+    }
+
+    public static T FindInParents<T>(Transform trans) where T : Component
+    {
+        for (Transform t = trans; t != null; t = t.parent)
+        {
+            T comp = t.GetComponent<T>();
+            if (comp != null) return comp;
+        }
+        return null;
+    }
+
+    /// <summary>Object.Destroy; a GameObject also leaves its parent at once.</summary>
+    public static void Destroy(Object obj)
+    {
+        if (obj == null) return;
+        GameObject go = obj as GameObject;
+        if (go != null) go.transform.parent = null;
+        Object.Destroy(obj);
+    }
+
+    public static void DestroyImmediate(Object obj)
+    {
+        if (obj != null) Object.DestroyImmediate(obj);
+    }
+
+    public static AudioSource PlaySound(AudioClip clip)
+    {
+        return PlaySound(clip, 1f);
+    }
+
+    /// <summary>Plays the clip on the listener's object (the main camera's when there is no listener); null when it can't.</summary>
+    public static AudioSource PlaySound(AudioClip clip, float volume)
+    {
+        volume *= soundVolume;
+        if (clip == null || volume <= 0.01f) return null;
+        AudioListener listener = Object.FindObjectOfType<AudioListener>();
+        GameObject host = listener != null ? listener.gameObject : null;
+        if (host == null && Camera.main != null) host = Camera.main.gameObject;
+        if (host == null) return null;
+        AudioSource source = host.GetComponent<AudioSource>();
+        if (source == null) source = host.AddComponent<AudioSource>();
+        source.PlayOneShot(clip, volume);
+        return source;
+    }
+
+    public static void MarkParentAsChanged(GameObject go)
+    {
+        foreach (UIRect rect in go.GetComponentsInChildren<UIRect>(true)) rect.MarkAsChanged();
+    }
+
+    /// <summary>Whether child is parent or under it.</summary>
+    public static bool IsChild(Transform parent, Transform child)
+    {
+        if (parent == null || child == null) return false;
+        for (Transform t = child; t != null; t = t.parent)
+        {
+            if (t == parent) return true;
+        }
+        return false;
+    }
+
+    public static GameObject GetRoot(GameObject go)
+    {
+        return go == null ? null : go.transform.root.gameObject;
+    }
+
+    internal static List<Transform> ChildList(Transform parent, bool hideInactive, bool sorted)
+    {
+        List<Transform> list = new List<Transform>();
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            Transform t = parent.GetChild(i);
+            if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
+        }
+        if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        return list;
+    }
+
+    /// <summary>The box round the active widgets at and under content (centred on their objects), in relativeTo's space.</summary>
+    internal static bool WidgetBounds(Transform relativeTo, Transform content, out Bounds bounds)
+    {
+        bounds = new Bounds();
+        bool found = false;
+        Vector3 rs = relativeTo.lossyScale;
+        Vector3 min = Vector3.zero, max = Vector3.zero;
+        foreach (UIWidget w in content.GetComponentsInChildren<UIWidget>())
+        {
+            if (!w.enabled) continue;
+            Vector3 c = relativeTo.InverseTransformPoint(w.transform.position);
+            Vector3 ws = w.transform.lossyScale;
+            float hx = w.width * 0.5f * (rs.x == 0f ? 0f : ws.x / rs.x);
+            float hy = w.height * 0.5f * (rs.y == 0f ? 0f : ws.y / rs.y);
+            Vector3 a = new Vector3(c.x - Mathf.Abs(hx), c.y - Mathf.Abs(hy), c.z);
+            Vector3 b = new Vector3(c.x + Mathf.Abs(hx), c.y + Mathf.Abs(hy), c.z);
+            min = found ? Vector3.Min(min, a) : a;
+            max = found ? Vector3.Max(max, b) : b;
+            found = true;
+        }
+        if (found) bounds = new Bounds((min + max) * 0.5f, max - min);
+        return found;
+    }
+}

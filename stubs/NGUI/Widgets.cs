@@ -1,0 +1,276 @@
+// Stand-in for NGUI's widgets, panels and roots: labels, sprites, textures and panels keep the values
+// set on them (colour, alpha, size, depth, text, sprite name); nothing is drawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour
+{
+    public abstract float alpha { get; set; }
+
+    /// <summary>Nothing is drawn, so there is nothing to rebuild.</summary>
+    public virtual void MarkAsChanged()
+    {
+    }
+}
+
+public class UIWidget : UIRect
+{
+    [SerializeField]
+    protected Color mColor = Color.white;
+    [SerializeField]
+    protected int mWidth = 100;
+    [SerializeField]
+    protected int mHeight = 100;
+    [SerializeField]
+    protected int mDepth;
+
+    public Color color
+    {
+        get { return mColor; }
+        set { mColor = value; }
+    }
+
+    public override float alpha
+    {
+        get { return mColor.a; }
+        set { mColor.a = value; }
+    }
+
+    public int width
+    {
+        get { return mWidth; }
+        set { mWidth = value; }
+    }
+
+    public int height
+    {
+        get { return mHeight; }
+        set { mHeight = value; }
+    }
+
+    public int depth
+    {
+        get { return mDepth; }
+        set { mDepth = value; }
+    }
+}
+
+public class UILabel : UIWidget
+{
+    [SerializeField]
+    string mText = string.Empty;
+    [SerializeField]
+    int mFontSize = 16;
+    [SerializeField]
+    bool mApplyGradient;
+    [SerializeField]
+    Color mGradientTop = Color.white;
+    [SerializeField]
+    Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
+    [SerializeField]
+    Color mEffectColor = Color.black;
+
+    public string text
+    {
+        get { return mText; }
+        set { mText = value ?? string.Empty; }
+    }
+
+    public int fontSize
+    {
+        get { return mFontSize; }
+        set { mFontSize = value; }
+    }
+
+    public bool applyGradient
+    {
+        get { return mApplyGradient; }
+        set { mApplyGradient = value; }
+    }
+
+    public Color gradientTop
+    {
+        get { return mGradientTop; }
+        set { mGradientTop = value; }
+    }
+
+    public Color gradientBottom
+    {
+        get { return mGradientBottom; }
+        set { mGradientBottom = value; }
+    }
+
+    public Color effectColor
+    {
+        get { return mEffectColor; }
+        set { mEffectColor = value; }
+    }
+}
+
+public class UISprite : UIWidget
+{
+    [SerializeField]
+    UIAtlas mAtlas;
+    [SerializeField]
+    string mSpriteName = string.Empty;
+    [SerializeField]
+    float mFillAmount = 1f;
+
+    public UIAtlas atlas
+    {
+        get { return mAtlas; }
+        set { mAtlas = value; }
+    }
+
+    public string spriteName
+    {
+        get { return mSpriteName; }
+        set { mSpriteName = value; }
+    }
+
+    public float fillAmount
+    {
+        get { return mFillAmount; }
+        set { mFillAmount = Mathf.Clamp01(value); }
+    }
+
+    /// <summary>Sprite sizes are unknown here, so the size stays as it is.</summary>
+    public void MakePixelPerfect()
+    {
+    }
+}
+
+public class UITexture : UIWidget
+{
+    [SerializeField]
+    Texture mTexture;
+    [SerializeField]
+    Material mMaterial;
+
+    public Texture mainTexture
+    {
+        get { return mTexture; }
+        set { mTexture = value; }
+    }
+
+    public Material material
+    {
+        get { return mMaterial; }
+        set { mMaterial = value; }
+    }
+}
+
+public class UIPanel : UIRect
+{
+    [SerializeField]
+    float mAlpha = 1f;
+    [SerializeField]
+    int mDepth;
+    [SerializeField]
+    int mSortingOrder;
+    [SerializeField]
+    Vector4 mClipRegion;
+
+    public override float alpha
+    {
+        get { return mAlpha; }
+        set { mAlpha = Mathf.Clamp01(value); }
+    }
+
+    public int depth
+    {
+        get { return mDepth; }
+        set { mDepth = value; }
+    }
+
+    public int sortingOrder
+    {
+        get { return mSortingOrder; }
+        set { mSortingOrder = value; }
+    }
+
+    /// <summary>The clip area: centre (x, y) and size (z, w); a scroll view's content overflows its size.</summary>
+    public Vector4 baseClipRegion
+    {
+        get { return mClipRegion; }
+        set { mClipRegion = value; }
+    }
+}
+
+/// <summary>Placeholder: an atlas is known by its name only.</summary>
+public class UIAtlas : MonoBehaviour
+{
+}
+
+/// <summary>Placeholder: a font is known by its name only.</summary>
+public class UIFont : MonoBehaviour
+{
+}
+
+public class UIRoot : MonoBehaviour
+{
+    public enum Scaling
+    {
+        PixelPerfect,
+        FixedSize,
+        FixedSizeOnMobiles,
+    }
+
+    public static List<UIRoot> list = new List<UIRoot>();
+
+    public Scaling scalingStyle = Scaling.PixelPerfect;
+    public int manualHeight = 720;
+    public int minimumHeight = 320;
+    public int maximumHeight = 1536;
+
+    void OnEnable()
+    {
+        list.Add(this);
+    }
+
+    void OnDisable()
+    {
+        list.Remove(this);
+    }
+}
+
+public class UIAnchor : MonoBehaviour
+{
+    public enum Side
+    {
+        BottomLeft,
+        Left,
+        TopLeft,
+        Top,
+        TopRight,
+        Right,
+        BottomRight,
+        Bottom,
+        Center,
+    }
+
+    public Camera uiCamera;
+    public GameObject container;
+    public Side side = Side.Center;
+    public Vector2 relativeOffset = Vector2.zero;
+    public Vector2 pixelOffset = Vector2.zero;
+}
+
+public class UIStretch : MonoBehaviour
+{
+    public enum Style
+    {
+        None,
+        Horizontal,
+        Vertical,
+        Both,
+        BasedOnHeight,
+        FillKeepingRatio,
+        FitInternalKeepingRatio,
+    }
+
+    public Camera uiCamera;
+    public GameObject container;
+    public Style style = Style.None;
+    public Vector2 relativeSize = Vector2.one;
+}

@@ -1,0 +1,699 @@
+// Stand-in for Unity's object model: Object (a destroyed object compares equal to null), GameObject,
+// Component, Behaviour and MonoBehaviour. The life cycle itself runs in Engine.cs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        internal static readonly HashSet<Object> dontDestroy = new HashSet<Object>();
+        internal bool destroyed;
+        readonly int id = ++nextId;
+        string _name = string.Empty;
+
+        public virtual string name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        public HideFlags hideFlags { get; set; }
+
+        public int GetInstanceID()
+        {
+            return id;
+        }
+
+        static bool IsNull(Object o)
+        {
+            return (object)o == null || o.destroyed;
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return !IsNull(o);
+        }
+
+        public override bool Equals(object other)
+        {
+            Object o = other as Object;
+            if (o == null && other != null) return false;
+            return this == o;
+        }
+
+        public override int GetHashCode()
+        {
+            return id;
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().FullName + ")";
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            GameObject go = obj as GameObject;
+            if (t > 0f)
+            {
+                Engine.timedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+                return;
+            }
+            if (!Engine.pendingDestroy.Contains(obj)) Engine.pendingDestroy.Add(obj);
+            if (go != null && !go.inScene) Engine.DestroyNow(obj);
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            Engine.DestroyNow(obj);
+        }
+
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            Engine.DestroyNow(obj);
+        }
+
+        public static void DestroyObject(Object obj)
+        {
+            Destroy(obj);
+        }
+
+        public static void DestroyObject(Object obj, float t)
+        {
+            Destroy(obj, t);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            Component c = target as Component;
+            dontDestroy.Add(c != null ? c.gameObject : target);
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return Prefab.Clone(original, null, null, null);
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            return Prefab.Clone(original, position, rotation, null);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Prefab.Clone(original, null, null, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Prefab.Clone(original, null, null, parent);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return (T)FindObjectOfType(typeof(T));
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            Object[] all = FindObjectsOfType(type);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
+        }
+
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>();
+            foreach (GameObject go in Engine.sceneObjects)
+            {
+                if (go.destroyed || !go.activeInHierarchy) continue;
+                if (type.IsInstanceOfType(go)) found.Add(go);
+                foreach (Component c in go.components)
+                {
+                    Behaviour b = c as Behaviour;
+                    if (type.IsInstanceOfType(c) && !c.destroyed && (b == null || b.enabled)) found.Add(c);
+                }
+            }
+            return found.ToArray();
+        }
+    }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfValue = true;
+        internal bool inScene;
+        Transform _transform;
+
+        public int layer;
+        public string tag = "Untagged";
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, true)
+        {
+        }
+
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (Type t in components) AddComponent(t);
+        }
+
+        internal GameObject(string name, bool scene)
+        {
+            this.name = name;
+            inScene = scene;
+            _transform = new Transform();
+            _transform.go = this;
+            components.Add(_transform);
+            if (scene) Engine.sceneObjects.Add(this);
+        }
+
+        public Transform transform
+        {
+            get { return _transform; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
+        public bool activeSelf
+        {
+            get { return activeSelfValue; }
+        }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                for (Transform t = _transform; t != null; t = t.parent)
+                {
+                    if (!t.go.activeSelfValue) return false;
+                }
+                return true;
+            }
+        }
+
+        public bool active
+        {
+            get { return activeInHierarchy; }
+            set { SetActive(value); }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfValue == value) return;
+            bool was = activeInHierarchy;
+            activeSelfValue = value;
+            if (!inScene || destroyed) return;
+            if (!was && activeInHierarchy) Engine.Awaken(this);
+            if (was && !activeInHierarchy) Engine.Sleep(this);
+        }
+
+        public void SetActiveRecursively(bool state)
+        {
+            foreach (GameObject go in Tree()) go.SetActive(state);
+        }
+
+        internal List<GameObject> Tree()
+        {
+            List<GameObject> list = new List<GameObject>();
+            Collect(this, list);
+            return list;
+        }
+
+        static void Collect(GameObject go, List<GameObject> list)
+        {
+            list.Add(go);
+            foreach (Transform child in go._transform.children.ToArray()) Collect(child.go, list);
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return this.tag == tag;
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type type)
+        {
+            Component c = (Component)Activator.CreateInstance(type, true);
+            Attach(c);
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                {
+                    if (t != null && GetComponent(t) == null) AddComponent(t);
+                }
+            }
+            Engine.Wake(c);
+            return c;
+        }
+
+        /// <summary>Unity 4's AddComponent by class name.</summary>
+        public Component AddComponent(string className)
+        {
+            Type type = Prefab.FindType(className);
+            if (type == null)
+            {
+                Debug.LogError("AddComponent asking for invalid class name '" + className + "'");
+                return null;
+            }
+            return AddComponent(type);
+        }
+
+        internal void Attach(Component c)
+        {
+            c.go = this;
+            components.Add(c);
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)GetComponent(typeof(T));
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in components)
+            {
+                if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+            }
+            return null;
+        }
+
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in components)
+            {
+                if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
+            }
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> list = new List<T>();
+            foreach (Component c in components)
+            {
+                if (!c.destroyed && c is T) list.Add((T)(object)c);
+            }
+            return list.ToArray();
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            return components.FindAll(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            T[] all = GetComponentsInChildren<T>(false);
+            return all.Length > 0 ? all[0] : default(T);
+        }
+
+        public Component GetComponentInChildren(Type type)
+        {
+            Component[] all = GetComponentsInChildren(type, false);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
+        }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            List<Component> list = new List<Component>();
+            foreach (GameObject go in Tree())
+            {
+                if (!includeInactive && !go.activeInHierarchy) continue;
+                list.AddRange(go.GetComponents(type));
+            }
+            return list.ToArray();
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = _transform; t != null; t = t.parent)
+            {
+                T c = t.go.GetComponent<T>();
+                if (c != null && !c.Equals(null)) return c;
+            }
+            return default(T);
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            List<T> list = new List<T>();
+            for (Transform t = _transform; t != null; t = t.parent) list.AddRange(t.go.GetComponents<T>());
+            return list.ToArray();
+        }
+
+        public void SendMessage(string methodName)
+        {
+            SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true);
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            SendMessage(methodName, null, options, false);
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            SendMessage(methodName, value, options, true);
+        }
+
+        void SendMessage(string methodName, object value, SendMessageOptions options, bool hasValue)
+        {
+            if (destroyed || !activeInHierarchy) return;
+            bool received = false;
+            foreach (Component c in components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb.destroyed) continue;
+                if (hasValue && Engine.Call(mb, methodName, value)) received = true;
+                else if (Engine.Call(mb, methodName)) received = true;
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogWarning("SendMessage " + methodName + " has no receiver on " + name);
+        }
+
+        public void BroadcastMessage(string methodName)
+        {
+            BroadcastMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter)
+        {
+            BroadcastMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            foreach (GameObject go in Tree())
+            {
+                if (parameter == null) go.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
+                else go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
+        {
+            for (Transform t = _transform; t != null; t = t.parent)
+            {
+                if (value == null) t.go.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
+                else t.go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public Collider collider
+        {
+            get { return GetComponent<Collider>(); }
+        }
+
+        public Camera camera
+        {
+            get { return GetComponent<Camera>(); }
+        }
+
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public Animation animation
+        {
+            get { return GetComponent<Animation>(); }
+        }
+
+        public GUITexture guiTexture
+        {
+            get { return GetComponent<GUITexture>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return GetComponent<ParticleSystem>(); }
+        }
+
+        public static GameObject Find(string name)
+        {
+            if (name.Contains("/"))
+            {
+                string path = name.TrimStart('/');
+                int slash = path.IndexOf('/');
+                string rootName = slash < 0 ? path : path.Substring(0, slash);
+                foreach (GameObject go in Engine.sceneObjects)
+                {
+                    if (go.destroyed || go.transform.parent != null || go.name != rootName || !go.activeInHierarchy) continue;
+                    if (slash < 0) return go;
+                    Transform t = go.transform.Find(path.Substring(slash + 1));
+                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                }
+                return null;
+            }
+            foreach (GameObject go in Engine.sceneObjects)
+            {
+                if (!go.destroyed && go.name == name && go.activeInHierarchy) return go;
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            return FindGameObjectWithTag(tag);
+        }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            GameObject[] all = FindGameObjectsWithTag(tag);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return Engine.sceneObjects.FindAll(go => !go.destroyed && go.tag == tag && go.activeInHierarchy).ToArray();
+        }
+    }
+
+    public class Component : Object
+    {
+        internal GameObject go;
+
+        public GameObject gameObject
+        {
+            get { return go; }
+        }
+
+        public Transform transform
+        {
+            get { return go == null ? null : go.transform; }
+        }
+
+        public override string name
+        {
+            get { return go == null ? base.name : go.name; }
+            set { if (go != null) go.name = value; }
+        }
+
+        public string tag
+        {
+            get { return go.tag; }
+            set { go.tag = value; }
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return go.tag == tag;
+        }
+
+        public T GetComponent<T>() { return go.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return go.GetComponent(type); }
+        public Component GetComponent(string type) { return go.GetComponent(type); }
+        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+        public Component[] GetComponents(Type type) { return go.GetComponents(type); }
+        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+        public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
+        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }
+        public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
+        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return go.GetComponentsInParent<T>(includeInactive); }
+        public void SendMessage(string methodName) { go.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
+        public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
+        public void BroadcastMessage(string methodName, object parameter) { go.BroadcastMessage(methodName, parameter); }
+
+        public Renderer renderer { get { return go.renderer; } }
+        public Collider collider { get { return go.collider; } }
+        public Camera camera { get { return go.camera; } }
+        public AudioSource audio { get { return go.audio; } }
+        public Animation animation { get { return go.animation; } }
+        public GUITexture guiTexture { get { return go.guiTexture; } }
+        public ParticleSystem particleSystem { get { return go.particleSystem; } }
+    }
+
+    public class Behaviour : Component
+    {
+        [SerializeField]
+        bool m_Enabled = true;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value) return;
+                m_Enabled = value;
+                MonoBehaviour mb = this as MonoBehaviour;
+                if (mb == null || go == null) return;
+                if (value) Engine.Wake(mb);
+                else Engine.Disable(mb);
+            }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return m_Enabled && go != null && go.activeInHierarchy; }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken;
+        internal bool onEnabled;
+        internal bool started;
+
+        public bool useGUILayout { get; set; }
+
+        public void Invoke(string methodName, float time)
+        {
+            Engine.AddInvoke(this, methodName, time, 0f);
+        }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            Engine.AddInvoke(this, methodName, time, repeatRate);
+        }
+
+        public void CancelInvoke()
+        {
+            foreach (InvokeTimer t in Engine.invokes) if (t.owner == this) t.cancelled = true;
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            foreach (InvokeTimer t in Engine.invokes) if (t.owner == this && t.method == methodName) t.cancelled = true;
+        }
+
+        public bool IsInvoking()
+        {
+            return Engine.invokes.Exists(t => t.owner == this && !t.cancelled);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Exists(t => t.owner == this && t.method == methodName && !t.cancelled);
+        }
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return Engine.StartCoroutine(this, routine, null);
+        }
+
+        public Coroutine StartCoroutine(string methodName)
+        {
+            return StartCoroutine(methodName, null);
+        }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = Engine.Find(GetType(), methodName, value == null ? 0 : 1);
+            if (m == null) m = Engine.Find(GetType(), methodName, 1);
+            object[] args = m.GetParameters().Length == 0 ? new object[0] : new[] { value };
+            return Engine.StartCoroutine(this, (IEnumerator)Engine.Invoke(m, this, args), methodName);
+        }
+
+        public Coroutine StartCoroutine_Auto(IEnumerator routine)
+        {
+            return StartCoroutine(routine);
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            Engine.StopCoroutines(this, routine);
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.StopCoroutines(this, routine);
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopCoroutines(this, methodName);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this, null);
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+    }
+}

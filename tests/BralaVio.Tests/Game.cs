@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using UnityEngine;
+using BrateLix.Scene;
+
+namespace BralaVio.Tests
+{
+    /// <summary>
+    /// Starts the game as the example does, and drives it as a player: clicks, presses, drags and
+    /// typed text arrive as NGUI sends them.
+    /// </summary>
+    static class Game
+    {
+        public static string Root
+        {
+            get
+            {
+                string dir = AppContext.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(dir, "002_BralaVio", "StreamingAssets"))) dir = Path.GetDirectoryName(dir);
+                return dir;
+            }
+        }
+
+        public static string NewSaveDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bralavio-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>Starts the game on the given save folder (a fresh one when null).</summary>
+        public static void Start(string saveDir = null)
+        {
+            Engine.Reset();
+            Application.dataPath = Path.Combine(Root, "002_BralaVio");
+            Application.persistentDataPath = saveDir ?? NewSaveDir();
+            new GameObject("MainManager").AddComponent<MainManager>();
+            Engine.RunFrames(10);
+        }
+
+        public static GameObject Find(string path)
+        {
+            int slash = path.IndexOf('/');
+            GameObject first = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
+            if (first == null || slash < 0) return first;
+            Transform t = first.transform.Find(path.Substring(slash + 1));
+            return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+        }
+
+        public static void Click(string path)
+        {
+            Find(path).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Engine.RunFrames(5);
+        }
+
+        public static void Type(string path, string text)
+        {
+            Find(path).GetComponent<UIInput>().value = text;
+            Engine.RunFrames(1);
+        }
+
+        public static string Text(string path)
+        {
+            return Find(path).GetComponent<UILabel>().text;
+        }
+    }
+}
