@@ -3,6 +3,8 @@ using SDK.TalkingData;
 using SDK.UMeng;
 using SDK.Utils;
 using BralaVio.FightCorpse.Common;
+using BrateLix.Net;
+using BrateLix.Resources;
 
 namespace BrateLix.Scene
 {
@@ -25,6 +27,21 @@ namespace BrateLix.Scene
         /// 延时调用
         /// </summary>
         public DelegateEvent OnDelayCallDelegateEvent;
+
+        private NetworkEngine _networkEngine = new NetworkEngine();
+
+        /// <summary>
+        /// HTTP数据, from the same local server as NetManager
+        /// </summary>
+        public NetworkEngine NetworkEngine
+        {
+            get { return _networkEngine; }
+        }
+
+        public ResourcesManager ResourcesManager
+        {
+            get { return ResourcesManager.Instance; }
+        }
 
         void Awake()
         {
@@ -74,6 +91,14 @@ namespace BrateLix.Scene
             {
                 OnDelayCallDelegateEvent();
             }
+        }
+
+        /// <summary>
+        /// 暂停游戏: game time stands still until Time.timeScale is set back to 1.
+        /// </summary>
+        public void PauseGame()
+        {
+            Time.timeScale = 0;
         }
 
         void OnApplicationPause(bool pause)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using BrateLix.Scene;
 using BrateLix.Resources;
-using BrateLix.Utils;
 
 namespace BrateLix.Scene
 {

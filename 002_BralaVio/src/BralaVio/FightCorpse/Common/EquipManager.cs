@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using BrateLix.Scene.Characters;
 using System.IO;
 using ProtoBuf;
-using BrateLix.Local.DB;
 using BrateLix.LocalData;
 using BralaVio.FightCorpse.VO;
 using BralaVio.FightCorpse.VO.Player;

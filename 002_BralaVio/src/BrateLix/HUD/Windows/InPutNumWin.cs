@@ -1,5 +1,4 @@
 using UnityEngine;
-using BralaVio.FightCorpse.DataProxy;
 using BralaVio.FightCorpse.VO.Equip;
 using BralaVio.FightCorpse.Common;
 

@@ -10,7 +10,6 @@ using BrateLix.Scene.VO.Skill;
 using BrateLix.Scene.Weapon;
 using BrateLix.Scene.VO.Fight;
 using BrateLix.Resources;
-using BrateLix.Utils;
 
 using System;
 using BrateLix.Scene.VO.Player;

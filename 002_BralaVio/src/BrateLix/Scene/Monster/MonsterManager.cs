@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BrateLix.LocalData;
 using BrateLix.Scene.VO.map;
-using BrateLix.Scene.Hit;
 using System.IO;
 using BrateLix.Scene.VO;
 

@@ -1,12 +1,8 @@
 using UnityEngine; 
 using BralaVio.FightCorpse.Scene.Effect;
 using BrateLix.Scene.Characters;
-using BrateLix.Scene.Viewcontroller;
 using BrateLix.Scene.VO.Skill;
-using BrateLix.Scene.VO.Map;
-using BrateLix.Scene.VO.User;
 using BrateLix.Scene.BackPack;
-using BrateLix.Scene.Effect;
 using BrateLix.Scene.VO.BackPack;
 namespace BrateLix.Scene.Skill
 {

@@ -3,7 +3,6 @@ using System.IO;
 using System;
 using BrateLix.Scene.VO.Skill;
 using UnityEngine;
-using BrateLix.Scene.VO.User;
 using ProtoBuf;
 using BrateLix.LocalData;
 using BrateLix.Scene.Map;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BrateLix.Util;
 
 namespace BrateLix.Scene.VO
 {

@@ -1,4 +1,3 @@
-using BralaVio.FightCorpse.core;
 
 namespace BrateLix.Scene.VO
 {

@@ -1,6 +1,4 @@
-using Y2;
 using BrateLix.HUD;
-using BrateLix.HUD.Effect;
 using BrateLix.HUD.Windows;
 using BrateLix.Scene;
 using BrateLix.Scene.Characters;
@@ -11,7 +9,6 @@ using SDK.Reference;
 using System.Collections.Generic;
 using UnityEngine;
 using BralaVio.FightCorpse.Common;
-using BralaVio.FightCorpse.Controller.Skill;
 using BralaVio.FightCorpse.Scene.Characters.Player;
 using BralaVio.FightCorpse.Utils;
 using BralaVio.FightCorpse.VO.drop;

@@ -9,7 +9,6 @@ using BralaVio.FightCorpse.Configs;
 using BralaVio.FightCorpse.Scene.Characters.Player;
 using BralaVio.FightCorpse.VO.Equip;
 using BralaVio.FightCorpse.VO.Role;
-using BrateLix.Animation;
 using BrateLix.HUD.Windows;
 using BrateLix.LocalData;
 using BrateLix.Scene.VO;

@@ -22,7 +22,6 @@ using SDK.Reference;
 using BralaVio.FightCorpse.Scene.State;
 using BralaVio.FightCorpse.Scene.NewStep;
 using BrateLix.HUD.Windows;
-using BralaVio.FightCorpse.Draw;
 
 namespace BralaVio.FightCorpse.HUD.Windows
 {

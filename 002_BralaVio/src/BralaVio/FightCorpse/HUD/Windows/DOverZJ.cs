@@ -22,7 +22,6 @@ using BrateLix.Net;
 using BralaVio.FightCorpse.Scene.State;
 using BrateLix.HUD;
 using BrateLix.HUD.Windows;
-using BralaVio.FightCorpse.Draw;
 
 namespace BralaVio.FightCorpse.HUD.Windows
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using GameBase;
-using BrateLix.GameClient;
-using BrateLix.Graphics;
 using BrateLix.Net.Command;
 using BrateLix.Resources;
 using BrateLix.Scene;
@@ -13,11 +10,7 @@ using BrateLix.Net;
 using BrateLix.HUD.Windows;
 
 using BralaVio.FightCorpse.VO;
-using BralaVio.FightCorpse.VO.vip;
 using BralaVio.FightCorpse.Common;
-using BralaVio.FightCorpse.VO.activity;
-using BrateLix.Local.Data;
-using BrateLix.Material.Goods;
 using BrateLix.Scene.Characters;
 using BralaVio.FightCorpse.Scene;
 using UnityEngine;

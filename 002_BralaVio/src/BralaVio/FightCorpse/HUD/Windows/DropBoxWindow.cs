@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using GameBase;
 using BrateLix.HUD.Windows;
 using UnityEngine;
 

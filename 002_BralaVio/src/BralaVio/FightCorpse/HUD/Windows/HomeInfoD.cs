@@ -1,13 +1,8 @@
-using GameBase;
 using BralaVio.FightCorpse.VO.Role;
-using BralaVio.FightCorpse.DataProxy;
 using BralaVio.FightCorpse.Common;
 using BrateLix.Scene.Shop;
 using BrateLix.HUD.Windows;
 using BrateLix.Scene.Characters;
-using BralaVio.FightCorpse.Skills.Config;
-using BralaVio.FightCorpse.Skills;
-using BralaVio.FightCorpse.Skills.Factory;
 using SDK.Reference;
 using SDK.UMeng;
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.Global;
-using BrateLix.Utils;
 using BrateLix.HUD.Windows;
 namespace BralaVio.FightCorpse.HUD.Windows
 {

@@ -6,19 +6,11 @@ using BrateLix.Scene;
 using BrateLix.Scene.VO;
 using BralaVio.FightCorpse.Scene;
 using BrateLix.HUD.Windows;
-using BralaVio.FightCorpse.BaseModel.Websockets;
 using BrateLix.Net.Command;
-using BrateLix.Events;
-using BralaVio.FightCorpse.Data.Vo;
 using BrateLix.Scene.Skill;
 using BralaVio.FightCorpse.Utils;
-using BrateLix.Utils;
 using BrateLix.Scene.Characters;
 using BrateLix.Scene.BackPack;
-using BrateLix.Scene.VO.Buff;
-using BrateLix.Scene.Popshow;
-using BrateLix.Scene.socket;
-using BralaVio.FightCorpse.Data;
 using BralaVio.FightCorpse.Common;
 
 namespace BralaVio.FightCorpse.HUD.Windows

@@ -3,8 +3,6 @@ using BrateLix.Resources;
 using BrateLix.Scene.Shop.Vo;
 using BralaVio.FightCorpse.VO.Equip;
 using BralaVio.FightCorpse.Utils;
-using BrateLix.Utils;
-using BralaVio.FightCorpse.Scene.Fight;
 using BrateLix.Scene.BackPack;
 using BrateLix.Scene.VO.BackPack;
 using BralaVio.FightCorpse.Common;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BrateLix.Events;
 using BrateLix.HUD;
 using BrateLix.HUD.Windows;
 using BrateLix.Net;
@@ -10,14 +9,11 @@ using BrateLix.Scene.Characters;
 using BrateLix.Scene.Shop;
 using BrateLix.Scene.Shop.Vo;
 using BrateLix.Scene.VO.Player;
-using BrateLix.Scene.VO.Shop;
 using UnityEngine;
 using BrateLix.Scene.BackPack;
 using BrateLix.Scene.VO.BackPack;
 using BralaVio.FightCorpse.VO.Equip;
 using BralaVio.FightCorpse.Utils;
-using BralaVio.FightCorpse.Scene.Fight;
-using BrateLix.Utils;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.Scene;
 

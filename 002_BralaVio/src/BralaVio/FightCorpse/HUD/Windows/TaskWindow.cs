@@ -9,7 +9,6 @@ using BralaVio.FightCorpse.Scene;
 using BralaVio.FightCorpse.Common;
 using BrateLix.Net.Command;
 using BrateLix.Net;
-using BralaVio.FightCorpse.Scene.Objects.Dialog;
 
 namespace BralaVio.FightCorpse.HUD.Windows
 {

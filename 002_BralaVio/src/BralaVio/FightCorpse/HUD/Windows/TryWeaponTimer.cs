@@ -1,7 +1,6 @@
 using UnityEngine;
 using BralaVio.FightCorpse.Scene;
 using BrateLix.Scene;
-using BrateLix.Scene.Player;
 using BrateLix.Scene.Task;
 using BrateLix.HUD.Windows;
 using BralaVio.FightCorpse.Common;

@@ -1,0 +1,7 @@
+namespace BralaVio.FightCorpse.Audio
+{
+    public class SoundsName
+    {
+        public const int KFJS_INTO = 1140;
+    }
+}

@@ -1,0 +1,426 @@
+using System.Collections.Generic;
+using UnityEngine;
+using SDK.TalkingData;
+using SDK.UMeng;
+using BrateLix.Net;
+using BrateLix.Net.Command;
+using BrateLix.Resources;
+using BrateLix.Scene;
+using BrateLix.Scene.Animations;
+using BrateLix.Scene.Characters;
+using BrateLix.Scene.Map;
+using BrateLix.Scene.Monster;
+using BrateLix.Scene.Skill;
+using BrateLix.Scene.VO;
+using BrateLix.Scene.VO.map;
+using BrateLix.Scene.VO.Player;
+using BralaVio.FightCorpse.Common;
+using BralaVio.FightCorpse.HUD.Windows;
+using BralaVio.FightCorpse.Scene.Characters.Player;
+using BralaVio.FightCorpse.Scene.Drop;
+using BralaVio.FightCorpse.Scene.State;
+
+namespace BralaVio.FightCorpse.Scene
+{
+    /// <summary>
+    /// 副本场景: the stage SceneManager.CurCityId / CurMapId at CurFubenLevel. Once loaded it shows
+    /// the joystick and the control panel, puts the player at the area's playerPos and the area's
+    /// monsters at their places. A killed monster counts towards the stage's goal
+    /// (mapCompleteTypeVO); reaching it clears the stage, which is submitted (15305) and then
+    /// shown (TongGuanWindow, then FightOverPanel); running out of time fails it.
+    /// </summary>
+    public class NGameSence : GameScene
+    {
+        /// <summary>
+        /// 场景相机 (with CameraFollow)
+        /// </summary>
+        private const string CAMERA_PATH = "Scene/MainCamera";
+
+        /// <summary>
+        /// 模型目录: monsters by modleId, the player by career (Role_&lt;career&gt;).
+        /// </summary>
+        private const string MODEL_PATH = "Models/";
+
+        protected Joystick mJoystick;
+
+        protected ControlPanelWindow mControlPanelWindow;
+
+        /// <summary>
+        /// The last id given to a monster of this stage.
+        /// </summary>
+        private int _monsterIndex;
+
+        /// <summary>
+        /// Monsters whose death has been counted, until they are removed.
+        /// </summary>
+        private List<int> _deathList = new List<int>();
+
+        /// <summary>
+        /// The stage is cleared or failed.
+        /// </summary>
+        private bool _isOver;
+
+        public NGameSence()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// The stage's name in the analytics: "mapId_level".
+        /// </summary>
+        private string LevelName
+        {
+            get { return SceneManager.Instance.CurMapId + "_" + SceneManager.Instance.CurFubenLevel; }
+        }
+
+        /// <summary>
+        /// Takes the stage's data from the map tables and puts up the camera.
+        /// </summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+            int cityId = SceneManager.Instance.CurCityId;
+            int mapId = SceneManager.Instance.CurMapId;
+            _curCityVO = MapManager.Instance.GetCityVOById(cityId);
+            _curMapVO = MapManager.Instance.GeMapVOById(cityId, mapId);
+            _curArea = _curMapVO.area;
+            _mapCompleteTypeVO = MapManager.Instance.GetMapCompleteTypeVO(mapId);
+            _sceneType = SceneManager.Instance.CurSceneInfoVo.type;
+            DropManager.Instance.ClearDrop();
+            AddSenceItem(CAMERA_PATH, Vector3.zero, Vector3.zero, Vector3.one);
+        }
+
+        public override void OnSceneLoaded()
+        {
+            base.OnSceneLoaded();
+
+            mJoystick = ShowWindow("Joystick").GetComponent<Joystick>();
+            mJoystick.DoAttackActionDelegateEvent = OnDoAttackAction;
+            mJoystick.ResetClipDelegateEvent = OnResetClip;
+            mControlPanelWindow = ShowWindow("ControlPanelWindow").GetComponent<ControlPanelWindow>();
+
+            AddMainPlayer();
+            StoAllAI(false);
+            InitInfo();
+
+            AnalysisManager.Instance.StartLevel(LevelName);
+            TalkingDataManager.Instance.OnBeginLevel(LevelName);
+        }
+
+        /// <summary>
+        /// The area's monsters: monsterIds "101,101,102" with monsterPos "x,y,z|x,y,z|x,y,z", at
+        /// the stage's difficulty as their level. Each gets an id of this stage and full hp.
+        /// </summary>
+        public override void InitInfo()
+        {
+            if (_curArea.monsterIds.Trim() == string.Empty)
+            {
+                return;
+            }
+            string[] ids = _curArea.monsterIds.Split(',');
+            string[] poses = _curArea.monsterPos.Split('|');
+            string[] pos;
+            MonsterVo monsterVo;
+            for (int i = 0; i < ids.Length; i++)
+            {
+                monsterVo = MonsterManager.Instance.GetMonsterVo(int.Parse(ids[i]), SceneManager.Instance.CurFubenLevel);
+                pos = poses[i].Split(',');
+                monsterVo.id = ++_monsterIndex;
+                monsterVo.level = monsterVo.lv;
+                monsterVo.maxHp = monsterVo.hp;
+                monsterVo.x = float.Parse(pos[0]);
+                monsterVo.y = float.Parse(pos[2]);
+                SceneManager.Instance.AddMonster(monsterVo);
+            }
+        }
+
+        /// <summary>
+        /// The player of the role, with its fighting values (base plus attributes) and passive
+        /// skills, at pos. A player already there is replaced.
+        /// </summary>
+        public override void AddMainPlayer(Vector3 pos)
+        {
+            PlayerBaseVo roleVo = RoleManager.Instance.roleBaseInfo;
+            if (_player != null)
+            {
+                _playerDic.Remove(_player.Id);
+                _player.Destroy();
+            }
+
+            PlayerBaseVo playerVo = RoleManager.Instance.CloneMainProperties();
+            playerVo.id = roleVo.id;
+            playerVo.name = roleVo.name;
+            playerVo.level = roleVo.level;
+            playerVo.maxHp = playerVo.hp;
+            playerVo.LType = LiveThingType.Player;
+            playerVo.AddPassiveSkill(SkillManager.Instance.bdSkills());
+
+            GameObject go = ResourcesManager.Instance.InstantiateGameObject(MODEL_PATH + "Role_" + roleVo.career);
+            go.tag = Tags.PLAYER;
+            go.layer = LayerMask.NameToLayer(Layers.PLAYER);
+            go.transform.position = pos;
+
+            PlayerCharacter player = go.AddComponent<PlayerCharacter>();
+            player.Id = playerVo.id;
+            player.CharacterType = CharacterType.PLAYER;
+            player.NickName = playerVo.name;
+            player.DataVo = playerVo;
+            player.AnimationCtrl = go.AddComponent<BaseAnimationCtrl>();
+            player.joystick = mJoystick;
+
+            _player = player;
+            _playerDic[player.Id] = player;
+            mControlPanelWindow.PlayerShow();
+        }
+
+        /// <summary>
+        /// A monster of the stage, with its AI, at (x, 0, y). A boss (type 1) shows its hp bar.
+        /// </summary>
+        public override void OnAddMonster(MonsterVo monsterVo)
+        {
+            GameObject go = ResourcesManager.Instance.InstantiateGameObject(MODEL_PATH + monsterVo.modleId);
+            go.tag = Tags.MONSTER;
+            go.layer = LayerMask.NameToLayer(Layers.MONSTER);
+            go.transform.position = new Vector3(monsterVo.x, 0, monsterVo.y);
+            go.transform.localScale = Vector3.one * monsterVo.scale;
+
+            Character monster = go.AddComponent<Character>();
+            monster.Id = monsterVo.id;
+            monster.CharacterType = CharacterType.MONSTER;
+            monster.NickName = monsterVo.name;
+            monster.Height = monsterVo.height;
+            monster.isEnmeny = true;
+            monster.DataVo = monsterVo;
+            monster.AnimationCtrl = go.AddComponent<BaseAnimationCtrl>();
+            monster.AddState<BaseAIController>();
+
+            _monsterDic[monsterVo.id] = monster;
+
+            if (monsterVo.type == 1)
+            {
+                mControlPanelWindow.ShowBossBlood(monsterVo);
+            }
+        }
+
+        public override void Update()
+        {
+            base.Update();
+            CheckMonsterDeath();
+            if (!_isOver && _player != null && mControlPanelWindow != null)
+            {
+                mControlPanelWindow.UPdateTaskTip();
+            }
+        }
+
+        /// <summary>
+        /// Each monster that has died begins its death once (SceneManager.MonsterBeginDeath).
+        /// </summary>
+        private void CheckMonsterDeath()
+        {
+            List<int> deadList = null;
+            foreach (Character monster in _monsterDic.Values)
+            {
+                if (monster != null && monster.IsDeath && !_deathList.Contains(monster.Id))
+                {
+                    if (deadList == null)
+                    {
+                        deadList = new List<int>();
+                    }
+                    deadList.Add(monster.Id);
+                }
+            }
+            if (deadList == null)
+            {
+                return;
+            }
+            foreach (int id in deadList)
+            {
+                SceneManager.Instance.MonsterBeginDeath(id);
+            }
+        }
+
+        /// <summary>
+        /// The kill counts: the player's kill buffs, the stage's goal. The body is removed after
+        /// the monster's deathTime (OnEndDie).
+        /// </summary>
+        public override void OnMonsterBeginDeath(int id)
+        {
+            if (!_monsterDic.ContainsKey(id) || _deathList.Contains(id))
+            {
+                return;
+            }
+            _deathList.Add(id);
+            Character monster = _monsterDic[id];
+            MonsterVo monsterVo = (MonsterVo)monster.DataVo;
+            if (_player != null && !_player.IsDeath)
+            {
+                _player.DataVo.AddKillMstBuff();
+            }
+            CheckCompleteTask(monsterVo);
+            monster.Invoke("OnEndDie", monsterVo.deathTime);
+        }
+
+        /// <summary>
+        /// A monster killed from outside a fight dies the same way.
+        /// </summary>
+        public override void OnMonsterDeath(int id)
+        {
+            if (_monsterDic.ContainsKey(id))
+            {
+                Character monster = _monsterDic[id];
+                monster.DataVo.hp = 0;
+                monster.OnDie();
+                SceneManager.Instance.MonsterBeginDeath(id);
+            }
+        }
+
+        public override void OnRemoveMonster(int id)
+        {
+            base.OnRemoveMonster(id);
+            _deathList.Remove(id);
+        }
+
+        /// <summary>
+        /// A kill towards the goal: all kills (MAP_COMPLETE, objId of them; MONSTER_NUM_CONDITION,
+        /// objNum) or kills of monster objId (MONSTER, objNum of them). For MAP_END_STORY the kills
+        /// open the way to the end point, which ControlPanelWindow watches, as it does the time.
+        /// </summary>
+        private void CheckCompleteTask(MonsterVo monsterVo)
+        {
+            MapCompleteTypeVO cvo = _mapCompleteTypeVO;
+            if (cvo == null || _isOver)
+            {
+                return;
+            }
+            switch (cvo.type)
+            {
+                case SceneVO.MAP_COMPLETE_TIP_TYPE:
+                    cvo.curNum++;
+                    if (cvo.curNum >= cvo.objId)
+                    {
+                        OnFinishTask();
+                    }
+                    break;
+                case SceneVO.MONSTER_TIP_TYPE:
+                    if (monsterVo.mid == cvo.objId)
+                    {
+                        cvo.curNum++;
+                        if (cvo.curNum >= cvo.objNum)
+                        {
+                            OnFinishTask();
+                        }
+                    }
+                    break;
+                case SceneVO.MONSTER_NUM_CONDITION_TIP_TYPE:
+                    cvo.curNum++;
+                    if (cvo.curNum >= cvo.objNum)
+                    {
+                        OnFinishTask();
+                    }
+                    break;
+                case SceneVO.MAP_END_STORY_TIP_TYPE:
+                    cvo.curNum++;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 通关: the fight stops, the player holds still in its victory pose, and the stage is
+        /// submitted. Only the first end of the stage counts.
+        /// </summary>
+        public override void OnFinishTask()
+        {
+            if (_isOver)
+            {
+                return;
+            }
+            _isOver = true;
+            mControlPanelWindow.UPdateTaskTip();
+            StopFight();
+            _player.OnVictory();
+            AnalysisManager.Instance.FinishLevel(LevelName);
+            TalkingDataManager.Instance.OnCompletedLevel(LevelName);
+            SubmitFuben();
+        }
+
+        /// <summary>
+        /// 超时: the stage is failed.
+        /// </summary>
+        public override void OnGameTimeEnd()
+        {
+            if (_isOver)
+            {
+                return;
+            }
+            _isOver = true;
+            StopFight();
+            AnalysisManager.Instance.FailLevel(LevelName);
+            mControlPanelWindow.TaskFailed();
+        }
+
+        private void StopFight()
+        {
+            StoAllAI(true);
+            SetAutoFlight(false);
+            _player.LockPlayerInput(InputType.ALL);
+        }
+
+        /// <summary>
+        /// 提交副本信息: the stage is SceneManager's CurCityId, CurMapId and CurFubenLevel.
+        /// </summary>
+        protected virtual void SubmitFuben()
+        {
+            SendDataToServer((ushort)NetCommand.CMD_15305);
+        }
+
+        public override void OnReceiveServerData(int cmd, BaseCommand data)
+        {
+            switch (cmd)
+            {
+                case NetCommand.CMD_15305:
+                    SCMD15305 result = (SCMD15305)data;
+                    FuBenEndTimerWin.Instance.resultData = result;
+                    ShowWindow("TongGuanWindow").GetComponent<TongGuanWindow>().resultData = result;
+                    break;
+            }
+        }
+
+        public override void OnPlayerDeath(int id)
+        {
+            SetAutoFlight(false);
+            mControlPanelWindow.OnPlayerDeath();
+        }
+
+        public override void OnPickupObject(DropItem dropItem)
+        {
+            DropManager.Instance.AddDrop(dropItem.itemVo);
+        }
+
+        public override void StoAllAI(bool isStop)
+        {
+            BaseAIController.isStop = isStop;
+        }
+
+        public override void SetAutoFlight(bool isAuto)
+        {
+            mControlPanelWindow.SetAutoFlight(isAuto);
+        }
+
+        private void OnDoAttackAction(SkillButton button)
+        {
+            PlayerCharacter player = _player as PlayerCharacter;
+            if (player != null)
+            {
+                player.DoSkillAction(button);
+            }
+        }
+
+        private void OnResetClip()
+        {
+            if (_player != null)
+            {
+                _player.ResetClip();
+            }
+        }
+    }
+}

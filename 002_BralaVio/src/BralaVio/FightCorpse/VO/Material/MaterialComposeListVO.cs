@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace BralaVio.FightCorpse.VO.Material
+{
+    [ProtoContract]
+    public class MaterialComposeListVO
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace BralaVio.FightCorpse.VO.Material
+{
+    [ProtoContract]
+    public class MaterialComposeVO
+    {
+        [ProtoMember(1)]
+        public int goods_id;
+    }
+}

@@ -1,0 +1,8 @@
+namespace BralaVio.FightCorpse.VO.Material
+{
+    public class MaterialDeComposeVO
+    {
+        public int goods_id;
+        public int num;
+    }
+}

@@ -1,0 +1,7 @@
+namespace BralaVio.FightCorpse.VO
+{
+    public class MyFbVo
+    {
+        public int MapId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace BralaVio.FightCorpse.VO.Sociaty
+{
+    [ProtoContract]
+    public class SociatyTremVO
+    {
+    }
+}

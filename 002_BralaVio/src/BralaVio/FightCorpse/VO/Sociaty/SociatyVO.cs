@@ -1,0 +1,6 @@
+namespace BralaVio.FightCorpse.VO.Sociaty
+{
+    public class SociatyVO
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace BralaVio.FightCorpse
+{
+    public class YLGlobal
+    {
+        public enum ResourcesType
+        {
+            GOLD,
+            DROP
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrateLix.HUD
+{
+    public enum WindowShowType
+    {
+        SHOW
+    }
+}

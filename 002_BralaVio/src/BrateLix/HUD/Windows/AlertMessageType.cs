@@ -1,0 +1,9 @@
+namespace BrateLix.HUD.Windows
+{
+    public enum AlertMessageType
+    {
+        TIP,
+        OKAndCancel,
+        ErrorMessage
+    }
+}

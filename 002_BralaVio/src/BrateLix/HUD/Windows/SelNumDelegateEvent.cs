@@ -1,0 +1,4 @@
+namespace BrateLix.HUD.Windows
+{
+    public delegate void SelNumDelegateEvent(int num);
+}

@@ -1,0 +1,9 @@
+namespace BrateLix.HUD.Windows
+{
+    public enum TitleType
+    {
+        Gold,
+        Cash,
+        Hounor
+    }
+}

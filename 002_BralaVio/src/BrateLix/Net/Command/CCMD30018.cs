@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace BrateLix.Net.Command
+{
+    [ProtoContract]
+    public class CCMD30018 : BaseCommand
+    {
+        [ProtoMember(1)]
+        public int career;
+    }
+}

@@ -1,0 +1,4 @@
+namespace BrateLix.Scene.Animations
+{
+    public delegate void AnimattionEventDelegateEvent(int type);
+}

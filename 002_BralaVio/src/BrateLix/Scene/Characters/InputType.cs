@@ -1,0 +1,8 @@
+namespace BrateLix.Scene.Characters
+{
+    public enum InputType
+    {
+        MOVE,
+        ALL
+    }
+}

@@ -1,0 +1,6 @@
+namespace BrateLix.Scene.Common
+{
+    public enum MovementDirection
+    {
+    }
+}

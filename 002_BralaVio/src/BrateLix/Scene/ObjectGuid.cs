@@ -1,0 +1,6 @@
+namespace BrateLix.Scene
+{
+    public struct ObjectGuid
+    {
+    }
+}

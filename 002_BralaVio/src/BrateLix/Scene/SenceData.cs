@@ -1,0 +1,6 @@
+namespace BrateLix.Scene
+{
+    public class SenceData
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace BrateLix.Scene.Skill
+{
+    public delegate void DaleteUnLockCharacter();
+}

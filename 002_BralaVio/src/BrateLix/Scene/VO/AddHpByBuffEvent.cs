@@ -1,0 +1,4 @@
+namespace BrateLix.Scene.VO
+{
+    public delegate void AddHpByBuffEvent(int hp);
+}

@@ -1,0 +1,7 @@
+namespace BrateLix.Scene.VO
+{
+    public enum LiveThingType
+    {
+        Player
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrateLix.Scene.VO
+{
+    public class MstSkillVO
+    {
+        public int id;
+        public int level;
+    }
+}

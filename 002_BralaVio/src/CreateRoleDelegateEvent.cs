@@ -1,0 +1,3 @@
+using BrateLix.Scene.VO;
+
+public delegate void CreateRoleDelegateEvent(BaseRoleVo baseRoleVo);

@@ -1,0 +1,3 @@
+using BralaVio.FightCorpse.HUD.Windows;
+
+public delegate void DoAttackActionDelegateEvent(SkillButton button);

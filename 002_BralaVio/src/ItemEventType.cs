@@ -1,0 +1,6 @@
+public enum ItemEventType
+{
+    Click,
+    LongPress,
+    Drag
+}

@@ -1,0 +1,3 @@
+using BralaVio.FightCorpse.VO.Equip;
+
+public delegate void ItemSelectDelegateEvent(EquipVO equipVO, bool selected);
