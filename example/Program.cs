@@ -3,7 +3,8 @@
 //   click <path> | press <path> | release <path> | drag <path> <dx> <dy> | type <path> <text>
 //   frames <n> | quit
 // where <path> starts with the name of any active object ("SettingWindow/Anchor/btnMusic"). After each
-// line it prints the open windows with their active labels' texts and active buttons.
+// line it prints what is on the screen: the open windows, tips and loading view with the texts of their
+// active labels, their buttons' (paths) and their inputs' <paths>.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,7 +39,7 @@ class Program
                 continue;
             }
             GameObject target = words.Length > 1 ? Find(words[1]) : null;
-            if (target == null)
+            if (target == null || !Touchable(target))
             {
                 Console.WriteLine("no active object " + (words.Length > 1 ? words[1] : ""));
                 continue;
@@ -46,11 +47,11 @@ class Program
             switch (words[0])
             {
                 case "click": target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
-                case "press": target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
-                case "release": target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
+                case "press": UICamera.Press(target, true); break;
+                case "release": UICamera.Press(target, false); break;
                 case "drag":
                     string[] d = words[2].Split(' ');
-                    target.SendMessage("OnDrag", new Vector2(float.Parse(d[0]), float.Parse(d[1])), SendMessageOptions.DontRequireReceiver);
+                    UICamera.Drag(target, new Vector2(float.Parse(d[0]), float.Parse(d[1])));
                     break;
                 case "type": target.GetComponent<UIInput>().value = words.Length > 2 ? words[2] : string.Empty; break;
                 default: Console.WriteLine("unknown command " + words[0]); continue;
@@ -62,6 +63,19 @@ class Program
         return 0;
     }
 
+    /// <summary>
+    /// NGUI's camera reaches no object whose collider or button is switched off, nor one on a layer
+    /// it does not see (a window sent back behind a modal one).
+    /// </summary>
+    static bool Touchable(GameObject go)
+    {
+        Collider c = go.GetComponent<Collider>();
+        UIButton b = go.GetComponent<UIButton>();
+        UIRoot root = UnityEngine.Object.FindObjectOfType<UIRoot>();
+        bool seen = root == null || (root.GetComponentInChildren<Camera>().cullingMask & (1 << go.layer)) != 0;
+        return seen && (c == null || c.enabled) && (b == null || b.isEnabled);
+    }
+
     static GameObject Find(string path)
     {
         int slash = path.IndexOf('/');
@@ -71,13 +85,16 @@ class Program
         return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
     }
 
+    /// <summary>Prints what is on the screen: each active object under the UI root (windows, tips, loading).</summary>
     static void Show()
     {
-        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+        UIRoot root = UnityEngine.Object.FindObjectOfType<UIRoot>();
+        if (root == null) return;
+        foreach (Transform ui in root.transform)
         {
-            if (!IsWindow(go)) continue;
-            Console.WriteLine("[" + go.name + "]");
-            Walk(go.transform, go.name);
+            if (!ui.gameObject.activeInHierarchy || ui.GetComponent<Camera>() != null || ui.GetComponent<HUDRoot>() != null) continue;
+            Console.WriteLine("[" + ui.name + "]");
+            Walk(ui, ui.name);
         }
     }
 
@@ -90,19 +107,8 @@ class Program
             UILabel label = child.GetComponent<UILabel>();
             if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.text.Replace("\n", " | "));
             if (child.GetComponent<UIButton>() != null || child.GetComponent<UIEventListener>() != null) Console.WriteLine("  (" + p + ")");
-            if (!IsWindow(child.gameObject)) Walk(child, p);
+            if (child.GetComponent<UIInput>() != null) Console.WriteLine("  <" + p + ">");
+            Walk(child, p);
         }
-    }
-
-    static bool IsWindow(GameObject go)
-    {
-        foreach (Component c in go.GetComponents<MonoBehaviour>())
-        {
-            for (Type t = c.GetType(); t != null; t = t.BaseType)
-            {
-                if (t.Name == "BaseWindow") return true;
-            }
-        }
-        return false;
     }
 }

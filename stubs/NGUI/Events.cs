@@ -157,6 +157,34 @@ public class UICamera : MonoBehaviour
         }
         return touch;
     }
+
+    /// <summary>The host's finger: a press lands where go shows on its UI root's camera, as NGUI's camera reports it.</summary>
+    public static void Press(GameObject go, bool pressed)
+    {
+        MouseOrTouch touch = GetTouch(currentTouchID);
+        if (pressed)
+        {
+            UIRoot root = NGUITools.FindInParents<UIRoot>(go);
+            UICamera ui = root != null ? root.GetComponentInChildren<UICamera>() : null;
+            currentCamera = ui != null ? ui.GetComponent<Camera>() : null;
+            if (currentCamera != null) touch.pos = touch.lastPos = currentCamera.WorldToScreenPoint(go.transform.position);
+            touch.delta = touch.totalDelta = Vector2.zero;
+            touch.current = go;
+        }
+        touch.pressed = pressed;
+        go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>The pressed finger moves by delta on the screen.</summary>
+    public static void Drag(GameObject go, Vector2 delta)
+    {
+        MouseOrTouch touch = GetTouch(currentTouchID);
+        touch.lastPos = touch.pos;
+        touch.pos += delta;
+        touch.delta = delta;
+        touch.totalDelta += delta;
+        go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+    }
 }
 
 public class UIButton : MonoBehaviour
@@ -257,9 +285,9 @@ public class UIInput : MonoBehaviour
         {
             string v = value ?? string.Empty;
             if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
+            if (label != null) label.text = v.Length == 0 && defaultText != null ? defaultText : v;
             if (v == mValue) return;
             mValue = v;
-            if (label != null) label.text = v.Length == 0 && defaultText != null ? defaultText : v;
             UIInput before = current;
             current = this;
             try

@@ -39,6 +39,7 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             Vector3 v = transform.InverseTransformPoint(p);
+            if (orthographic) return new Vector3(Screen.width * 0.5f + v.x * PixelsPerUnit, Screen.height * 0.5f + v.y * PixelsPerUnit, v.z);
             float scale = Screen.height * 0.5f / Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             float z = v.z == 0 ? 0.0001f : v.z;
             return new Vector3(Screen.width * 0.5f + v.x / z * scale, Screen.height * 0.5f + v.y / z * scale, v.z);
@@ -50,8 +51,15 @@ namespace UnityEngine
             return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
         }
 
+        /// <summary>An orthographic camera's scale: orthographicSize is half the screen height in world units.</summary>
+        float PixelsPerUnit
+        {
+            get { return Screen.height * 0.5f / orthographicSize; }
+        }
+
         public Vector3 ScreenToWorldPoint(Vector3 s)
         {
+            if (orthographic) return transform.TransformPoint(new Vector3((s.x - Screen.width * 0.5f) / PixelsPerUnit, (s.y - Screen.height * 0.5f) / PixelsPerUnit, s.z));
             float scale = Screen.height * 0.5f / Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             Vector3 v = new Vector3((s.x - Screen.width * 0.5f) / scale * s.z, (s.y - Screen.height * 0.5f) / scale * s.z, s.z);
             return transform.TransformPoint(v);
@@ -62,8 +70,10 @@ namespace UnityEngine
             return ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z));
         }
 
+        /// <summary>An orthographic camera's ray starts on the near plane under the pixel.</summary>
         public Ray ScreenPointToRay(Vector3 s)
         {
+            if (orthographic) return new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane)), transform.forward);
             Vector3 far = ScreenToWorldPoint(new Vector3(s.x, s.y, 1f));
             return new Ray(transform.position, far - transform.position);
         }

@@ -43,7 +43,11 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears the clock, PlayerPrefs cache and resources: a fresh start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in sceneObjects.ToArray()) go.destroyed = true;
+            foreach (GameObject go in sceneObjects.ToArray())
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             sceneObjects.Clear();
             pendingDestroy.Clear();
             timedDestroy.Clear();

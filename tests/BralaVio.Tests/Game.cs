@@ -31,6 +31,12 @@ namespace BralaVio.Tests
         /// <summary>Starts the game on the given save folder (a fresh one when null).</summary>
         public static void Start(string saveDir = null)
         {
+            // A restart leaves no window of the last run hooked into the game's singletons.
+            if (SceneManager.Instance.CurrentSence != null)
+            {
+                SceneManager.Instance.CurrentSence.Dispose();
+                SceneManager.Instance.CurrentSence = null;
+            }
             Engine.Reset();
             Application.dataPath = Path.Combine(Root, "002_BralaVio");
             Application.persistentDataPath = saveDir ?? NewSaveDir();
@@ -47,9 +53,17 @@ namespace BralaVio.Tests
             return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
         }
 
+        /// <summary>
+        /// Clicks as NGUI's camera does: an object whose collider or button is off, or on a layer the
+        /// UI camera does not see (behind a modal window), gets nothing.
+        /// </summary>
         public static void Click(string path)
         {
-            Find(path).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            GameObject go = Find(path);
+            Collider c = go.GetComponent<Collider>();
+            UIButton b = go.GetComponent<UIButton>();
+            bool seen = (UnityEngine.Object.FindObjectOfType<UIRoot>().GetComponentInChildren<Camera>().cullingMask & (1 << go.layer)) != 0;
+            if (seen && (c == null || c.enabled) && (b == null || b.isEnabled)) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Engine.RunFrames(5);
         }
 

@@ -13,6 +13,11 @@ namespace BrateLix.Net
     public class NetManager
     {
         private static NetManager _instance;
+        private static MainManager _mainManager;
+
+        /// <summary>
+        /// Replies are raised from the updates of the running MainManager.
+        /// </summary>
         public static NetManager Instance
         {
             get
@@ -20,7 +25,11 @@ namespace BrateLix.Net
                 if (_instance == null)
                 {
                     _instance = new NetManager();
-                    MainManager.Instance.OnUpdateDelegateEvent += _instance.Update;
+                }
+                if (_mainManager != MainManager.Instance)
+                {
+                    _mainManager = MainManager.Instance;
+                    _mainManager.OnUpdateDelegateEvent += _instance.Update;
                 }
                 return _instance;
             }

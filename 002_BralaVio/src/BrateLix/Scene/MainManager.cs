@@ -2,9 +2,26 @@ using UnityEngine;
 using SDK.TalkingData;
 using SDK.UMeng;
 using SDK.Utils;
+using BralaVio.FightCorpse.Audio;
 using BralaVio.FightCorpse.Common;
+using BralaVio.FightCorpse.Configs;
+using BralaVio.FightCorpse.Global;
+using BralaVio.FightCorpse.HUD.Windows;
+using BralaVio.FightCorpse.Scene;
+using BralaVio.FightCorpse.Scene.NewStep;
+using BralaVio.FightCorpse.Scene.OpenFunction;
+using BrateLix.Local;
 using BrateLix.Net;
 using BrateLix.Resources;
+using BrateLix.Scene.BackPack;
+using BrateLix.Scene.Characters;
+using BrateLix.Scene.DialyCheck;
+using BrateLix.Scene.Map;
+using BrateLix.Scene.Monster;
+using BrateLix.Scene.Shop;
+using BrateLix.Scene.Skill;
+using BrateLix.Scene.Task;
+using BrateLix.Scene.VO;
 
 namespace BrateLix.Scene
 {
@@ -13,6 +30,12 @@ namespace BrateLix.Scene
     /// </summary>
     public class MainManager : MonoBehaviour
     {
+        private const string CREATE_ROLE_LEVEL = "CreateRole";
+        private const string NEW_STEP_LEVEL = "NewStep";
+        private const string HOME_LEVEL = "Home";
+        private const int NEW_STEP_CITY = 0;
+        private const int NEW_STEP_MAP = 100;
+
         private static MainManager _instance;
         public static MainManager Instance
         {
@@ -57,10 +80,80 @@ namespace BrateLix.Scene
         void Start()
         {
             LanguageManager.Instance.InitData();
+            EquipManager.Instance.InitData();
+            GoodsListManage.Instance.InitData();
+            SkillManager.Instance.InitData();
+            TaskManager.Instance.InitData();
+            MapManager.Instance.InitData();
+            MonsterManager.Instance.InitData();
+            NPCManager.Instance.InitData();
+            Type2SkillIdManager.Instance.InitData();
+            SociatyManager.Instance.InitData();
+            BetGoodsConfig.Instance.InitData();
+            NewStepManager.Instance.InitData();
+            OpenFunctionManager.Instance.InitData();
+            RoleBasicConfig.Instance.InitData();
+            DropManager.Instance.InitData();
+            ShopManager.Instance.InitData();
+            DialyCheckManager.Instance.InitData();
+            SoundsManager.Instance.InitData();
+            Coefficient.Instance.InitData();
+            WordFilter.Instance.InitData();
 
             if (GamePrefsManager.Instance.isOpenGame)
             {
                 GamePrefsManager.Instance.SaveOpenGame();
+            }
+
+            LocalManager.Instance.Login();
+            if (string.IsNullOrEmpty(RoleManager.Instance.roleBaseInfo.name))
+            {
+                ShowCreateRole();
+            }
+            else
+            {
+                EnterFirstScene();
+            }
+        }
+
+        /// <summary>
+        /// A new player creates a role first, in a scene of its own.
+        /// </summary>
+        private void ShowCreateRole()
+        {
+            GameScene scene = new GameScene();
+            scene.OnBuildSceneCompleted += OnCreateRoleSceneBuilt;
+            SceneManager.Instance.EnterScene(scene, CREATE_ROLE_LEVEL, (int)SceneVO.SceneType.CittySence);
+        }
+
+        private void OnCreateRoleSceneBuilt()
+        {
+            CreateRoleWindow win = SceneManager.Instance.CurrentSence.ShowWindow("CreateRoleWindow").GetComponent<CreateRoleWindow>();
+            win.OnCreateRoleDelegateEvent = OnCreateRole;
+        }
+
+        private void OnCreateRole(BaseRoleVo role)
+        {
+            LocalManager.Instance.CreateRole(role);
+            GamePrefsManager.Instance.SaveFirstLogin();
+            EnterFirstScene();
+        }
+
+        /// <summary>
+        /// The tutorial while its first step is pending, else the home scene.
+        /// </summary>
+        private void EnterFirstScene()
+        {
+            if (NewStepManager.Instance.CheckNewStep(NEW_STEP.NEW_STEP_SCENE_START))
+            {
+                SceneManager.Instance.CurCityId = NEW_STEP_CITY;
+                SceneManager.Instance.CurMapId = NEW_STEP_MAP;
+                SceneManager.Instance.CurFubenLevel = FUBEN_LEVEL.NORMAL;
+                SceneManager.Instance.EnterScene(new NewStepScene(), NEW_STEP_LEVEL, (int)SceneVO.SceneType.NormalSence);
+            }
+            else
+            {
+                SceneManager.Instance.EnterScene(new HomeScene(), HOME_LEVEL, 0);
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using ProtoBuf;
@@ -52,10 +53,14 @@ namespace BralaVio.FightCorpse.Common
 
         /// <summary>
         /// The text set by SourctText with every banned word replaced by mask, one mask per
-        /// character.
+        /// character. There is nothing to filter in an empty text, which throws.
         /// </summary>
         public string Filter(char mask)
         {
+            if (_sourctText.Length == 0)
+            {
+                throw new ArgumentException("SourctText is empty");
+            }
             string lowerText = _sourctText.ToLower();
             char[] result = _sourctText.ToCharArray();
             WordGroup group;

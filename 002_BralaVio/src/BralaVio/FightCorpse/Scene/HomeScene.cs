@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using BrateLix.HUD;
 using BrateLix.HUD.Windows;
+using BrateLix.Net;
+using BrateLix.Net.Command;
 using BrateLix.Resources;
 using BrateLix.Scene;
 using BrateLix.Scene.BackPack;
@@ -33,6 +35,7 @@ namespace BralaVio.FightCorpse.Scene
         private const string SCENE_PATH = "Scene/";
         private const string WEAPON_PATH = "Weapons/";
         private const string TITLE_PREFAB = "HomeObjectTitle";
+        private const string BAG_WINDOW = "BagWindow";
 
         /// <summary>
         /// Careers 1 to 3 take turns on the role stand.
@@ -87,6 +90,12 @@ namespace BralaVio.FightCorpse.Scene
 
         private int _curCareer;
 
+        /// <summary>
+        /// Set when a window closes with unlocks waiting: they play on the next update, once the
+        /// window is gone.
+        /// </summary>
+        private bool _isShowFunctionOpenEffect;
+
         public HomeScene()
             : base()
         {
@@ -110,9 +119,8 @@ namespace BralaVio.FightCorpse.Scene
                 _homeRotation = _camera.transform.localRotation;
             }
 
-            // SetWinModel lifts the top bar by this key.
-            _winDic["MainInfoWindow"] = ShowWindow("MainInfoWindow");
-            _mainInfoWindow = _winDic["MainInfoWindow"].GetComponent<MainInfoWindow>();
+            // Kept under its name, by which SetWinModel lifts the top bar.
+            _mainInfoWindow = ShowWindow("MainInfoWindow").GetComponent<MainInfoWindow>();
 
             GameObject win = ShowWindow("HomeInfoWindow");
             _homeInfoWindow = win.GetComponent<HomeInfoWindow>();
@@ -137,9 +145,9 @@ namespace BralaVio.FightCorpse.Scene
 
             _homeInfoWnd.ShowRoleBuy(true);
             _homeInfoWnd.CheckNoticeEvent();
-            RefreshFunctionLock();
 
             OpenFunctionManager.Instance.CheckNewFunctionOpen();
+            RefreshFunctionLock();
             OpenFunctionManager.Instance.ShowFunctionOpenEffect();
         }
 
@@ -153,6 +161,7 @@ namespace BralaVio.FightCorpse.Scene
             {
                 GameObject homeObject = GetSenceObjectByName(TITLE_OBJECTS[i]);
                 _homeObjects.Add(homeObject);
+                UIEventListener.Get(homeObject).onClick = OnClickHomeObject;
 
                 GameObject title = NGUITools.AddChild(HUDManager.mRoot.gameObject, prefab);
                 UIFollowTarget follow = title.GetComponent<UIFollowTarget>();
@@ -160,6 +169,47 @@ namespace BralaVio.FightCorpse.Scene
                 follow.gameCamera = _camera;
                 titleList.Add(TITLE_KEYS[i], title.GetComponent<HomeObjectTitle>());
             }
+        }
+
+        /// <summary>
+        /// A touched prop opens its feature, as the HUD buttons do; a locked one tells the level
+        /// that opens it, and the map wants the role on show bought. Props whose feature has no
+        /// window do nothing.
+        /// </summary>
+        private void OnClickHomeObject(GameObject homeObject)
+        {
+            int index = System.Array.IndexOf(TITLE_OBJECTS, homeObject.name);
+            FuncitonLockVO funcitonLockVO = OpenFunctionManager.Instance.GetFuncitonLockVO(TITLE_FUNCTIONS[index]);
+            if (funcitonLockVO != null && !funcitonLockVO.isOpen)
+            {
+                AlertMessageTip(titleList[TITLE_KEYS[index]].txtTitle.text);
+                return;
+            }
+            switch (TITLE_FUNCTIONS[index])
+            {
+                case FUNCTIONID.WORLD_MAP:
+                    if (GamePrefsManager.Instance.isBuyRole(_curCareer))
+                    {
+                        OnShowWorldMap();
+                    }
+                    else
+                    {
+                        AlertMessageTip(LanguageManager.Instance.GetValueByKey("PLEASE_BUY_ROLE"));
+                    }
+                    return;
+                case FUNCTIONID.SKILL:
+                    OnShowSkillWindow();
+                    break;
+                case FUNCTIONID.STREN:
+                    OnShowStrenWindow();
+                    break;
+                case FUNCTIONID.BAG:
+                    ShowHomeWindow(BAG_WINDOW);
+                    break;
+                default:
+                    return;
+            }
+            PlayPosition(true);
         }
 
         /// <summary>
@@ -267,6 +317,17 @@ namespace BralaVio.FightCorpse.Scene
             if (!isFrom)
             {
                 _homeInfoWnd.CheckNoticeEvent();
+                _isShowFunctionOpenEffect = OpenFunctionManager.Instance.newOpenFunciton.Count > 0;
+            }
+        }
+
+        public override void Update()
+        {
+            base.Update();
+            if (_isShowFunctionOpenEffect)
+            {
+                _isShowFunctionOpenEffect = false;
+                OpenFunctionManager.Instance.ShowFunctionOpenEffect();
             }
         }
 
@@ -308,6 +369,20 @@ namespace BralaVio.FightCorpse.Scene
         }
 
         /// <summary>
+        /// 30007: the starter pack is bought; the device remembers it and its home button goes.
+        /// </summary>
+        public override void OnReceiveServerData(int cmd, BaseCommand data)
+        {
+            switch (cmd)
+            {
+                case NetCommand.CMD_30007:
+                    GamePrefsManager.Instance.SaveXinShou();
+                    _homeInfoWnd.OnBuyXinShouLiBao();
+                    break;
+            }
+        }
+
+        /// <summary>
         /// 显示限时礼包: the VIP offer to a player who is not VIP (isShowVip), or else the daily
         /// check-in when a day is waiting (isShowDialyCheck).
         /// </summary>
@@ -332,19 +407,32 @@ namespace BralaVio.FightCorpse.Scene
         }
 
         #region 打开窗口
+        /// <summary>
+        /// The home's own feature windows bring the home HUD back when they close.
+        /// </summary>
+        private void ShowHomeWindow(string name)
+        {
+            ShowWindow(name).GetComponent<BaseWindow>().OnCloseEvent = OnHomeWindowClose;
+        }
+
+        private void OnHomeWindowClose()
+        {
+            PlayPosition(false);
+        }
+
         private void OnShowChatWin()
         {
-            ShowWindow("ChatWindow");
+            ShowHomeWindow("ChatWindow");
         }
 
         private void OnShowArenaWin()
         {
-            ShowWindow("ArenaWindow");
+            ShowHomeWindow("ArenaWindow");
         }
 
         public void OnShowVIPWin()
         {
-            ShowWindow("VIPWindow");
+            ShowHomeWindow("VIPWindow");
         }
 
         /// <summary>
@@ -360,7 +448,7 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         public void ShowFightRank()
         {
-            ShowWindow("FightRankWindow");
+            ShowHomeWindow("FightRankWindow");
         }
 
         /// <summary>
@@ -368,12 +456,12 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         public void OnShowStrenWindow()
         {
-            ShowWindow("StrenWindow");
+            ShowHomeWindow("StrenWindow");
         }
 
         public void OnShowSkillWindow()
         {
-            ShowWindow("SkillWindow");
+            ShowHomeWindow("SkillWindow");
         }
 
         public void OnShowTaskWin()
@@ -383,7 +471,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowFriendWin()
         {
-            ShowWindow("FriendWindow");
+            ShowHomeWindow("FriendWindow");
         }
 
         /// <summary>
@@ -401,12 +489,12 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowMailWin()
         {
-            ShowWindow("MailWindow");
+            ShowHomeWindow("MailWindow");
         }
 
         public void OnShowChallengeWin()
         {
-            ShowWindow("ChallengeWindow");
+            ShowHomeWindow("ChallengeWindow");
         }
 
         /// <summary>
@@ -414,7 +502,7 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         public void OnShowAvatarWindow()
         {
-            ShowWindow("AvatarWindow");
+            ShowHomeWindow("AvatarWindow");
         }
 
         /// <summary>

@@ -15,6 +15,7 @@ using BrateLix.Scene.VO;
 using BrateLix.Scene.VO.map;
 using BrateLix.Scene.VO.Player;
 using BralaVio.FightCorpse.Common;
+using BralaVio.FightCorpse.Global;
 using BralaVio.FightCorpse.HUD.Windows;
 using BralaVio.FightCorpse.Scene.Characters.Player;
 using BralaVio.FightCorpse.Scene.Drop;
@@ -24,10 +25,11 @@ namespace BralaVio.FightCorpse.Scene
 {
     /// <summary>
     /// 副本场景: the stage SceneManager.CurCityId / CurMapId at CurFubenLevel. Once loaded it shows
-    /// the joystick and the control panel, puts the player at the area's playerPos and the area's
-    /// monsters at their places. A killed monster counts towards the stage's goal
-    /// (mapCompleteTypeVO); reaching it clears the stage, which is submitted (15305) and then
-    /// shown (TongGuanWindow, then FightOverPanel); running out of time fails it.
+    /// the joystick, the control panel, the player's health bar and the kill/blood panel, puts the
+    /// player at the area's playerPos and the area's monsters at their places. A killed monster
+    /// counts towards the stage's goal (mapCompleteTypeVO); reaching it clears the stage, which is
+    /// submitted (15305) and then shown (TongGuanWindow, then FightOverPanel); running out of time
+    /// fails it. BackHome leaves for the home scene.
     /// </summary>
     public class NGameSence : GameScene
     {
@@ -41,9 +43,26 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         private const string MODEL_PATH = "Models/";
 
+        private const string HOME_LEVEL = "Home";
+
         protected Joystick mJoystick;
 
         protected ControlPanelWindow mControlPanelWindow;
+
+        private HealthBarWindow _healthBarWindow;
+
+        private KillBoldPanel _killBoldPanel;
+
+        /// <summary>
+        /// 连杀: kills each within killTime of the one before.
+        /// </summary>
+        private int _killCount;
+        private float _lastKillTime;
+
+        /// <summary>
+        /// The player's hp at the last frame; a drop shows the blood screen.
+        /// </summary>
+        private int _lastHp;
 
         /// <summary>
         /// The last id given to a monster of this stage.
@@ -98,6 +117,8 @@ namespace BralaVio.FightCorpse.Scene
             mJoystick.DoAttackActionDelegateEvent = OnDoAttackAction;
             mJoystick.ResetClipDelegateEvent = OnResetClip;
             mControlPanelWindow = ShowWindow("ControlPanelWindow").GetComponent<ControlPanelWindow>();
+            _healthBarWindow = ShowWindow("HealthBarWindow").GetComponent<HealthBarWindow>();
+            _killBoldPanel = ShowWindow("KillBoldPanel").GetComponent<KillBoldPanel>();
 
             AddMainPlayer();
             StoAllAI(false);
@@ -109,7 +130,7 @@ namespace BralaVio.FightCorpse.Scene
 
         /// <summary>
         /// The area's monsters: monsterIds "101,101,102" with monsterPos "x,y,z|x,y,z|x,y,z", at
-        /// the stage's difficulty as their level. Each gets an id of this stage and full hp.
+        /// the stage's difficulty as their level. Each gets an id of this stage.
         /// </summary>
         public override void InitInfo()
         {
@@ -126,8 +147,6 @@ namespace BralaVio.FightCorpse.Scene
                 monsterVo = MonsterManager.Instance.GetMonsterVo(int.Parse(ids[i]), SceneManager.Instance.CurFubenLevel);
                 pos = poses[i].Split(',');
                 monsterVo.id = ++_monsterIndex;
-                monsterVo.level = monsterVo.lv;
-                monsterVo.maxHp = monsterVo.hp;
                 monsterVo.x = float.Parse(pos[0]);
                 monsterVo.y = float.Parse(pos[2]);
                 SceneManager.Instance.AddMonster(monsterVo);
@@ -150,8 +169,6 @@ namespace BralaVio.FightCorpse.Scene
             PlayerBaseVo playerVo = RoleManager.Instance.CloneMainProperties();
             playerVo.id = roleVo.id;
             playerVo.name = roleVo.name;
-            playerVo.level = roleVo.level;
-            playerVo.maxHp = playerVo.hp;
             playerVo.LType = LiveThingType.Player;
             playerVo.AddPassiveSkill(SkillManager.Instance.bdSkills());
 
@@ -170,6 +187,8 @@ namespace BralaVio.FightCorpse.Scene
 
             _player = player;
             _playerDic[player.Id] = player;
+            _lastHp = playerVo.hp;
+            _healthBarWindow.owner = player;
             mControlPanelWindow.PlayerShow();
         }
 
@@ -206,6 +225,7 @@ namespace BralaVio.FightCorpse.Scene
         {
             base.Update();
             CheckMonsterDeath();
+            CheckPlayerHurt();
             if (!_isOver && _player != null && mControlPanelWindow != null)
             {
                 mControlPanelWindow.UPdateTaskTip();
@@ -240,8 +260,25 @@ namespace BralaVio.FightCorpse.Scene
         }
 
         /// <summary>
-        /// The kill counts: the player's kill buffs, the stage's goal. The body is removed after
-        /// the monster's deathTime (OnEndDie).
+        /// 血屏: the player lost hp since the last frame.
+        /// </summary>
+        private void CheckPlayerHurt()
+        {
+            if (_player == null || _player.DataVo == null)
+            {
+                return;
+            }
+            int hp = _player.DataVo.hp;
+            if (hp < _lastHp)
+            {
+                _killBoldPanel.ShowBlod(hp, _player.DataVo.maxHp);
+            }
+            _lastHp = hp;
+        }
+
+        /// <summary>
+        /// The kill counts: the kill streak, the player's kill buffs, the stage's goal. The body is
+        /// removed after the monster's deathTime (OnEndDie).
         /// </summary>
         public override void OnMonsterBeginDeath(int id)
         {
@@ -252,26 +289,18 @@ namespace BralaVio.FightCorpse.Scene
             _deathList.Add(id);
             Character monster = _monsterDic[id];
             MonsterVo monsterVo = (MonsterVo)monster.DataVo;
+            _killCount = Time.time - _lastKillTime <= Coefficient.Instance.GetCfct("killTime") ? _killCount + 1 : 1;
+            _lastKillTime = Time.time;
+            if (_killCount > 1)
+            {
+                _killBoldPanel.ShowKill(_killCount);
+            }
             if (_player != null && !_player.IsDeath)
             {
                 _player.DataVo.AddKillMstBuff();
             }
             CheckCompleteTask(monsterVo);
             monster.Invoke("OnEndDie", monsterVo.deathTime);
-        }
-
-        /// <summary>
-        /// A monster killed from outside a fight dies the same way.
-        /// </summary>
-        public override void OnMonsterDeath(int id)
-        {
-            if (_monsterDic.ContainsKey(id))
-            {
-                Character monster = _monsterDic[id];
-                monster.DataVo.hp = 0;
-                monster.OnDie();
-                SceneManager.Instance.MonsterBeginDeath(id);
-            }
         }
 
         public override void OnRemoveMonster(int id)
@@ -344,7 +373,7 @@ namespace BralaVio.FightCorpse.Scene
         }
 
         /// <summary>
-        /// 超时: the stage is failed.
+        /// 超时, or the dead player gives up (ReLifePanel): the stage is failed.
         /// </summary>
         public override void OnGameTimeEnd()
         {
@@ -383,6 +412,19 @@ namespace BralaVio.FightCorpse.Scene
                     ShowWindow("TongGuanWindow").GetComponent<TongGuanWindow>().resultData = result;
                     break;
             }
+        }
+
+        /// <summary>
+        /// 返回主城. A stage left before its end counts as failed.
+        /// </summary>
+        public void BackHome()
+        {
+            if (!_isOver)
+            {
+                AnalysisManager.Instance.FailLevel(LevelName);
+            }
+            SceneManager.Instance.isBack = true;
+            SceneManager.Instance.EnterScene(new HomeScene(), HOME_LEVEL, 0);
         }
 
         public override void OnPlayerDeath(int id)

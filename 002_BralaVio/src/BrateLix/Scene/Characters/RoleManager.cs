@@ -113,6 +113,7 @@ namespace BrateLix.Scene.Characters
             PlayerBaseVo infoBase = new PlayerBaseVo();
             infoBase.attack = _roleBaseInfo.attack + _attributeVo.attack;
             infoBase.hp = _roleBaseInfo.maxHp + _attributeVo.hp;// 新需求：加属性时，加的是基础上的数值，不会有等级的加成
+            infoBase.maxHp = infoBase.hp;
             infoBase.def = _roleBaseInfo.def + _attributeVo.def;
             infoBase.hit = _roleBaseInfo.hit + _attributeVo.hit;
             infoBase.dodge = _roleBaseInfo.dodge + _attributeVo.dodge;

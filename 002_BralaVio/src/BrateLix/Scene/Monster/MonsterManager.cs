@@ -131,6 +131,7 @@ namespace BrateLix.Scene.Monster
                     vo.crit = levelVo.crit;
                     vo.anti_crit = levelVo.anti_crit;
                     vo.hp = levelVo.hp;
+                    vo.maxHp = levelVo.hp;
                     vo.attack = levelVo.attack;
                     vo.def = levelVo.def;
                 }

@@ -141,6 +141,7 @@ namespace BrateLix.Scene.Skill
 		{
 			_isstop = true;
 			playing = false;
+			_islock = false;
 			if(unLockEvent!=null){
 				unLockEvent();
 			}

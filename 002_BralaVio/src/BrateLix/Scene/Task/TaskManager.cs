@@ -19,7 +19,7 @@ namespace BrateLix.Scene.Task
 	public class TaskVO
 	{
 		/// <summary>
-		/// id, num, total_num and state have no ProtoMember, so they are not read from task.txt. id
+		/// id, num and state have no ProtoMember, so they are not read from task.txt. id
 		/// is the player task id and is the key of playerTaskDic.
 		/// </summary>
 		public int id;
@@ -39,7 +39,8 @@ namespace BrateLix.Scene.Task
 		public string condition;//任务完成条件
 		//人物信息
 		public int num;
-		public int total_num;
+		[ProtoMember(8)]
+		public int total_num;//完成所需数量
 		public int state;
 	}
 	
@@ -189,6 +190,14 @@ namespace BrateLix.Scene.Task
 				}
 			}
 			return result;
+		}
+		
+		public override void OnReceiveServerData(int cmd, BaseCommand data)
+		{
+			if (cmd == 15607)
+			{
+				this.UpdateTask(((SCMD15607)data).taskList);
+			}
 		}
 		
 		public void GetAllTask()

@@ -18,11 +18,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
         private const int WIDTH = 500;
 
         private int totalPage = 3;
-        private Transform boxTrans;
-        private Transform thisTrans;
+        public Transform boxTrans;
+        public Transform thisTrans;
 
         public List<EquipVO> goodsList;
-        private List<GameObject> uiList;
+        public List<GameObject> uiList;
 
         public delegate void OnChangeWindowShow(int type);
 
@@ -30,7 +30,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         private Vector3 viewVet3;
         private float oldPX;
         private bool first = true;
-        private DelegateBagWindow delegayeBag;
+        public DelegateBagWindow delegayeBag;
         public OnChangeWindowShow onChangeWindowShow;
         public bool showEquipOnly = false;
         public bool showMaterialOnly = false;
@@ -95,13 +95,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         void OnDragFinish()
         {
-            // Only every other call takes effect. The skipped call just rearms the flag.
             if (!first)
             {
                 first = true;
                 return;
             }
-            first = false;
 
             float bPX = boxTrans.localPosition.x;
             // Page under the view. An x of -620 gives 620/500, which truncates to 1.

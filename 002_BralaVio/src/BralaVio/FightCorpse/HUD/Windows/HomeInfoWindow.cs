@@ -202,6 +202,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             this.btnCash.AddComponent<UIEventListener>().onClick = this.OnHuoDong;
             this.btnAdvice.AddComponent<UIEventListener>().onClick = this.OnHuoDong;
             this.btnRank.AddComponent<UIEventListener>().onClick = this.OnHuoDong;
+            this.transform.FindChild("Anchor/btnSetting").gameObject.AddComponent<UIEventListener>().onClick = this.SettingHandler;
 
             // The click handler is attached only when the button is shown.
             if (GiftManager.Instance.ShowAct())
@@ -507,6 +508,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         private void SettingHandler(GameObject go)
         {
+            ShowWindow("SettingWindow");
         }
 
         /// <summary>

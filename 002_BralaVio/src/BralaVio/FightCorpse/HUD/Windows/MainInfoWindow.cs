@@ -12,7 +12,7 @@ using SDK.UMeng;
 namespace BralaVio.FightCorpse.HUD.Windows
 {
     /// <summary>
-    /// 主界面信息栏: the role's gold and diamonds, and the button that buys diamonds.
+    /// 主界面信息栏: the role's name, level, gold and diamonds, and the button that buys diamonds.
     /// </summary>
     public class MainInfoWindow : BaseWindow
     {
@@ -21,6 +21,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// </summary>
         private const int CASH_DROP_ID = 4;
 
+        public UILabel labName;
+        public UILabel labLevel;
         public UILabel labGold;
         public UILabel labCash;
         public GameObject btnAddCash;
@@ -60,6 +62,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         private void OnMainRoleInfoUpdate()
         {
+            labName.text = RoleManager.Instance.roleBaseInfo.name;
+            labLevel.text = "Lv." + RoleManager.Instance.roleBaseInfo.level;
             labGold.text = RoleManager.Instance.roleBaseInfo.gold.ToString();
             labCash.text = RoleManager.Instance.roleBaseInfo.cash.ToString();
         }

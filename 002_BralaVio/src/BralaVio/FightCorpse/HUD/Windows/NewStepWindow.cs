@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BrateLix.HUD.Windows;
+using BrateLix.Local;
 using BrateLix.Scene;
 using BralaVio.FightCorpse.Scene;
 using BralaVio.FightCorpse.Scene.NewStep;
@@ -12,7 +13,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
     /// 新手引导: one tutorial step over the screen. The message sits by the avatar on the left
     /// (avatarpos 0) or the right (1); the arrow shows at arrowPosition turned by arrowRotation;
     /// mask 1 darkens the rest of the screen; the click area covers the keyObject to press
-    /// ("UIRoot/HomeInfoWindow/btnTask"), or sits at goPosition, clickszie ("w,h") wide.
+    /// ("UIRoot/HomeInfoWindow/Anchor/Right/btnTask"), or sits at goPosition, clickszie ("w,h") wide.
     /// A click passes on to the keyObject, reports the step when updatestep is set, closes the
     /// window (raising OnCloseEvent) and then runs the step's clickfunction.
     /// </summary>
@@ -20,10 +21,13 @@ namespace BralaVio.FightCorpse.HUD.Windows
     {
         /// <summary>
         /// clickfunction: 0 only closes the step, 1 goes on to the next step, 2 brings the boss of
-        /// the tutorial stage on.
+        /// the tutorial stage on, 3 ends the tutorial stage.
         /// </summary>
         private const int CLICK_NEXT_STEP = 1;
         private const int CLICK_SHOW_BOSS = 2;
+        private const int CLICK_END_SCENE = 3;
+
+        private const string HOME_LEVEL = "Home";
 
         public UILabel labMessage;
         public GameObject avatarLeft;
@@ -109,7 +113,28 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 case CLICK_SHOW_BOSS:
                     ((NewStepScene)SceneManager.Instance.CurrentSence).ShowBoss();
                     break;
+                case CLICK_END_SCENE:
+                    EndNewStepScene();
+                    break;
             }
+        }
+
+        /// <summary>
+        /// The tutorial stage is cleared and the player goes home, where the fight-end bundles
+        /// (DOverJinXi) show; their close shows the step NEW_STEP_SCENE_END.
+        /// </summary>
+        private static void EndNewStepScene()
+        {
+            SceneManager.Instance.CurrentSence.OnFinishTask();
+            LocalManager.Instance.MakeOverDrop();
+            HomeScene homeScene = new HomeScene();
+            homeScene.OnBuildSceneCompleted += ShowOverDrop;
+            SceneManager.Instance.EnterScene(homeScene, HOME_LEVEL, 0);
+        }
+
+        private static void ShowOverDrop()
+        {
+            SceneManager.Instance.CurrentSence.ShowWindow("DOverJinXi");
         }
 
         /// <summary>

@@ -238,14 +238,12 @@ namespace BralaVio.FightCorpse.Scene.Skill
         }
 
         /// <summary>
-        /// Ends the act: its lock is released before the character is told (unLockEvent), and the
-        /// attack parameter goes back to 0.
+        /// Ends the act; the attack parameter goes back to 0.
         /// </summary>
         public override void Stop()
         {
             StopAllCoroutines();
             ClearEffects();
-            _islock = false;
             _moving = false;
             SetAnimator("attack", "0");
             base.Stop();

@@ -7,5 +7,8 @@ namespace BralaVio.FightCorpse.VO.Player
     {
         [ProtoMember(1)]
         public int level;
+        /** 升到下一级所需经验 */
+        [ProtoMember(2)]
+        public int exp;
     }
 }

@@ -137,13 +137,18 @@ namespace BralaVio.FightCorpse.Scene.Characters.Player
         }
 
         /// <summary>
-        /// The joystick walks the player (up on the stick is +z); without it, auto-fight walks to
+        /// The joystick walks the player (up on the stick is +z); the gun's fire, begun standing,
+        /// gives way to the stick and goes on on the move. Without the stick, auto-fight walks to
         /// the nearest monster until it is within the gun's range.
         /// </summary>
         private void UpdateMove()
         {
-            bool canMove = !_lockMove && !_lockMoveInput && !_lockAllInput && !_dataVo.HasStopMove();
             Vector2 stick = (joystick != null && joystick.joystickMove != null) ? joystick.joystickMove.position : Vector2.zero;
+            if (stick != Vector2.zero && (_lockMove || _lockMoveInput) && !_lockAllInput && _skillAct.playing && _skillAct.SkillID == _weaponSkillId)
+            {
+                _skillAct.Stop();
+            }
+            bool canMove = !_lockMove && !_lockMoveInput && !_lockAllInput && !_dataVo.HasStopMove();
             if (canMove && stick != Vector2.zero)
             {
                 MoveBy(new Vector3(stick.x, 0, stick.y));
@@ -254,11 +259,18 @@ namespace BralaVio.FightCorpse.Scene.Characters.Player
             }
         }
 
+        /// <summary>
+        /// A skill or an item stops the gun's fire and plays at once.
+        /// </summary>
         public override void UserSkill(SkillVo skillVo)
         {
             if (_lockAllInput)
             {
                 return;
+            }
+            if (_skillAct.playing && _skillAct.SkillID == _weaponSkillId)
+            {
+                _skillAct.Stop();
             }
             base.UserSkill(skillVo);
         }
@@ -348,12 +360,13 @@ namespace BralaVio.FightCorpse.Scene.Characters.Player
         {
             if (value == InputType.ALL)
             {
-                _lockAllInput = true;
+                // Stopping the fire releases the input (UnLockEvent), so it comes before the lock.
                 if (isInFire)
                 {
                     StopFire();
                     isInFire = false;
                 }
+                _lockAllInput = true;
             }
             else
             {
