@@ -15,12 +15,6 @@ namespace Billing
         /// <summary>The products asked for, in order.</summary>
         public static readonly List<string> requests = new List<string>();
 
-        /// <summary>The price the store lists for a product; the stand-in lists none.</summary>
-        public static float GetPrice(string productId)
-        {
-            return 0f;
-        }
-
         /// <summary>Asks to buy the product and answers at once whether it was paid.</summary>
         public static void Buy(string productId, Action<bool> onResult)
         {

@@ -172,7 +172,10 @@ namespace BralaVio.Tests
             EnterDungeon();
             // the 变异丧尸 at (3,0,18) sees no one at the start: the player walks up to it
             HoldStick(100, 100);
-            Assert.True(Engine.RunUntil(() => Game.Find("TongGuanWindow") != null, 3000));
+            // the card pick comes first; its close shows the caption
+            Assert.True(Engine.RunUntil(() => Game.Find("DRemakeWindow/Anchor/btnClose") != null, 3000));
+            Game.Click("DRemakeWindow/Anchor/btnClose");
+            Assert.NotNull(Game.Find("TongGuanWindow"));
             Assert.Contains("finishLevel 101_1", Umeng.Analytics.events);
             Engine.RunFrames(100);
             Assert.Equal(LanguageManager.Instance.GetValueByKey("TONGGUAN_TEXT"), Game.Text("TongGuanWindow/labMessage"));

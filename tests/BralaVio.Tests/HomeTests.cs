@@ -38,11 +38,10 @@ namespace BralaVio.Tests
             step.step = NEW_STEP.NEW_STEP_SCENE_START;
             NetManager.Instance.SendData(NetCommand.CMD_30001, step);
             DropVO drop = DropUtils.GetDropVO(3);
-            ItemVO item = drop.items.Find(i => i.goods_id == 50098);
             for (int i = 0; i < packs; i++)
             {
                 CCMD30005 claim = new CCMD30005();
-                claim.code = LocalManager.Instance.MakeLocalDrop(drop.id, new List<int> { item.id }).ToString();
+                claim.code = LocalManager.Instance.MakeLocalDrop(drop.id, new List<int> { drop.items.Find(v => v.goods_id == 50098).id }).ToString();
                 claim.price = "0";
                 NetManager.Instance.SendData(NetCommand.CMD_30005, claim);
             }
@@ -77,7 +76,10 @@ namespace BralaVio.Tests
                 { WND + "Botton_Right/Challenge", "ChallengeWindow" }, { WND + "Left/Avatar", "AvatarWindow" },
                 { WND + "Bottom/btnUpgrade", "UseDaoJuWin" }, { WND + "Bottom_Left/Dialy", "DialyCheckWindow" },
                 { HIW + "TopRight/topbuttons/btnRotary", "DRotary" },
-                { HIW + "TopRight/topbuttons/btnZJLiBao", "DOverZJ" }, { "shubao01", "BagWindow" } };
+                { HIW + "TopRight/topbuttons/btnZJLiBao", "DOverZJ" }, { "shubao01", "BagWindow" },
+                { HIW + "Right/btnShop", "ShopWindow" }, { HIW + "btnSetting", "SettingWindow" }, { WND + "Right/XinShou", "XinShowLiBao" },
+                { WND + "Right/TongGuan", "TongGuanLiBao" }, { WND + "Right/ZhanDui", "ZhanDuiLiBao" },
+                { WND + "Right/ZhiZun", "ZhiZunLiBao" }, { WND + "Right/ZuanShi", "ZuanShiLiBao" } };
             for (int i = 0; i < buttons.GetLength(0); i++)
             {
                 Game.Click(buttons[i, 0]);
@@ -93,7 +95,7 @@ namespace BralaVio.Tests
             Assert.False(Shown("SkillWindow"));
         }
 
-        [Fact(Skip = "in progress")]
+        [Fact]
         public void FinishedTaskLightsTheTaskDotAndClaimingItClearsIt()
         {
             StartAtHome(2);
@@ -159,14 +161,13 @@ namespace BralaVio.Tests
             Assert.True(Shown(WND + "Bottom/btnUpgrade"));
         }
 
-        [Fact(Skip = "in progress")]
+        [Fact]
         public void BoughtStarterPackTakesItsButtonAwayForGood()
         {
             StartAtHome(0);
             Game.Click(WND + "Right/XinShou");
             Game.Click("XinShowLiBao/Anchor/btnGet");
             Assert.True(Shown(WND + "Right/XinShou"));
-
             Store.isPaid = true;
             Game.Click("XinShowLiBao/Anchor/btnGet");
             Assert.False(Shown(WND + "Right/XinShou"));

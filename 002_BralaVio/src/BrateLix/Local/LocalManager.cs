@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using ProtoBuf;
 using UnityEngine;
+using BrateLix.LocalData;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Scene;
@@ -656,8 +657,8 @@ namespace BrateLix.Local
         }
 
         /// <summary>
-        /// The trial weapon goodsId with its parts (the goods table's parts) and its skill (its
-        /// weapon type's skill), as the server sends it.
+        /// The trial weapon goodsId with its parts (the goods table's parts) and the skills a weapon
+        /// carries, as the server sends it.
         /// </summary>
         public SCMD30012 MakeTryWeapon(int goodsId)
         {
@@ -677,10 +678,10 @@ namespace BrateLix.Local
                     cmd.partList.Add(part.goods_id);
                 }
             }
-            int skillId = Type2SkillIdManager.Instance.GetSkillIdByType(basic.subtype);
-            if (SkillManager.Instance.GetSkillVOByTypeId(skillId) != null)
+            // The skills a weapon can carry: zbskill.txt.
+            using (Stream stream = LocalDataManager.Instance.LoadProtoBufFile("zbskill.txt"))
             {
-                cmd.skillIdList.Add(skillId);
+                cmd.skillIdList = Serializer.Deserialize<List<int>>(stream);
             }
             return cmd;
         }

@@ -1,13 +1,15 @@
 using UnityEngine;
 using Billing;
 using BrateLix.Scene;
+using BralaVio.FightCorpse.Common;
 using SDK.TalkingData;
 
 namespace SDK.Pay
 {
     /// <summary>
-    /// Store payments. A pay id is the store's product id; every purchase ends with
-    /// CurrentSence.OnPayCallBack: 1 when the store took the money, 0 when it did not.
+    /// Store payments. A pay id is the store's product id, the payid of the drop it buys, whose
+    /// price is the charge; every purchase ends with CurrentSence.OnPayCallBack: 1 when the store
+    /// took the money, 0 when it did not.
     /// </summary>
     public class PayManager
     {
@@ -20,7 +22,7 @@ namespace SDK.Pay
         public void Pay(int payId)
         {
             string productId = payId.ToString();
-            TalkingDataManager.Instance.OnPayRequest(productId, Store.GetPrice(productId));
+            TalkingDataManager.Instance.OnPayRequest(productId, DropManager.Instance.GetDropVOByPayId(productId).price);
             Store.Buy(productId, OnBuyResult);
         }
 

@@ -1,22 +1,14 @@
-using UnityEngine;
 using BrateLix.Scene;
-using BralaVio.FightCorpse.HUD.Windows;
-using BralaVio.FightCorpse.Utils;
 
 namespace SDK.Reference
 {
     /// <summary>
     /// The channel and store switches of the gift UI. This is the App Store build: its packs are
-    /// sold through the store, so their prices and "buy" buttons show; the activity gift is a
-    /// channel's offer and stays off.
+    /// sold through the store, so their prices and "buy" buttons show; the activity gift, the
+    /// trial weapon given free (ShiYongLiBao), shows beside them.
     /// </summary>
     public class GiftManager
     {
-        /// <summary>
-        /// 活动礼包: the free gift box the activity gives.
-        /// </summary>
-        private const int ACT_DROP_ID = 10002;
-
         private static readonly GiftManager _instance = new GiftManager();
         public static GiftManager Instance
         {
@@ -29,11 +21,16 @@ namespace SDK.Reference
         private bool _isPayVersion = true;
 
         /// <summary>
+        /// 活动版本
+        /// </summary>
+        private bool _isActVersion = true;
+
+        /// <summary>
         /// 显示活动礼包
         /// </summary>
         public bool ShowAct()
         {
-            return !_isPayVersion;
+            return _isActVersion;
         }
 
         /// <summary>
@@ -61,12 +58,11 @@ namespace SDK.Reference
         }
 
         /// <summary>
-        /// 领取活动礼包: opens the free gift box "DropJinXuan" in the current scene.
+        /// 领取活动礼包: opens the trial weapon gift in the current scene.
         /// </summary>
         public void GetGift()
         {
-            GameObject win = SceneManager.Instance.CurrentSence.ShowWindow("DropJinXuan");
-            win.GetComponent<DropBoxWindow>().Show(DropUtils.GetDropVO(ACT_DROP_ID));
+            SceneManager.Instance.CurrentSence.ShowWindow("ShiYongLiBao");
         }
 
         /// <summary>

@@ -56,6 +56,21 @@ namespace BralaVio.FightCorpse.Common
         }
 
         /// <summary>
+        /// The drop sold under the store product payId, or null.
+        /// </summary>
+        public DropVO GetDropVOByPayId(string payId)
+        {
+            foreach (DropVO dropVO in _dropDic.Values)
+            {
+                if (dropVO.payid == payId)
+                {
+                    return dropVO;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// A pickup of this battle.
         /// </summary>
         public void AddDrop(ItemVO item)

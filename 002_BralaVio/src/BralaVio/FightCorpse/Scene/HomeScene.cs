@@ -35,6 +35,10 @@ namespace BralaVio.FightCorpse.Scene
         private const string SCENE_PATH = "Scene/";
         private const string WEAPON_PATH = "Weapons/";
         private const string TITLE_PREFAB = "HomeObjectTitle";
+
+        /// <summary>
+        /// 背包, opened by its prop
+        /// </summary>
         private const string BAG_WINDOW = "BagWindow";
 
         /// <summary>

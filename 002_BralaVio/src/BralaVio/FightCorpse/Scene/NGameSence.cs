@@ -28,7 +28,8 @@ namespace BralaVio.FightCorpse.Scene
     /// the joystick, the control panel, the player's health bar and the kill/blood panel, puts the
     /// player at the area's playerPos and the area's monsters at their places. A killed monster
     /// counts towards the stage's goal (mapCompleteTypeVO); reaching it clears the stage, which is
-    /// submitted (15305) and then shown (TongGuanWindow, then FightOverPanel); running out of time
+    /// submitted (15305) and then shown (the card pick DRemakeWindow, TongGuanWindow, then
+    /// FightOverPanel); running out of time
     /// fails it. BackHome leaves for the home scene.
     /// </summary>
     public class NGameSence : GameScene
@@ -409,7 +410,8 @@ namespace BralaVio.FightCorpse.Scene
                 case NetCommand.CMD_15305:
                     SCMD15305 result = (SCMD15305)data;
                     FuBenEndTimerWin.Instance.resultData = result;
-                    ShowWindow("TongGuanWindow").GetComponent<TongGuanWindow>().resultData = result;
+                    // the card pick first; its close has FuBenEndTimerWin show the caption and the result
+                    ShowWindow("DRemakeWindow");
                     break;
             }
         }

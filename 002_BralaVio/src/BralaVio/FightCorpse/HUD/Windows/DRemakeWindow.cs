@@ -148,7 +148,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             
             isclick = true;
             index = int.Parse(go.name.Substring(4, 1));
-            if (index != 0)
+            if (index != work)
             {
                 ChanageUI(cardGoItems[index], dropItem.items[work], true);
                 ChanageUI(cardGoItems[work], dropItem.items[index], false);

@@ -5,8 +5,9 @@ using BrateLix.Scene;
 namespace BralaVio.FightCorpse.HUD.Windows
 {
     /// <summary>
-    /// The end of a dungeon: keeps its result until the reward windows are done, then shows it
-    /// in the fight-over panel, once.
+    /// The end of a dungeon: keeps its result until the reward windows are done, then shows it,
+    /// once: the clear's caption (TongGuanWindow), whose close opens the fight-over panel. With
+    /// no result waiting, as at home, nothing shows.
     /// </summary>
     public class FuBenEndTimerWin
     {
@@ -28,16 +29,15 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// </summary>
         public SCMD15305 resultData;
 
-        private GameObject _fightOverPanel;
-
         public void ShowFightOverPanel()
         {
-            if (_fightOverPanel != null)
+            if (resultData == null)
             {
                 return;
             }
-            _fightOverPanel = SceneManager.Instance.CurrentSence.ShowWindow("FightOverPanel");
-            _fightOverPanel.GetComponent<FightOverPanel>().SumMethod(resultData);
+            GameObject win = SceneManager.Instance.CurrentSence.ShowWindow("TongGuanWindow");
+            win.GetComponent<TongGuanWindow>().resultData = resultData;
+            resultData = null;
         }
     }
 }

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BrateLix.HUD.Windows;
+using BrateLix.Scene;
 using BrateLix.Scene.BackPack;
 using BrateLix.Scene.VO.BackPack;
 using BralaVio.FightCorpse.Common;
+using BralaVio.FightCorpse.Scene.NewStep;
 using BralaVio.FightCorpse.Utils;
 using BralaVio.FightCorpse.VO.Equip;
 
@@ -11,8 +13,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
 {
     /// <summary>
     /// 获得物品窗口: one cell a goods got. Closing it runs DOverDelegate, which brings back the
-    /// reward window that opened it; after the last bundle of a fight end the fight-over panel
-    /// follows.
+    /// reward window that opened it; after the last bundle of a fight end comes what the bundles'
+    /// close would bring: at home the tutorial's end step, in a dungeon the fight-over panel.
     /// </summary>
     public class GetGoodsWin : BaseWindow
     {
@@ -51,7 +53,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
         public override void OnClose(GameObject button)
         {
             DOverDelegate.Instance.Run();
-            if (isLast)
+            if (isLast && SceneManager.Instance.CurrentSence.SceneType == 0)
+            {
+                NewStepManager.Instance.CheckNewStep(NEW_STEP.NEW_STEP_SCENE_END, true);
+            }
+            else if (isLast)
             {
                 FuBenEndTimerWin.Instance.ShowFightOverPanel();
             }
