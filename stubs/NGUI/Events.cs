@@ -16,11 +16,6 @@ public class EventDelegate
         mCallback = call;
     }
 
-    public bool isValid
-    {
-        get { return mCallback != null; }
-    }
-
     public bool Execute()
     {
         if (mCallback == null) return false;
@@ -70,11 +65,6 @@ public class EventDelegate
     {
         if (list == null) return false;
         return list.RemoveAll(d => d != null && d.mCallback == callback) > 0;
-    }
-
-    public static bool IsValid(List<EventDelegate> list)
-    {
-        return list != null && list.Exists(d => d != null && d.isValid);
     }
 }
 
@@ -132,20 +122,9 @@ public class MouseOrTouch
 public class UICamera : MonoBehaviour
 {
     static readonly Dictionary<int, MouseOrTouch> touches = new Dictionary<int, MouseOrTouch>();
-    static MouseOrTouch mCurrentTouch;
 
     public static int currentTouchID = -1;
     public static Camera currentCamera;
-    public static Vector2 lastTouchPosition = Vector2.zero;
-    public static GameObject hoveredObject;
-    public static GameObject selectedObject;
-
-    /// <summary>The touch being handled: the one set, else the one of currentTouchID.</summary>
-    public static MouseOrTouch currentTouch
-    {
-        get { return mCurrentTouch ?? GetTouch(currentTouchID); }
-        set { mCurrentTouch = value; }
-    }
 
     public static MouseOrTouch GetTouch(int id)
     {
@@ -196,10 +175,6 @@ public class UIButton : MonoBehaviour
 
     [SerializeField]
     bool mIsEnabled = true;
-    [SerializeField]
-    Color mDefaultColor = Color.white;
-    [SerializeField]
-    bool mDefaultColorSet;
 
     void Awake()
     {
@@ -220,27 +195,6 @@ public class UIButton : MonoBehaviour
             Collider col = GetComponent<Collider>();
             if (col != null) col.enabled = value;
             else mIsEnabled = value;
-        }
-    }
-
-    /// <summary>The tween target's widget colour when first asked, unless set.</summary>
-    public Color defaultColor
-    {
-        get
-        {
-            if (!mDefaultColorSet)
-            {
-                GameObject target = tweenTarget != null ? tweenTarget : gameObject;
-                UIWidget w = target.GetComponent<UIWidget>();
-                if (w != null) mDefaultColor = w.color;
-                mDefaultColorSet = true;
-            }
-            return mDefaultColor;
-        }
-        set
-        {
-            mDefaultColor = value;
-            mDefaultColorSet = true;
         }
     }
 
@@ -298,20 +252,6 @@ public class UIInput : MonoBehaviour
             {
                 current = before;
             }
-        }
-    }
-
-    public void Submit()
-    {
-        UIInput before = current;
-        current = this;
-        try
-        {
-            EventDelegate.Execute(onSubmit);
-        }
-        finally
-        {
-            current = before;
         }
     }
 }
@@ -378,7 +318,6 @@ public class UIProgressBar : MonoBehaviour
 {
     public static UIProgressBar current;
 
-    public UIWidget foregroundWidget;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField]

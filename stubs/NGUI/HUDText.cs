@@ -73,7 +73,6 @@ public class UIFollowTarget : MonoBehaviour
     public Transform target;
     public Camera gameCamera;
     public Camera uiCamera;
-    public bool disableIfInvisible = true;
 
     /// <summary>Read by the game; nothing is drawn, so a followed target always counts as visible.</summary>
     public bool mIsVisible = true;

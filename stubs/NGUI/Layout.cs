@@ -188,17 +188,6 @@ public class UIScrollView : MonoBehaviour
         transform.localPosition = mStartPos;
     }
 
-    /// <summary>0 shows the start (left, top) of the content, 1 its end (right, bottom).</summary>
-    public void SetDragAmount(float x, float y, bool updateScrollbars)
-    {
-        StopSpring();
-        Vector2 over = Overflow();
-        Vector3 pos = mStartPos;
-        if (canMoveHorizontally) pos.x -= Mathf.Clamp01(x) * over.x;
-        if (canMoveVertically) pos.y += Mathf.Clamp01(y) * over.y;
-        transform.localPosition = pos;
-    }
-
     public void MoveRelative(Vector3 relative)
     {
         transform.localPosition += relative;

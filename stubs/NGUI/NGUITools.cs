@@ -60,11 +60,6 @@ public static class NGUITools
         if (go != null) go.SetActive(state);
     }
 
-    public static void SetActiveSelf(GameObject go, bool state)
-    {
-        if (go != null && go.activeSelf != state) go.SetActive(state);
-    }
-
     public static bool GetActive(GameObject go)
     {
         return go != null && go.activeInHierarchy;
@@ -97,12 +92,6 @@ public static class NGUITools
     public static void BringForward(GameObject go)
     {
         Restack(go, true);
-    }
-
-    /// <summary>Lowers the widgets and panels under go below all the other live ones, keeping their order.</summary>
-    public static void PushBack(GameObject go)
-    {
-        Restack(go, false);
     }
 
     static void Restack(GameObject go, bool forward)
@@ -154,21 +143,6 @@ public static class NGUITools
         int m = int.MaxValue;
         foreach (int v in list) m = Mathf.Min(m, v);
         return m;
-    }
-
-    /// <summary>Adds adjustment to the depth of the panels under go (returns 1), else of its widgets (returns 2); 0 when there are none.</summary>
-    public static int AdjustDepth(GameObject go, int adjustment)
-    {
-        if (go == null) return 0;
-        UIPanel[] panels = go.GetComponentsInChildren<UIPanel>(true);
-        if (panels.Length > 0)
-        {
-            foreach (UIPanel p in panels) p.depth += adjustment;
-            return 1;
-        }
-        UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>(true);
-        foreach (UIWidget w in widgets) w.depth += adjustment;
-        return widgets.Length > 0 ? 2 : 0;
     }
 
     /// <summary>One more than the highest widget depth under go (0 when there is none).</summary>
@@ -228,11 +202,6 @@ public static class NGUITools
         return source;
     }
 
-    public static void MarkParentAsChanged(GameObject go)
-    {
-        foreach (UIRect rect in go.GetComponentsInChildren<UIRect>(true)) rect.MarkAsChanged();
-    }
-
     /// <summary>Whether child is parent or under it.</summary>
     public static bool IsChild(Transform parent, Transform child)
     {
@@ -242,11 +211,6 @@ public static class NGUITools
             if (t == parent) return true;
         }
         return false;
-    }
-
-    public static GameObject GetRoot(GameObject go)
-    {
-        return go == null ? null : go.transform.root.gameObject;
     }
 
     internal static List<Transform> ChildList(Transform parent, bool hideInactive, bool sorted)

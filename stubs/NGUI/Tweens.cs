@@ -29,7 +29,6 @@ public abstract class UITweener : MonoBehaviour
     public float duration = 1f;
     public float delay;
     public bool ignoreTimeScale = true;
-    public int tweenGroup;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     public GameObject eventReceiver;
     public string callWhenFinished;
@@ -38,12 +37,6 @@ public abstract class UITweener : MonoBehaviour
     float mStartTime;
     float mFactor;
     float mDirection = 1f;
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
 
     /// <summary>Factor change per second; negative while playing in reverse.</summary>
     public float amountPerDelta
@@ -105,16 +98,6 @@ public abstract class UITweener : MonoBehaviour
         {
             current = before;
         }
-    }
-
-    public void SetOnFinished(EventDelegate.Callback del)
-    {
-        EventDelegate.Set(onFinished, del);
-    }
-
-    public void AddOnFinished(EventDelegate.Callback del)
-    {
-        EventDelegate.Add(onFinished, del);
     }
 
     public void Sample(float factor, bool isFinished)
@@ -183,12 +166,6 @@ public abstract class UITweener : MonoBehaviour
         mStarted = false;
         mFactor = mDirection < 0f ? 1f : 0f;
         Sample(mFactor, false);
-    }
-
-    public void Toggle()
-    {
-        mDirection = mFactor > 0f ? -mDirection : 1f;
-        enabled = true;
     }
 
     protected abstract void OnUpdate(float factor, bool isFinished);

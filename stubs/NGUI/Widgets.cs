@@ -6,11 +6,6 @@ using UnityEngine;
 public abstract class UIRect : MonoBehaviour
 {
     public abstract float alpha { get; set; }
-
-    /// <summary>Nothing is drawn, so there is nothing to rebuild.</summary>
-    public virtual void MarkAsChanged()
-    {
-    }
 }
 
 public class UIWidget : UIRect
@@ -67,8 +62,6 @@ public class UILabel : UIWidget
     Color mGradientTop = Color.white;
     [SerializeField]
     Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
-    [SerializeField]
-    Color mEffectColor = Color.black;
 
     public string text
     {
@@ -99,12 +92,6 @@ public class UILabel : UIWidget
         get { return mGradientBottom; }
         set { mGradientBottom = value; }
     }
-
-    public Color effectColor
-    {
-        get { return mEffectColor; }
-        set { mEffectColor = value; }
-    }
 }
 
 public class UISprite : UIWidget
@@ -132,11 +119,6 @@ public class UISprite : UIWidget
     {
         get { return mFillAmount; }
         set { mFillAmount = Mathf.Clamp01(value); }
-    }
-
-    /// <summary>Sprite sizes are unknown here, so the size stays as it is.</summary>
-    public void MakePixelPerfect()
-    {
     }
 }
 
@@ -209,19 +191,7 @@ public class UIFont : MonoBehaviour
 
 public class UIRoot : MonoBehaviour
 {
-    public enum Scaling
-    {
-        PixelPerfect,
-        FixedSize,
-        FixedSizeOnMobiles,
-    }
-
     public static List<UIRoot> list = new List<UIRoot>();
-
-    public Scaling scalingStyle = Scaling.PixelPerfect;
-    public int manualHeight = 720;
-    public int minimumHeight = 320;
-    public int maximumHeight = 1536;
 
     void OnEnable()
     {
@@ -252,8 +222,6 @@ public class UIAnchor : MonoBehaviour
     public Camera uiCamera;
     public GameObject container;
     public Side side = Side.Center;
-    public Vector2 relativeOffset = Vector2.zero;
-    public Vector2 pixelOffset = Vector2.zero;
 }
 
 public class UIStretch : MonoBehaviour
@@ -272,5 +240,4 @@ public class UIStretch : MonoBehaviour
     public Camera uiCamera;
     public GameObject container;
     public Style style = Style.None;
-    public Vector2 relativeSize = Vector2.one;
 }

@@ -63,11 +63,6 @@ public class TDGAMission
     {
         TalkingDataGA.Record("missionCompleted", missionId);
     }
-
-    public static void OnFailed(string missionId, string cause)
-    {
-        TalkingDataGA.Record("missionFailed", missionId, cause);
-    }
 }
 
 public class TDGAVirtualCurrency

@@ -14,8 +14,6 @@ namespace UnityEngine
         public float depth;
         public int cullingMask = -1;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public Color backgroundColor = Color.black;
 
         public static Camera main
         {
@@ -45,12 +43,6 @@ namespace UnityEngine
             return new Vector3(Screen.width * 0.5f + v.x / z * scale, Screen.height * 0.5f + v.y / z * scale, v.z);
         }
 
-        public Vector3 WorldToViewportPoint(Vector3 p)
-        {
-            Vector3 s = WorldToScreenPoint(p);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
-
         /// <summary>An orthographic camera's scale: orthographicSize is half the screen height in world units.</summary>
         float PixelsPerUnit
         {
@@ -63,11 +55,6 @@ namespace UnityEngine
             float scale = Screen.height * 0.5f / Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             Vector3 v = new Vector3((s.x - Screen.width * 0.5f) / scale * s.z, (s.y - Screen.height * 0.5f) / scale * s.z, s.z);
             return transform.TransformPoint(v);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 v)
-        {
-            return ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z));
         }
 
         /// <summary>An orthographic camera's ray starts on the near plane under the pixel.</summary>
@@ -83,18 +70,6 @@ namespace UnityEngine
     {
     }
 
-    public struct AnimatorStateInfo
-    {
-        public int nameHash;
-        public float normalizedTime;
-        public float length;
-
-        public bool IsName(string name)
-        {
-            return nameHash == Animator.StringToHash(name);
-        }
-    }
-
     /// <summary>Keeps its parameters, layer weights and the last state played.</summary>
     public class Animator : Behaviour
     {
@@ -102,7 +77,6 @@ namespace UnityEngine
         readonly Dictionary<int, float> weights = new Dictionary<int, float>();
         public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1f;
-        public bool applyRootMotion;
         public string currentState = string.Empty;
 
         public int layerCount
@@ -110,35 +84,15 @@ namespace UnityEngine
             get { return runtimeAnimatorController == null ? 0 : 2; }
         }
 
-        public static int StringToHash(string name)
-        {
-            int h = 17;
-            foreach (char c in name) h = h * 31 + c;
-            return h;
-        }
-
         public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters[name] = false; }
         public void SetLayerWeight(int layer, float weight) { weights[layer] = weight; }
-        public float GetLayerWeight(int layer) { float w; return weights.TryGetValue(layer, out w) ? w : (layer == 0 ? 1f : 0f); }
         public void Play(string state) { currentState = state; }
         public void Play(string state, int layer) { currentState = state; }
         public void Play(string state, int layer, float normalizedTime) { currentState = state; }
         public void CrossFade(string state, float duration) { currentState = state; }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
-        {
-            AnimatorStateInfo info = new AnimatorStateInfo();
-            info.nameHash = StringToHash(currentState);
-            info.length = 1f;
-            return info;
-        }
     }
 
     public class AnimationClip : Object
@@ -181,7 +135,6 @@ namespace UnityEngine
         public bool Play(string name) { playing = name; return true; }
         public void CrossFade(string name) { playing = name; }
         public void Stop() { playing = null; }
-        public bool IsPlaying(string name) { return playing == name; }
         public bool isPlaying { get { return playing != null; } }
     }
 
@@ -250,11 +203,7 @@ namespace UnityEngine
             renderQueue = source.renderQueue;
         }
 
-        public void SetColor(string name, Color c) { colors[name] = c; }
-        public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : color; }
-        public bool HasProperty(string name) { return true; }
         public void SetFloat(string name, float value) { }
-        public void SetTexture(string name, Texture t) { mainTexture = t; }
     }
 
     public class Renderer : Component
@@ -262,8 +211,6 @@ namespace UnityEngine
         public bool enabled = true;
         public Bounds bounds = new Bounds(Vector3.zero, Vector3.one);
         public int sortingOrder;
-        public bool castShadows;
-        public bool receiveShadows;
         Material _material;
         public Material sharedMaterial;
 
@@ -281,12 +228,6 @@ namespace UnityEngine
         {
             get { return new[] { material }; }
             set { if (value.Length > 0) _material = value[0]; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return new[] { sharedMaterial ?? material }; }
-            set { if (value.Length > 0) sharedMaterial = value[0]; }
         }
 
         public bool isVisible
@@ -319,7 +260,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
 
         public Bounds bounds
         {
@@ -355,19 +295,10 @@ namespace UnityEngine
         {
             transform.position += motion;
         }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            transform.position += speed * Time.deltaTime;
-            return true;
-        }
     }
 
     public class Rigidbody : Component
     {
-        public bool isKinematic;
-        public bool useGravity = true;
-        public Vector3 velocity;
     }
 
     public class AudioClip : Object
@@ -430,8 +361,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public bool loop;
         public float duration = 1f;
-        public float startDelay;
-        public float playbackSpeed = 1f;
         public bool playOnAwake = true;
 
         public void Play() { isPlaying = true; }
@@ -440,51 +369,16 @@ namespace UnityEngine
         public void Stop(bool withChildren) { isPlaying = false; }
         public void Pause() { isPlaying = false; }
         public void Clear() { }
-        public void Simulate(float t) { }
     }
 
     public class GUITexture : Behaviour
     {
         public Texture texture;
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Rect pixelInset;
     }
 
     public class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1f;
-    }
-
-    /// <summary>Nothing collides here: rays hit nothing.</summary>
-    public static class Physics
-    {
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
-        {
-            hit = new RaycastHit();
-            return false;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
-        {
-            hit = new RaycastHit();
-            return false;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hit)
-        {
-            hit = new RaycastHit();
-            return false;
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask)
-        {
-            return false;
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask)
-        {
-            return new RaycastHit[0];
-        }
     }
 }

@@ -21,13 +21,6 @@ namespace UnityEngine
             set { _name = value; }
         }
 
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID()
-        {
-            return id;
-        }
-
         static bool IsNull(Object o)
         {
             return (object)o == null || o.destroyed;
@@ -240,11 +233,6 @@ namespace UnityEngine
             if (was && !activeInHierarchy) Engine.Sleep(this);
         }
 
-        public void SetActiveRecursively(bool state)
-        {
-            foreach (GameObject go in Tree()) go.SetActive(state);
-        }
-
         internal List<GameObject> Tree()
         {
             List<GameObject> list = new List<GameObject>();
@@ -443,15 +431,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-        {
-            for (Transform t = _transform; t != null; t = t.parent)
-            {
-                if (value == null) t.go.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
-                else t.go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            }
-        }
-
         public Renderer renderer
         {
             get { return GetComponent<Renderer>(); }
@@ -508,17 +487,6 @@ namespace UnityEngine
                 if (!go.destroyed && go.name == name && go.activeInHierarchy) return go;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -603,11 +571,6 @@ namespace UnityEngine
                 else Engine.Disable(mb);
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && go != null && go.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -616,16 +579,9 @@ namespace UnityEngine
         internal bool onEnabled;
         internal bool started;
 
-        public bool useGUILayout { get; set; }
-
         public void Invoke(string methodName, float time)
         {
             Engine.AddInvoke(this, methodName, time, 0f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.AddInvoke(this, methodName, time, repeatRate);
         }
 
         public void CancelInvoke()
@@ -666,11 +622,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)Engine.Invoke(m, this, args), methodName);
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine)
-        {
-            return StartCoroutine(routine);
-        }
-
         public void StopCoroutine(IEnumerator routine)
         {
             Engine.StopCoroutines(this, routine);
@@ -689,11 +640,6 @@ namespace UnityEngine
         public void StopAllCoroutines()
         {
             Engine.StopCoroutines(this, null);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

@@ -32,12 +32,8 @@ namespace UnityEngine
 
         public static float time { get { return _time; } }
         public static float deltaTime { get { return Engine.FrameTime * _scale; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-        public static float fixedDeltaTime { get { return Engine.FrameTime; } set { } }
-        public static float fixedTime { get { return _time; } }
         public static float realtimeSinceStartup { get { return _real; } }
-        public static float unscaledTime { get { return _real; } }
         public static float timeSinceLevelLoad { get { return _time - levelLoadTime; } }
         public static int frameCount { get { return _frames; } }
         public static float timeScale { get { return _scale; } set { _scale = value; } }
@@ -64,15 +60,10 @@ namespace UnityEngine
                 PlayerPrefs.Reset();
             }
         }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static string loadedLevelName { get; internal set; }
         public static int loadedLevel { get; internal set; }
-        public static int targetFrameRate { get; set; }
-        public static bool runInBackground { get; set; }
         public static string version { get { return "1.0"; } }
         public static bool isQuitting { get; private set; }
 
@@ -185,10 +176,6 @@ namespace UnityEngine
         }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
         public static void SetFloat(string key, float value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
-        public static void SetString(string key, string value) { Values[key] = value; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
-        public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
         {
@@ -205,21 +192,17 @@ namespace UnityEngine
         /// <summary>Where log lines go; standard error, so that the host's display stays on standard output.</summary>
         public static TextWriter Out = Console.Error;
 
-        public static bool isDebugBuild { get { return true; } }
-
         public static void Log(object message) { Out.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Out.WriteLine("Warning: " + message); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Out.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception e) { Out.WriteLine("Exception: " + e); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
     }
 
     public struct Resolution
@@ -233,9 +216,6 @@ namespace UnityEngine
     {
         public static int width = 1280;
         public static int height = 720;
-        public static float dpi = 160f;
-        public static int sleepTimeout;
-        public static bool fullScreen;
 
         public static Resolution currentResolution
         {
@@ -248,53 +228,21 @@ namespace UnityEngine
                 return r;
             }
         }
-
-        public static void SetResolution(int w, int h, bool full)
-        {
-            width = w;
-            height = h;
-            fullScreen = full;
-        }
     }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
-    }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public TouchPhase phase;
-        public int tapCount;
     }
 
     /// <summary>The host's input: values that the host sets, read back by the game.</summary>
     public static class Input
     {
-        public static Vector3 mousePosition;
         public static readonly List<Touch> touches = new List<Touch>();
-        public static readonly HashSet<int> mouseButtons = new HashSet<int>();
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-        public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        public static bool multiTouchEnabled { get; set; }
-        public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int i) { return touches[i]; }
-        public static bool GetMouseButton(int b) { return mouseButtons.Contains(b); }
-        public static bool GetMouseButtonDown(int b) { return mouseButtons.Contains(b); }
-        public static bool GetMouseButtonUp(int b) { return false; }
-        public static bool GetKey(KeyCode k) { return keys.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return keys.Contains(k); }
-        public static bool GetKeyUp(KeyCode k) { return false; }
         public static bool GetKeyDown(string k) { return false; }
-        public static bool anyKeyDown { get { return keys.Count > 0; } }
-        public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-        public static float GetAxisRaw(string name) { return GetAxis(name); }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319, Home = 278 }
@@ -303,8 +251,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; }
     }
 
     public sealed class Coroutine
@@ -370,7 +316,6 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum Space { World, Self }
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
