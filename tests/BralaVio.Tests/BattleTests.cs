@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Xunit;
 using UnityEngine;
-using BrateLix.Local;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Scene;
@@ -25,14 +24,8 @@ namespace BralaVio.Tests
         /// </summary>
         static NGameSence EnterDungeon()
         {
-            Game.Start();
+            Game.NewRole();
             string save = Application.persistentDataPath;
-            BaseRoleVo role = new BaseRoleVo();
-            role.Name = "Tester";
-            LocalManager.Instance.CreateRole(role);
-            CCMD30001 step = new CCMD30001();
-            step.step = "1";
-            NetManager.Instance.SendData(NetCommand.CMD_30001, step);
             for (int id = 1; id <= 2; id++)
             {
                 CCMD15019 buy = new CCMD15019();

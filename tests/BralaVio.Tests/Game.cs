@@ -1,7 +1,12 @@
 using System;
 using System.IO;
 using UnityEngine;
+using BrateLix.Local;
+using BrateLix.Net;
+using BrateLix.Net.Command;
 using BrateLix.Scene;
+using BrateLix.Scene.VO;
+using BralaVio.FightCorpse.Scene.NewStep;
 
 namespace BralaVio.Tests
 {
@@ -42,6 +47,19 @@ namespace BralaVio.Tests
             Application.persistentDataPath = saveDir ?? NewSaveDir();
             new GameObject("MainManager").AddComponent<MainManager>();
             Engine.RunFrames(10);
+        }
+
+        /// <summary>Starts a new player whose career-1 role "Tester" is past the tutorial's start.</summary>
+        public static void NewRole()
+        {
+            Start();
+            BaseRoleVo role = new BaseRoleVo();
+            role.Name = "Tester";
+            role.Career = 1;
+            LocalManager.Instance.CreateRole(role);
+            CCMD30001 step = new CCMD30001();
+            step.step = NEW_STEP.NEW_STEP_SCENE_START;
+            NetManager.Instance.SendData(NetCommand.CMD_30001, step);
         }
 
         public static GameObject Find(string path)

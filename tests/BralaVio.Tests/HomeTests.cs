@@ -8,10 +8,8 @@ using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Scene;
 using BrateLix.Scene.Characters;
-using BrateLix.Scene.VO;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.Scene;
-using BralaVio.FightCorpse.Scene.NewStep;
 using BralaVio.FightCorpse.Utils;
 using BralaVio.FightCorpse.VO.drop;
 
@@ -28,15 +26,8 @@ namespace BralaVio.Tests
         /// </summary>
         static void StartAtHome(int packs)
         {
-            Game.Start();
+            Game.NewRole();
             string save = Application.persistentDataPath;
-            BaseRoleVo role = new BaseRoleVo();
-            role.Name = "Tester";
-            role.Career = 1;
-            LocalManager.Instance.CreateRole(role);
-            CCMD30001 step = new CCMD30001();
-            step.step = NEW_STEP.NEW_STEP_SCENE_START;
-            NetManager.Instance.SendData(NetCommand.CMD_30001, step);
             DropVO drop = DropUtils.GetDropVO(3);
             for (int i = 0; i < packs; i++)
             {

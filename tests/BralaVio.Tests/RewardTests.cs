@@ -8,7 +8,6 @@ using BrateLix.Net.Command;
 using BrateLix.Scene;
 using BrateLix.Scene.BackPack;
 using BrateLix.Scene.Characters;
-using BrateLix.Scene.VO;
 using BrateLix.Scene.VO.BackPack;
 using BralaVio.FightCorpse.Scene.NewStep;
 
@@ -22,15 +21,8 @@ namespace BralaVio.Tests
         /// <summary>A saved role past the tutorial's start, who bought the given gold shop rows, restarted at home.</summary>
         static void StartAtHome(params int[] shopRows)
         {
-            Game.Start();
+            Game.NewRole();
             string save = Application.persistentDataPath;
-            BaseRoleVo role = new BaseRoleVo();
-            role.Name = "Tester";
-            role.Career = 1;
-            LocalManager.Instance.CreateRole(role);
-            CCMD30001 step = new CCMD30001();
-            step.step = NEW_STEP.NEW_STEP_SCENE_START;
-            NetManager.Instance.SendData(NetCommand.CMD_30001, step);
             foreach (int id in shopRows)
             {
                 CCMD15019 buy = new CCMD15019();

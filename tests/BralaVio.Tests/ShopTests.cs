@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using Xunit;
 using UnityEngine;
-using BrateLix.Local;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Scene.BackPack;
 using BrateLix.Scene.Characters;
-using BrateLix.Scene.VO;
 using BrateLix.Scene.VO.BackPack;
 using BralaVio.FightCorpse.HUD.Windows;
-using BralaVio.FightCorpse.Scene.NewStep;
 
 namespace BralaVio.Tests
 {
@@ -23,15 +20,8 @@ namespace BralaVio.Tests
         /// </summary>
         static void OpenShop()
         {
-            Game.Start();
+            Game.NewRole();
             string save = Application.persistentDataPath;
-            BaseRoleVo role = new BaseRoleVo();
-            role.Name = "Tester";
-            role.Career = 1;
-            LocalManager.Instance.CreateRole(role);
-            CCMD30001 step = new CCMD30001();
-            step.step = NEW_STEP.NEW_STEP_SCENE_START;
-            NetManager.Instance.SendData(NetCommand.CMD_30001, step);
             Engine.RunFrames(2);
             Game.Start(save);
             Game.Click("HomeInfoWindow/HomeInfoWnd/Left/Shop");
