@@ -25,8 +25,6 @@ namespace BrateLix.Net
         public const int CMD_30014 = 30014;
         /** 更换角色 */
         public const int CMD_30018 = 30018;
-        /** 邮件列表 */
-        public const int CMD_59002 = 59002;
         /** 每日签到 */
         public const int CMD_61000 = 61000;
     }

@@ -110,14 +110,6 @@ namespace BrateLix.Scene
             }
         }
 
-        public void AddNPC(NPCVo npcVo)
-        {
-            if (OnAddNPCDelegateEvent != null)
-            {
-                OnAddNPCDelegateEvent(npcVo);
-            }
-        }
-
         public void MonsterBeginDeath(int id)
         {
             if (OnMonsterBeginDeathDelegateEvent != null)
@@ -131,14 +123,6 @@ namespace BrateLix.Scene
             if (OnRemoveMonsterDelegateEvent != null)
             {
                 OnRemoveMonsterDelegateEvent(id);
-            }
-        }
-
-        public void PlayerConjure(MonsterVo monsterVo)
-        {
-            if (OnPlayerConjureDelegateEvent != null)
-            {
-                OnPlayerConjureDelegateEvent(monsterVo);
             }
         }
     }
