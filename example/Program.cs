@@ -1,8 +1,10 @@
 // The host's part: what Unity does at launch (the data paths, the first scene's one object holding
 // MainManager, frames), and the host's input and display. Each line of standard input is one of:
 //   click <path> | press <path> | release <path> | drag <path> <dx> <dy> | type <path> <text>
-//   frames <n> | quit
-// where <path> starts with the name of any active object ("SettingWindow/Anchor/btnMusic"). After each
+//   frames <n> | pause | resume | quit
+// where <path> starts with the name of any active object ("SettingWindow/Anchor/btnMusic"), and name#n
+// is the n-th of the children of that name ("ShopItem#3"). pause and resume send OnApplicationPause as
+// the app goes to the background and comes back. After each
 // line it prints what is on the screen: the open windows, tips and loading view with the texts of their
 // active labels, their buttons' (paths) and their inputs' <paths>.
 using System;
@@ -32,6 +34,13 @@ class Program
             if (words.Length == 0 || words[0].StartsWith("#")) continue;
             Console.WriteLine("> " + line.Trim());
             if (words[0] == "quit") break;
+            if (words[0] == "pause" || words[0] == "resume")
+            {
+                Engine.Broadcast("OnApplicationPause", words[0] == "pause");
+                Engine.RunFrames(5);
+                Show();
+                continue;
+            }
             if (words[0] == "frames")
             {
                 Engine.RunFrames(int.Parse(words[1]));
@@ -78,10 +87,21 @@ class Program
 
     static GameObject Find(string path)
     {
-        int slash = path.IndexOf('/');
-        GameObject first = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
-        if (first == null || slash < 0) return first;
-        Transform t = first.transform.Find(path.Substring(slash + 1));
+        string[] parts = path.Split('/');
+        GameObject first = GameObject.Find(parts[0]);
+        if (first == null) return null;
+        Transform t = first.transform;
+        for (int i = 1; i < parts.Length && t != null; i++)
+        {
+            string[] nth = parts[i].Split('#');
+            int n = nth.Length > 1 ? int.Parse(nth[1]) : 1;
+            Transform next = null;
+            foreach (Transform c in t)
+            {
+                if (c != null && c.name == nth[0] && --n == 0) { next = c; break; }
+            }
+            t = next;
+        }
         return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
     }
 
