@@ -4,6 +4,7 @@ using UnityEngine;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Scene;
+using BrateLix.Scene.BackPack;
 using BrateLix.Scene.Characters;
 using BrateLix.Scene.Map;
 using BrateLix.Scene.VO;
@@ -19,7 +20,7 @@ namespace BralaVio.Tests
         const string DAOJU = "Joystick/Right/daoJuContent/btnDaoJu";
 
         /// <summary>
-        /// A role past the tutorial's start, who bought a 生命药水 and a 体力药水, enters the first
+        /// A role past the tutorial battle, who bought a 生命药水 and a 体力药水, enters the first
         /// dungeon (101) from home.
         /// </summary>
         static NGameSence EnterDungeon()
@@ -157,6 +158,19 @@ namespace BralaVio.Tests
             Assert.Equal(1f, Time.timeScale);
             Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
             Assert.Contains("failLevel 101_1", Umeng.Analytics.events);
+        }
+
+        [Fact]
+        public void APotionUsedInAFightThatIsLeftStaysUsedAfterARestart()
+        {
+            EnterDungeon();
+            string save = Application.persistentDataPath;
+            Game.Click(DAOJU + "0");
+            Game.Click("ControlPanelWindow/Anchor/btnFuBen");
+            Game.Click("ExitWindow/btnExit");
+            Game.Start(save);
+            Assert.Null(GoodsListManage.Instance.getOneTypeGoods(50095));
+            Assert.NotNull(GoodsListManage.Instance.getOneTypeGoods(50096));
         }
 
         [Fact]

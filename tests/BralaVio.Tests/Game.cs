@@ -6,7 +6,6 @@ using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Scene;
 using BrateLix.Scene.VO;
-using BralaVio.FightCorpse.Scene.NewStep;
 
 namespace BralaVio.Tests
 {
@@ -49,7 +48,7 @@ namespace BralaVio.Tests
             Engine.RunFrames(10);
         }
 
-        /// <summary>Starts a new player whose career-1 role "Tester" is past the tutorial's start.</summary>
+        /// <summary>Starts a new player whose career-1 role "Tester" is past the tutorial battle (its step "5").</summary>
         public static void NewRole()
         {
             Start();
@@ -58,7 +57,7 @@ namespace BralaVio.Tests
             role.Career = 1;
             LocalManager.Instance.CreateRole(role);
             CCMD30001 step = new CCMD30001();
-            step.step = NEW_STEP.NEW_STEP_SCENE_START;
+            step.step = "5";
             NetManager.Instance.SendData(NetCommand.CMD_30001, step);
         }
 

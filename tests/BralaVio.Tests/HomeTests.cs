@@ -21,7 +21,7 @@ namespace BralaVio.Tests
         const string HIW = "HomeInfoWindow/Anchor/";
 
         /// <summary>
-        /// A saved career-1 role past the tutorial's start, holding 3 level-up items for each
+        /// A saved career-1 role past the tutorial battle, holding 3 level-up items for each
         /// 至尊礼包 claimed, restarted into the home scene.
         /// </summary>
         static void StartAtHome(int packs)

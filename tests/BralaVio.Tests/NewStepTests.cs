@@ -78,11 +78,28 @@ namespace BralaVio.Tests
 
             Game.Start(save);
             Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
-            foreach (string key in new string[] { "1", "2", "3", "4", "5", "20" })
+            foreach (string key in new string[] { "5", "20" })
             {
                 Assert.False(NewStepManager.Instance.CheckNewStep(key), key);
             }
             Assert.True(NewStepManager.Instance.CheckNewStep("9"));
+        }
+
+        [Fact]
+        public void AQuitInTheTutorialBattlePlaysItAgainAtTheNextStart()
+        {
+            Game.Start();
+            string save = Application.persistentDataPath;
+            Game.Type("CreateRoleWindow/Anchor/offset/txtName", "小明");
+            Game.Click("CreateRoleWindow/Anchor/offset/createRoleBtn");
+            Assert.Equal("1", Shown());
+            Game.Click(Step);
+            Assert.Equal("2", Shown());
+            Application.Quit();
+
+            Game.Start(save);
+            Assert.IsType<NewStepScene>(SceneManager.Instance.CurrentSence);
+            Assert.Equal("1", Shown());
         }
 
         [Fact]

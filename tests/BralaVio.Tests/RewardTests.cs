@@ -18,7 +18,7 @@ namespace BralaVio.Tests
         const string TOP = "HomeInfoWindow/Anchor/TopRight/topbuttons/";
         const string JINXI = "DOverJinXi/Anchor/btnPay";
 
-        /// <summary>A saved role past the tutorial's start, who bought the given gold shop rows, restarted at home.</summary>
+        /// <summary>A saved role past the tutorial battle, who bought the given gold shop rows, restarted at home.</summary>
         static void StartAtHome(params int[] shopRows)
         {
             Game.NewRole();

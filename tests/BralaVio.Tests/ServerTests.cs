@@ -12,7 +12,6 @@ using BrateLix.Scene.Shop.Vo;
 using BrateLix.Scene.VO;
 using BrateLix.Scene.VO.BackPack;
 using BrateLix.Scene.VO.Player;
-using BralaVio.FightCorpse.Scene.NewStep;
 using BralaVio.FightCorpse.Utils;
 using BralaVio.FightCorpse.VO.drop;
 
@@ -132,7 +131,7 @@ namespace BralaVio.Tests
             Send(NetCommand.CMD_30005, Claim(LocalManager.Instance.MakeLocalDrop(drop.id, new List<int> { drop.items[1].id, drop.items[4].id })));
             LocalManager.Instance.MakeLocalCost(123);
             CCMD30001 step = new CCMD30001();
-            step.step = NEW_STEP.NEW_STEP_SCENE_START;
+            step.step = "5";
             Send(NetCommand.CMD_30001, step);
             int gold = Gold;
             List<string> bag = Bag();

@@ -15,7 +15,7 @@ namespace BralaVio.Tests
         const string SHOP = "ShopWindow/Anchor/";
 
         /// <summary>
-        /// A saved role (1000 gold) past the tutorial's start, restarted at home, opens the shop from
+        /// A saved role (1000 gold) past the tutorial battle, restarted at home, opens the shop from
         /// the home HUD and closes the VIP offer that comes with it.
         /// </summary>
         static void OpenShop()

@@ -10,7 +10,6 @@ using BrateLix.Scene.Task;
 using BrateLix.Scene.VO;
 using BrateLix.Scene.VO.BackPack;
 using BralaVio.FightCorpse.HUD.Windows;
-using BralaVio.FightCorpse.Scene.NewStep;
 
 namespace BralaVio.Tests
 {
@@ -21,13 +20,13 @@ namespace BralaVio.Tests
         const string LIST = "TaskWindow/Anchor/List/listView/listContent";
         const string CHECK_IN = "DialyCheckWindow/Anchor/btncheckIn";
 
-        /// <summary>A saved role past the tutorial's first step: the game starts at home.</summary>
+        /// <summary>A saved role past the tutorial battle: the game starts at home.</summary>
         static string StartAtHome()
         {
             Game.Start();
             string save = Application.persistentDataPath;
             LocalManager.Instance.CreateRole(new BaseRoleVo { Name = "小明" });
-            NetManager.Instance.SendData(30001, new CCMD30001 { step = NEW_STEP.NEW_STEP_SCENE_START });
+            NetManager.Instance.SendData(30001, new CCMD30001 { step = "5" });
             Engine.RunFrames(5);
             Game.Start(save);
             return save;

@@ -8,7 +8,6 @@ using BrateLix.Net.Command;
 using BrateLix.Scene;
 using BrateLix.Scene.VO;
 using BralaVio.FightCorpse.Common;
-using BralaVio.FightCorpse.Scene.NewStep;
 using BralaVio.FightCorpse.VO.Equip;
 using Welrinex.GameBase.SDK;
 
@@ -139,13 +138,13 @@ namespace BralaVio.Tests
             return tip;
         }
 
-        /// <summary>A saved role past the tutorial's first step: the game starts at home.</summary>
+        /// <summary>A saved role past the tutorial battle: the game starts at home.</summary>
         static string StartAtHome()
         {
             Game.Start();
             string save = Application.persistentDataPath;
             LocalManager.Instance.CreateRole(new BaseRoleVo { Name = "小明" });
-            NetManager.Instance.SendData(30001, new CCMD30001 { step = NEW_STEP.NEW_STEP_SCENE_START });
+            NetManager.Instance.SendData(30001, new CCMD30001 { step = "5" });
             Engine.RunFrames(5);
             Game.Start(save);
             return save;

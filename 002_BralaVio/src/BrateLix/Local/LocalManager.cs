@@ -35,7 +35,7 @@ namespace BrateLix.Local
     /// <summary>
     /// The game's local server: it answers the client's commands from the player's saved state
     /// (LocalPlayerVO in persistentDataPath, saved after every change). The bag lives in
-    /// GoodsListManage, where the client also uses up goods, and is saved from there.
+    /// GoodsListManage, where the client also uses up goods (BagPackManager), and is saved from there.
     /// </summary>
     public class LocalManager
     {
@@ -698,7 +698,7 @@ namespace BrateLix.Local
             }
         }
 
-        private void SaveData()
+        public void SaveData()
         {
             _player.goods.Clear();
             foreach (GoodsInfo goods in GoodsListManage.Instance.BackPackGoodsList.Values)

@@ -36,6 +36,12 @@ namespace BrateLix.Scene
         private const int NEW_STEP_CITY = 0;
         private const int NEW_STEP_MAP = 100;
 
+        /// <summary>
+        /// The tutorial battle's last step, the only one of its steps reported (newstep.txt), so a
+        /// quit before it plays the battle again from its start.
+        /// </summary>
+        private const string NEW_STEP_BATTLE_END = "5";
+
         private static MainManager _instance;
         public static MainManager Instance
         {
@@ -140,11 +146,11 @@ namespace BrateLix.Scene
         }
 
         /// <summary>
-        /// The tutorial while its first step is pending, else the home scene.
+        /// The tutorial while its battle is not done, else the home scene.
         /// </summary>
         private void EnterFirstScene()
         {
-            if (NewStepManager.Instance.CheckNewStep(NEW_STEP.NEW_STEP_SCENE_START))
+            if (NewStepManager.Instance.CheckNewStep(NEW_STEP_BATTLE_END))
             {
                 SceneManager.Instance.CurCityId = NEW_STEP_CITY;
                 SceneManager.Instance.CurMapId = NEW_STEP_MAP;

@@ -1,3 +1,4 @@
+using BrateLix.Local;
 using BrateLix.Scene.VO.BackPack;
 
 namespace BrateLix.Scene.BackPack
@@ -14,7 +15,8 @@ namespace BrateLix.Scene.BackPack
         }
 
         /// <summary>
-        /// num of the goods gid were used up. The goods leaves the bag when none is left.
+        /// num of the goods gid were used up. The goods leaves the bag when none is left, and the
+        /// local server saves the bag at once.
         /// </summary>
         public void UpdateGoodsNum(int gid, int num)
         {
@@ -24,6 +26,7 @@ namespace BrateLix.Scene.BackPack
             {
                 GoodsListManage.Instance.RemoveGoods(gid);
             }
+            LocalManager.Instance.SaveData();
         }
     }
 }
