@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using UnityEngine;
 using BrateLix.Local;
@@ -70,9 +71,10 @@ namespace BralaVio.Tests
         }
 
         [Fact]
-        public void DecomposeListsTheMaterialsOfTheSelectedArmourOnly()
+        public void DecomposeTakesTheSelectedArmourApartIntoItsRowsMaterials()
         {
             StartAtHome(1);
+            string save = Application.persistentDataPath;
             Game.Click(BOX + "1");
             Assert.NotNull(Game.Find("BagWindow/info/btnDeCompose"));
             Game.Click(BOX + "2");
@@ -81,6 +83,8 @@ namespace BralaVio.Tests
 
             // 战术头盔 (color 3) at one star: "3_1"
             Game.Click(BOX + "1");
+            UILabel id = Game.Find(BOX + "1").transform.Find("labID").GetComponent<UILabel>();
+            string helmet = id.text;
             Game.Click("BagWindow/info/btnDeCompose");
             string list = "DeComposeMaterialWindow/Anchor/SelGoodsContent/list/";
             Assert.Equal("3", Game.Text(list + "50201/labCount"));
@@ -88,6 +92,17 @@ namespace BralaVio.Tests
             Assert.Equal("1", Game.Text(list + "50203/labCount"));
             Game.Click(list + "50203");
             Assert.Equal("精密零件", Game.Text("GoodsTips/labName"));
+            Game.Click("GoodsTips/btnClose");
+            Assert.Null(GoodsListManage.Instance.getOneTypeGoods(42002));
+            Assert.NotEqual(helmet, id.text);
+            Assert.Null(Game.Find("BagWindow/info/btnDeCompose"));
+            Game.Click("DeComposeMaterialWindow/Anchor/SelGoodsContent/btnOK");
+            Assert.Null(Game.Find("DeComposeMaterialWindow"));
+
+            Game.Start(save);
+            Assert.Null(GoodsListManage.Instance.getOneTypeGoods(42002));
+            Assert.NotNull(GoodsListManage.Instance.getOneTypeGoods(42001));
+            Assert.Equal(new[] { 3, 1, 6 }, new[] { 50201, 50202, 50203 }.Select(id => GoodsListManage.Instance.getOneTypeGoods(id).num).ToArray());
         }
 
         [Fact]

@@ -28,6 +28,7 @@ using BralaVio.FightCorpse.Utils;
 using BralaVio.FightCorpse.VO.drop;
 using BralaVio.FightCorpse.VO.Equip;
 using BralaVio.FightCorpse.VO.Goods;
+using BralaVio.FightCorpse.VO.Material;
 using BralaVio.FightCorpse.VO.Player;
 
 namespace BrateLix.Local
@@ -654,6 +655,38 @@ namespace BrateLix.Local
             SaveData();
             RoleManager.Instance.setRoleBaseInfo(MakeRoleInfo());
             return true;
+        }
+
+        /// <summary>
+        /// Takes the equipment gid in the bag apart: it leaves the bag, and each material of its
+        /// deComposeequip.txt row ("color_star", materials "goods_id|num,goods_id|num") comes in.
+        /// Returns the materials that came, none for goods that can't be taken apart.
+        /// </summary>
+        public Dictionary<int, MaterialDeComposeVO> MakeLocalDeCompose(int gid)
+        {
+            Dictionary<int, MaterialDeComposeVO> dic = new Dictionary<int, MaterialDeComposeVO>();
+            GoodsInfo goods = GoodsListManage.Instance.getGoodsInfo(gid);
+            if (goods == null || goods.bagID != GoodsListManage.BACK_PACK || !GoodsListManage.Instance.getBasicGood(goods.goods_id).isEquip())
+            {
+                return dic;
+            }
+            DeComposeEquipVO deComposeEquipVO = EquipManager.Instance.GetDeComposeEquipVO(GoodsListManage.Instance.getBasicGood(goods.goods_id).color + "_" + goods.star);
+            if (deComposeEquipVO == null)
+            {
+                return dic;
+            }
+            GoodsListManage.Instance.RemoveGoods(gid);
+            foreach (string str in deComposeEquipVO.materials.Split(','))
+            {
+                string[] arr = str.Split('|');
+                MaterialDeComposeVO vo = new MaterialDeComposeVO();
+                vo.goods_id = int.Parse(arr[0]);
+                vo.num = int.Parse(arr[1]);
+                AddGoods(vo.goods_id, vo.num, 0, new BaseCommand());
+                dic.Add(vo.goods_id, vo);
+            }
+            SaveData();
+            return dic;
         }
 
         /// <summary>

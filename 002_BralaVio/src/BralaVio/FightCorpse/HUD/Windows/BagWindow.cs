@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BrateLix.HUD.Windows;
+using BrateLix.Local;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.HUD.DelegateClass;
 using BralaVio.FightCorpse.VO.Equip;
@@ -10,8 +11,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
 {
     /// <summary>
     /// 背包窗口: the bag's pages (BagInfoUI) in WeaponItem cells; the goods picked in them shows
-    /// its name and quality, and equipment with a deComposeequip.txt row ("color_star") can show
-    /// what it decomposes into (DeComposeMaterialWindow).
+    /// its name and quality, and equipment with a deComposeequip.txt row ("color_star") can be
+    /// taken apart into the materials DeComposeMaterialWindow shows.
     /// </summary>
     public class BagWindow : BaseWindow
     {
@@ -81,19 +82,13 @@ namespace BralaVio.FightCorpse.HUD.Windows
         }
 
         /// <summary>
-        /// materials is "goods_id|num,goods_id|num".
+        /// The local server takes the piece apart; the bag shows the materials that came.
         /// </summary>
         private void OnDeCompose(GameObject button)
         {
-            Dictionary<int, MaterialDeComposeVO> dic = new Dictionary<int, MaterialDeComposeVO>();
-            foreach (string str in GetDeComposeEquipVO(_selEquipVO).materials.Split(','))
-            {
-                string[] arr = str.Split('|');
-                MaterialDeComposeVO vo = new MaterialDeComposeVO();
-                vo.goods_id = int.Parse(arr[0]);
-                vo.num = int.Parse(arr[1]);
-                dic.Add(vo.goods_id, vo);
-            }
+            Dictionary<int, MaterialDeComposeVO> dic = LocalManager.Instance.MakeLocalDeCompose(_selEquipVO.id);
+            bagInfoUI.RefreshData();
+            btnDeCompose.SetActive(false);
             ShowWindow("DeComposeMaterialWindow").GetComponent<DeComposeMaterialWindow>().ShowSelGoodsList(dic);
         }
 
