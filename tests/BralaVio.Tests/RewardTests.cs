@@ -17,6 +17,7 @@ namespace BralaVio.Tests
     {
         const string TOP = "HomeInfoWindow/Anchor/TopRight/topbuttons/";
         const string JINXI = "DOverJinXi/Anchor/btnPay";
+        const string BULLETS = "Joystick/Right/clip/lblBulletNum";
 
         /// <summary>A saved role past the tutorial battle, who bought the given gold shop rows, restarted at home.</summary>
         static void StartAtHome(params int[] shopRows)
@@ -119,9 +120,10 @@ namespace BralaVio.Tests
         }
 
         [Fact]
-        public void TheActivityGiftsTrialWeaponIsClaimedIntoTheBagOnce()
+        public void TheActivityGiftLendsItsWeaponForOneBattleAndItsOfferIsNotGrantedUnpaid()
         {
             StartAtHome();
+            string save = Application.persistentDataPath;
             for (int i = 0; i < 2; i++)
             {
                 Game.Click("HomeInfoWindow/HomeInfoWnd/Right/HuoDong");
@@ -129,13 +131,64 @@ namespace BralaVio.Tests
                 Game.Click("ShiYongLiBao/Anchor/btnPay");
                 Assert.Null(Game.Find("ShiYongLiBao"));
             }
-            Assert.Equal(1, Count(40100));
-            Assert.NotNull(GoodsListManage.Instance.getOneTypeGoodsAndStar(40100, 5));
-            // the trial weapon's offer now shows it owned
+            Assert.Equal(0, Count(40100));
+
+            // the next battle: the trial gun, its timer and its three skills
+            Game.Click("HomeInfoWindow/HomeInfoWnd/Botton_Right/Map");
+            Assert.EndsWith("/300", Game.Text(BULLETS));
+            Assert.Equal("00:15", Game.Text("ControlPanelWindow/Anchor/btnTryWeapon/timer/labMessage"));
+            Engine.RunFrames(60);
+            Game.Click("NewStepWindow/clickArea");
+            Engine.RunFrames(60);
+            Assert.Equal("00:13", Game.Text("ControlPanelWindow/Anchor/btnTryWeapon/timer/labMessage"));
+            Assert.NotNull(Game.Find("Joystick/Right/skills/btnSkill2"));
+
+            // a trial skill fires once, then offers itself for sale
+            Game.Click("Joystick/Right/skills/btnSkill0");
+            Assert.Null(Game.Find("BuySkillWindow"));
+            Engine.RunFrames(300);
+            Game.Click("Joystick/Right/skills/btnSkill0");
+            Game.Click("BuySkillWindow/btnClose");
+
+            // the store answers unpaid: nothing is granted
+            Game.Click("ControlPanelWindow/Anchor/btnTryWeapon");
+            Game.Click("BuyTryWeapon/Anchor/btnPay");
+            Engine.RunFrames(5);
+            Assert.Equal(0, Count(40100));
+            Game.Click("BuyTryWeapon/Anchor/btnClose");
+
+            // at 00:00 the player's own gun is back, the skills go and the offer opens
+            Assert.True(Engine.RunUntil(() => Game.Find("BuyTryWeapon") != null, 600));
+            Assert.EndsWith("/150", Game.Text(BULLETS));
+            Assert.Null(Game.Find("Joystick/Right/skills/btnSkill0"));
+
+            Game.Start(save);
+            Assert.Equal(0, Count(40100));
+            Assert.Null(LocalManager.Instance.GetTryWeapon());
             Game.Click(TOP + "btnZJLiBao");
             Engine.RunFrames(30);
-            Assert.NotNull(Game.Find("DOverZJ/Anchor/spOwned"));
-            Assert.Null(Game.Find("DOverZJ/Anchor/btnPay"));
+            Assert.NotNull(Game.Find("DOverZJ/Anchor/btnPay"));
+        }
+
+        [Fact]
+        public void ATrialWeaponBoughtDuringItsTrialIsKeptWhenTheTimeRunsOut()
+        {
+            StartAtHome();
+            Game.Click("HomeInfoWindow/HomeInfoWnd/Right/HuoDong");
+            Engine.RunFrames(100);
+            Game.Click("ShiYongLiBao/Anchor/btnPay");
+            Game.Click("HomeInfoWindow/HomeInfoWnd/Botton_Right/Map");
+            Store.isPaid = true;
+            Game.Click("ControlPanelWindow/Anchor/btnTryWeapon");
+            Game.Click("BuyTryWeapon/Anchor/btnPay");
+            Engine.RunFrames(5);
+            Assert.Null(Game.Find("ControlPanelWindow/Anchor/btnTryWeapon"));
+            Assert.Equal(40100, GoodsListManage.Instance.GetMainWeapon().goods_id);
+
+            Engine.RunFrames(1000);
+            Assert.Null(Game.Find("BuyTryWeapon"));
+            Assert.EndsWith("/300", Game.Text(BULLETS));
+            Assert.Null(LocalManager.Instance.GetTryWeapon());
         }
 
         [Fact]

@@ -541,22 +541,17 @@ namespace BrateLix.Local
         }
 
         /// <summary>
-        /// 30011 试用武器礼包: the weapon at its star with its parts and skill, into the bag; not
-        /// when the player has it at that star.
+        /// 30011 试用武器礼包: the weapon with its parts and skills is lent for the next battle
+        /// (GetTryWeapon), not put in the bag; once.
         /// </summary>
         private BaseCommand OnGetTryWeapon(CCMD30011 cmd)
         {
-            BaseCommand reply = new BaseCommand();
-            if (cmd == null || !HasRole || GoodsListManage.Instance.getOneTypeGoodsAndStar(cmd.goods_id, cmd.star) != null)
+            if (cmd != null && HasRole && _player.sylb == 0)
             {
-                return reply;
+                _player.sylb = 1;
+                _player.tryWeapon = cmd.goods_id + "|" + string.Join(",", cmd.partList) + "|" + string.Join(",", cmd.skillIdList);
             }
-            GoodsInfo goods = AddGoods(cmd.goods_id, 1, cmd.star, reply);
-            if (goods != null)
-            {
-                SetWeaponParts(goods, cmd.partList, cmd.skillIdList);
-            }
-            return reply;
+            return new BaseCommand();
         }
 
         /// <summary>
@@ -717,6 +712,32 @@ namespace BrateLix.Local
                 cmd.skillIdList = Serializer.Deserialize<List<int>>(stream);
             }
             return cmd;
+        }
+
+        /// <summary>
+        /// The weapon lent by the trial weapon gift (30011), null when none is.
+        /// </summary>
+        public SCMD30012 GetTryWeapon()
+        {
+            if (_player.tryWeapon == string.Empty)
+            {
+                return null;
+            }
+            string[] arr = _player.tryWeapon.Split('|');
+            SCMD30012 cmd = new SCMD30012();
+            cmd.goods_id = int.Parse(arr[0]);
+            cmd.partList = ParseIds(arr[1]);
+            cmd.skillIdList = ParseIds(arr[2]);
+            return cmd;
+        }
+
+        /// <summary>
+        /// The trial is over: the lent weapon is taken back.
+        /// </summary>
+        public void EndTryWeapon()
+        {
+            _player.tryWeapon = string.Empty;
+            SaveData();
         }
 
         /// <summary>

@@ -95,5 +95,12 @@ namespace BrateLix.Local
         /** 关卡 by map id: "city_id|status_1|status_2|status_3|star_1|star_2|star_3" */
         [ProtoMember(33)]
         public Dictionary<int, string> maps = new Dictionary<int, string>();
+
+        /** 试用武器礼包: 1 once claimed */
+        [ProtoMember(34)]
+        public int sylb;
+        /** 试用武器, lent until its trial ends: "goods_id|parts|skills", ','-separated; empty when none */
+        [ProtoMember(35)]
+        public string tryWeapon = string.Empty;
     }
 }

@@ -5,7 +5,7 @@ namespace SDK.Reference
     /// <summary>
     /// The channel and store switches of the gift UI. This is the App Store build: its packs are
     /// sold through the store, so their prices and "buy" buttons show; the activity gift, the
-    /// trial weapon given free (ShiYongLiBao), shows beside them.
+    /// trial weapon lent free (ShiYongLiBao), shows beside them.
     /// </summary>
     public class GiftManager
     {

@@ -2,11 +2,13 @@ using System.Collections.Generic;
 using UnityEngine;
 using SDK.TalkingData;
 using SDK.UMeng;
+using BrateLix.Local;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Resources;
 using BrateLix.Scene;
 using BrateLix.Scene.Animations;
+using BrateLix.Scene.BackPack;
 using BrateLix.Scene.Characters;
 using BrateLix.Scene.Map;
 using BrateLix.Scene.Monster;
@@ -20,6 +22,8 @@ using BralaVio.FightCorpse.HUD.Windows;
 using BralaVio.FightCorpse.Scene.Characters.Player;
 using BralaVio.FightCorpse.Scene.Drop;
 using BralaVio.FightCorpse.Scene.State;
+using BralaVio.FightCorpse.Utils;
+using BralaVio.FightCorpse.VO.drop;
 
 namespace BralaVio.FightCorpse.Scene
 {
@@ -45,6 +49,16 @@ namespace BralaVio.FightCorpse.Scene
         private const string MODEL_PATH = "Models/";
 
         private const string HOME_LEVEL = "Home";
+
+        /// <summary>
+        /// 武器模型目录 (Weapons/&lt;modelId&gt;)
+        /// </summary>
+        private const string WEAPON_PATH = "Weapons/";
+
+        /// <summary>
+        /// 试用武器的掉落: its priced offer (DOverZJ), the weapon first.
+        /// </summary>
+        private const int TRY_WEAPON_DROP_ID = 10014;
 
         protected Joystick mJoystick;
 
@@ -79,6 +93,11 @@ namespace BralaVio.FightCorpse.Scene
         /// The stage is cleared or failed.
         /// </summary>
         private bool _isOver;
+
+        /// <summary>
+        /// 试用武器, lent by the trial weapon gift; its model lies where the player starts.
+        /// </summary>
+        private WeaponDropVO _tryWeapon;
 
         public NGameSence()
             : base()
@@ -122,6 +141,11 @@ namespace BralaVio.FightCorpse.Scene
             _killBoldPanel = ShowWindow("KillBoldPanel").GetComponent<KillBoldPanel>();
 
             AddMainPlayer();
+            SCMD30012 tryWeapon = LocalManager.Instance.GetTryWeapon();
+            if (tryWeapon != null)
+            {
+                ShowTryWeapon(tryWeapon);
+            }
             StoAllAI(false);
             InitInfo();
 
@@ -191,6 +215,61 @@ namespace BralaVio.FightCorpse.Scene
             _lastHp = playerVo.hp;
             _healthBarWindow.owner = player;
             mControlPanelWindow.PlayerShow();
+        }
+
+        /// <summary>
+        /// 试用武器: the player fights with the lent gun (the player's Start takes it) and its
+        /// skills as trial skills, while the control panel's TryWeaponTimer runs and its button
+        /// offers the weapon.
+        /// </summary>
+        private void ShowTryWeapon(SCMD30012 tryWeapon)
+        {
+            RoleManager.Instance.roleBaseInfo.gunBodyId = tryWeapon.goods_id;
+            _tryWeapon = new WeaponDropVO();
+            _tryWeapon.DropItem = DropUtils.GetDropVO(TRY_WEAPON_DROP_ID, 30);
+            _tryWeapon.weaponTr = AddSenceItem(WEAPON_PATH + GoodsListManage.Instance.getBasicGood(tryWeapon.goods_id).modelId,
+                _player.transform.position, Vector3.zero, Vector3.one).transform;
+            mControlPanelWindow.ShowTryTempWeapon(_tryWeapon);
+            foreach (int skillId in tryWeapon.skillIdList)
+            {
+                mJoystick.TryTempSkill(skillId);
+            }
+        }
+
+        /// <summary>
+        /// TryWeaponTimer at 00:00: the lent weapon goes back to the server, and unless it was
+        /// bought meanwhile, the player takes up its own again and the weapon's offer opens.
+        /// </summary>
+        public override void CheckTryEquip()
+        {
+            LocalManager.Instance.EndTryWeapon();
+            if (GoodsListManage.Instance.GetMainWeapon().goods_id != _tryWeapon.DropItem.items[0].goods_id)
+            {
+                ReStoreWeapon();
+                mControlPanelWindow.OnShowWeaponTryWindow(null);
+            }
+        }
+
+        /// <summary>
+        /// The player's own gun and skills again.
+        /// </summary>
+        public override void ReStoreWeapon()
+        {
+            RoleManager.Instance.roleBaseInfo.gunBodyId = GoodsListManage.Instance.GetMainWeapon().goods_id;
+            _player.InitWeaponData();
+            mJoystick.ResetSkill();
+        }
+
+        /// <summary>
+        /// A trial left before its end is lent again in the next battle; the role keeps its own gun.
+        /// </summary>
+        public override void Dispose()
+        {
+            if (_tryWeapon != null)
+            {
+                RoleManager.Instance.roleBaseInfo.gunBodyId = GoodsListManage.Instance.GetMainWeapon().goods_id;
+            }
+            base.Dispose();
         }
 
         /// <summary>

@@ -361,13 +361,16 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// <param name="weaponDropVO"></param>
         public void ShowTryTempWeapon(WeaponDropVO weaponDropVO)
         {
+            curTryWeapon = weaponDropVO;
+            btnTryWeapon.gameObject.SetActive(true);
+            btnTryWeapon.gameObject.AddComponent<UIEventListener>().onClick = OnShowWeaponTryWindow;
         }
 
         /// <summary>
         /// 显示购买试玩武器界面
         /// </summary>
         /// <param name="go"></param>
-        private void OnShowWeaponTryWindow(GameObject go)
+        public void OnShowWeaponTryWindow(GameObject go)
         {
             if (GiftManager.Instance.IsDropGift())
             {
