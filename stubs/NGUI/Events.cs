@@ -1,5 +1,5 @@
 // Stand-in for NGUI's input side: event delegates, UIEventListener, UICamera's touch bookkeeping, and
-// the controls that react to the messages NGUI's camera sends (buttons, inputs, toggles, sliders).
+// the controls that react to the messages NGUI's camera sends (buttons, inputs, sliders).
 // The host plays the camera's part: it sets the touch and sends OnClick/OnPress/OnDrag messages.
 using System.Collections.Generic;
 using UnityEngine;
@@ -34,20 +34,6 @@ public class EventDelegate
         }
     }
 
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        EventDelegate del = new EventDelegate(callback);
-        list.Clear();
-        list.Add(del);
-        return del;
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-    {
-        return Add(list, callback, false);
-    }
-
     public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
     {
         if (list == null) return null;
@@ -60,46 +46,21 @@ public class EventDelegate
         list.Add(added);
         return added;
     }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return false;
-        return list.RemoveAll(d => d != null && d.mCallback == callback) > 0;
-    }
 }
 
 public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
-    public delegate void FloatDelegate(GameObject go, float delta);
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
-    public delegate void ObjectDelegate(GameObject go, GameObject obj);
-    public delegate void KeyCodeDelegate(GameObject go, KeyCode key);
 
-    public object parameter;
-
-    public VoidDelegate onSubmit;
     public VoidDelegate onClick;
-    public VoidDelegate onDoubleClick;
-    public BoolDelegate onHover;
     public BoolDelegate onPress;
-    public BoolDelegate onSelect;
-    public FloatDelegate onScroll;
     public VectorDelegate onDrag;
-    public ObjectDelegate onDrop;
-    public KeyCodeDelegate onKey;
 
-    void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
     void OnClick() { if (onClick != null) onClick(gameObject); }
-    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
-    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
-    void OnScroll(float delta) { if (onScroll != null) onScroll(gameObject, delta); }
     void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
-    void OnDrop(GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
-    void OnKey(KeyCode key) { if (onKey != null) onKey(gameObject, key); }
 
     public static UIEventListener Get(GameObject go)
     {
@@ -112,11 +73,6 @@ public class UIEventListener : MonoBehaviour
 public class MouseOrTouch
 {
     public Vector2 pos;
-    public Vector2 lastPos;
-    public Vector2 delta;
-    public Vector2 totalDelta;
-    public bool pressed;
-    public GameObject current;
 }
 
 public class UICamera : MonoBehaviour
@@ -146,11 +102,8 @@ public class UICamera : MonoBehaviour
             UIRoot root = NGUITools.FindInParents<UIRoot>(go);
             UICamera ui = root != null ? root.GetComponentInChildren<UICamera>() : null;
             currentCamera = ui != null ? ui.GetComponent<Camera>() : null;
-            if (currentCamera != null) touch.pos = touch.lastPos = currentCamera.WorldToScreenPoint(go.transform.position);
-            touch.delta = touch.totalDelta = Vector2.zero;
-            touch.current = go;
+            if (currentCamera != null) touch.pos = currentCamera.WorldToScreenPoint(go.transform.position);
         }
-        touch.pressed = pressed;
         go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
     }
 
@@ -158,10 +111,7 @@ public class UICamera : MonoBehaviour
     public static void Drag(GameObject go, Vector2 delta)
     {
         MouseOrTouch touch = GetTouch(currentTouchID);
-        touch.lastPos = touch.pos;
         touch.pos += delta;
-        touch.delta = delta;
-        touch.totalDelta += delta;
         go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
     }
 }
@@ -220,7 +170,6 @@ public class UIInput : MonoBehaviour
     public UILabel label;
     public string defaultText;
     public int characterLimit;
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField]
@@ -253,64 +202,6 @@ public class UIInput : MonoBehaviour
                 current = before;
             }
         }
-    }
-}
-
-public class UIToggle : MonoBehaviour
-{
-    public static List<UIToggle> list = new List<UIToggle>();
-    public static UIToggle current;
-
-    public int group;
-    public UIWidget activeSprite;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-
-    [SerializeField]
-    bool mIsActive;
-
-    void OnEnable()
-    {
-        list.Add(this);
-    }
-
-    void OnDisable()
-    {
-        list.Remove(this);
-    }
-
-    /// <summary>Turning one of a group on turns the others of that group off.</summary>
-    public bool value
-    {
-        get { return mIsActive; }
-        set
-        {
-            if (mIsActive == value) return;
-            if (value && group != 0)
-            {
-                foreach (UIToggle t in list.ToArray())
-                {
-                    if (t != this && t.group == group) t.value = false;
-                }
-            }
-            mIsActive = value;
-            if (activeSprite != null) activeSprite.alpha = value ? 1f : 0f;
-            UIToggle before = current;
-            current = this;
-            try
-            {
-                EventDelegate.Execute(onChange);
-            }
-            finally
-            {
-                current = before;
-            }
-        }
-    }
-
-    void OnClick()
-    {
-        if (!enabled || (group != 0 && mIsActive)) return;
-        value = !value;
     }
 }
 

@@ -11,36 +11,17 @@ public class HUDText : MonoBehaviour
     public class Entry
     {
         public string text;
-        public Color color;
-        public int fontSize;
-        public int fontType;
-        public float dir;
         public float time;
         public float stay;
     }
 
-    public int fontSize = 20;
     public readonly List<Entry> entries = new List<Entry>();
 
-    public bool isVisible
-    {
-        get { return entries.Count > 0; }
-    }
-
-    public void Add(object obj, Color c, float stayDuration)
-    {
-        Add(obj, c, stayDuration, 0f, fontSize, -1);
-    }
-
-    /// <summary>The project's form: a direction, font size and font type go with the text.</summary>
+    /// <summary>The project's form: a direction, font size and font type.</summary>
     public void Add(object text, Color color, float stayDuration, float dir, int fontSize, int fontType)
     {
         Entry e = new Entry();
         e.text = text == null ? string.Empty : text.ToString();
-        e.color = color;
-        e.fontSize = fontSize;
-        e.fontType = fontType;
-        e.dir = dir;
         e.time = Time.time;
         e.stay = stayDuration;
         entries.Add(e);
@@ -72,7 +53,6 @@ public class UIFollowTarget : MonoBehaviour
 {
     public Transform target;
     public Camera gameCamera;
-    public Camera uiCamera;
 
     /// <summary>Read by the game; nothing is drawn, so a followed target always counts as visible.</summary>
     public bool mIsVisible = true;

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's layout helpers: grids and tables that place their children in rows, scroll views
-// that move their content, and the springs that ease a panel or an object to a position.
+// that move their content, and the springs that ease a panel to a position.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,7 +10,6 @@ public class UIGrid : MonoBehaviour
     public enum Arrangement
     {
         Horizontal,
-        Vertical,
     }
 
     public Arrangement arrangement = Arrangement.Horizontal;
@@ -64,7 +63,6 @@ public class UITable : MonoBehaviour
     public enum Direction
     {
         Down,
-        Up,
     }
 
     public int columns;
@@ -143,8 +141,6 @@ public class UIScrollView : MonoBehaviour
     {
         Horizontal,
         Vertical,
-        Unrestricted,
-        Custom,
     }
 
     public Movement movement = Movement.Horizontal;
@@ -275,41 +271,6 @@ public class SpringPanel : MonoBehaviour
     {
         SpringPanel sp = go.GetComponent<SpringPanel>();
         if (sp == null) sp = go.AddComponent<SpringPanel>();
-        sp.target = pos;
-        sp.strength = strength;
-        sp.onFinished = null;
-        sp.enabled = true;
-        return sp;
-    }
-}
-
-/// <summary>Eases its object's local (or world) position to target, then turns itself off and calls onFinished.</summary>
-public class SpringPosition : MonoBehaviour
-{
-    public delegate void OnFinished();
-
-    public Vector3 target = Vector3.zero;
-    public float strength = 10f;
-    public bool worldSpace;
-    public OnFinished onFinished;
-
-    void Update()
-    {
-        Vector3 pos = worldSpace ? transform.position : transform.localPosition;
-        Vector3 next = Vector3.Lerp(pos, target, 1f - Mathf.Exp(-strength * Time.deltaTime));
-        bool done = (next - target).magnitude < 0.01f;
-        if (done) next = target;
-        if (worldSpace) transform.position = next;
-        else transform.localPosition = next;
-        if (!done) return;
-        enabled = false;
-        if (onFinished != null) onFinished();
-    }
-
-    public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
-    {
-        SpringPosition sp = go.GetComponent<SpringPosition>();
-        if (sp == null) sp = go.AddComponent<SpringPosition>();
         sp.target = pos;
         sp.strength = strength;
         sp.onFinished = null;

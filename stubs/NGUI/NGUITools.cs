@@ -1,28 +1,10 @@
-// Stand-in for NGUI's NGUITools helpers: adding children and widgets, activating, layers, depth
-// ordering of widgets and panels, finding parents, destroying, and sounds (kept by AudioSource).
+// Stand-in for NGUI's NGUITools helpers: adding children, layers, depth
+// ordering of widgets and panels, finding parents.
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class NGUITools
 {
-    public static float soundVolume = 1f;
-
-    /// <summary>A new empty child named "GameObject" at the parent's origin, on the parent's layer.</summary>
-    public static GameObject AddChild(GameObject parent)
-    {
-        GameObject go = new GameObject("GameObject");
-        if (parent != null)
-        {
-            Transform t = go.transform;
-            t.SetParent(parent.transform, false);
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = parent.layer;
-        }
-        return go;
-    }
-
     /// <summary>A copy of the prefab (named "...(Clone)") under parent, keeping the prefab's local values, on the parent's layer.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
@@ -30,44 +12,6 @@ public static class NGUITools
         GameObject go = Object.Instantiate(prefab, parent.transform);
         go.layer = parent.layer;
         return go;
-    }
-
-    public static T AddChild<T>(GameObject parent) where T : Component
-    {
-        GameObject go = AddChild(parent);
-        go.name = typeof(T).Name;
-        return go.AddComponent<T>();
-    }
-
-    /// <summary>A new child carrying a widget drawn above the others under go.</summary>
-    public static T AddWidget<T>(GameObject go) where T : UIWidget
-    {
-        int depth = CalculateNextDepth(go);
-        T widget = AddChild<T>(go);
-        widget.width = 100;
-        widget.height = 100;
-        widget.depth = depth;
-        return widget;
-    }
-
-    public static void SetActive(GameObject go, bool state)
-    {
-        SetActive(go, state, true);
-    }
-
-    public static void SetActive(GameObject go, bool state, bool compatibilityMode)
-    {
-        if (go != null) go.SetActive(state);
-    }
-
-    public static bool GetActive(GameObject go)
-    {
-        return go != null && go.activeInHierarchy;
-    }
-
-    public static bool GetActive(Behaviour mb)
-    {
-        return mb != null && mb.enabled && mb.gameObject.activeInHierarchy;
     }
 
     /// <summary>Sets the layer of go and of everything under it.</summary>
@@ -145,14 +89,6 @@ public static class NGUITools
         return m;
     }
 
-    /// <summary>One more than the highest widget depth under go (0 when there is none).</summary>
-    public static int CalculateNextDepth(GameObject go)
-    {
-        int depth = -1;
-        foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true)) depth = Mathf.Max(depth, w.depth);
-        return depth + 1;
-    }
-
     public static T FindInParents<T>(GameObject go) where T : Component
     {
         return go == null ? null : FindInParents<T>(go.transform);
@@ -166,40 +102,6 @@ public static class NGUITools
             if (comp != null) return comp;
         }
         return null;
-    }
-
-    /// <summary>Object.Destroy; a GameObject also leaves its parent at once.</summary>
-    public static void Destroy(Object obj)
-    {
-        if (obj == null) return;
-        GameObject go = obj as GameObject;
-        if (go != null) go.transform.parent = null;
-        Object.Destroy(obj);
-    }
-
-    public static void DestroyImmediate(Object obj)
-    {
-        if (obj != null) Object.DestroyImmediate(obj);
-    }
-
-    public static AudioSource PlaySound(AudioClip clip)
-    {
-        return PlaySound(clip, 1f);
-    }
-
-    /// <summary>Plays the clip on the listener's object (the main camera's when there is no listener); null when it can't.</summary>
-    public static AudioSource PlaySound(AudioClip clip, float volume)
-    {
-        volume *= soundVolume;
-        if (clip == null || volume <= 0.01f) return null;
-        AudioListener listener = Object.FindObjectOfType<AudioListener>();
-        GameObject host = listener != null ? listener.gameObject : null;
-        if (host == null && Camera.main != null) host = Camera.main.gameObject;
-        if (host == null) return null;
-        AudioSource source = host.GetComponent<AudioSource>();
-        if (source == null) source = host.AddComponent<AudioSource>();
-        source.PlayOneShot(clip, volume);
-        return source;
     }
 
     /// <summary>Whether child is parent or under it.</summary>

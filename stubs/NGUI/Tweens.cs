@@ -1,4 +1,4 @@
-// Stand-in for NGUI's tweens: each one moves a value (alpha, position, scale, rotation, colour, size)
+// Stand-in for NGUI's tweens: each one moves a value (alpha, position, scale, rotation, colour)
 // over frames, ends exactly on its target, then turns itself off and calls its finish callbacks.
 using System.Collections.Generic;
 using UnityEngine;
@@ -367,74 +367,6 @@ public class TweenColor : UITweener
         TweenColor comp = Begin<TweenColor>(go, duration);
         comp.from = comp.value;
         comp.to = color;
-        comp.FinishIfInstant();
-        return comp;
-    }
-}
-
-public class TweenWidth : UITweener
-{
-    public int from = 100;
-    public int to = 100;
-
-    public int value
-    {
-        get
-        {
-            UIWidget w = GetComponent<UIWidget>();
-            return w != null ? w.width : 0;
-        }
-        set
-        {
-            UIWidget w = GetComponent<UIWidget>();
-            if (w != null) w.width = value;
-        }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished)
-    {
-        value = Mathf.RoundToInt(Lerp(from, to, factor));
-    }
-
-    public static TweenWidth Begin(UIWidget widget, float duration, int width)
-    {
-        TweenWidth comp = Begin<TweenWidth>(widget.gameObject, duration);
-        comp.from = widget.width;
-        comp.to = width;
-        comp.FinishIfInstant();
-        return comp;
-    }
-}
-
-public class TweenHeight : UITweener
-{
-    public int from = 100;
-    public int to = 100;
-
-    public int value
-    {
-        get
-        {
-            UIWidget w = GetComponent<UIWidget>();
-            return w != null ? w.height : 0;
-        }
-        set
-        {
-            UIWidget w = GetComponent<UIWidget>();
-            if (w != null) w.height = value;
-        }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished)
-    {
-        value = Mathf.RoundToInt(Lerp(from, to, factor));
-    }
-
-    public static TweenHeight Begin(UIWidget widget, float duration, int height)
-    {
-        TweenHeight comp = Begin<TweenHeight>(widget.gameObject, duration);
-        comp.from = widget.height;
-        comp.to = height;
         comp.FinishIfInstant();
         return comp;
     }

@@ -1,6 +1,5 @@
 // Stand-in for NGUI's widgets, panels and roots: labels, sprites, textures and panels keep the values
 // set on them (colour, alpha, size, depth, text, sprite name); nothing is drawn.
-using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -55,8 +54,6 @@ public class UILabel : UIWidget
     [SerializeField]
     string mText = string.Empty;
     [SerializeField]
-    int mFontSize = 16;
-    [SerializeField]
     bool mApplyGradient;
     [SerializeField]
     Color mGradientTop = Color.white;
@@ -67,12 +64,6 @@ public class UILabel : UIWidget
     {
         get { return mText; }
         set { mText = value ?? string.Empty; }
-    }
-
-    public int fontSize
-    {
-        get { return mFontSize; }
-        set { mFontSize = value; }
     }
 
     public bool applyGradient
@@ -97,17 +88,9 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
     [SerializeField]
-    UIAtlas mAtlas;
-    [SerializeField]
     string mSpriteName = string.Empty;
     [SerializeField]
     float mFillAmount = 1f;
-
-    public UIAtlas atlas
-    {
-        get { return mAtlas; }
-        set { mAtlas = value; }
-    }
 
     public string spriteName
     {
@@ -126,19 +109,11 @@ public class UITexture : UIWidget
 {
     [SerializeField]
     Texture mTexture;
-    [SerializeField]
-    Material mMaterial;
 
     public Texture mainTexture
     {
         get { return mTexture; }
         set { mTexture = value; }
-    }
-
-    public Material material
-    {
-        get { return mMaterial; }
-        set { mMaterial = value; }
     }
 }
 
@@ -148,8 +123,6 @@ public class UIPanel : UIRect
     float mAlpha = 1f;
     [SerializeField]
     int mDepth;
-    [SerializeField]
-    int mSortingOrder;
     [SerializeField]
     Vector4 mClipRegion;
 
@@ -165,12 +138,6 @@ public class UIPanel : UIRect
         set { mDepth = value; }
     }
 
-    public int sortingOrder
-    {
-        get { return mSortingOrder; }
-        set { mSortingOrder = value; }
-    }
-
     /// <summary>The clip area: centre (x, y) and size (z, w); a scroll view's content overflows its size.</summary>
     public Vector4 baseClipRegion
     {
@@ -179,65 +146,6 @@ public class UIPanel : UIRect
     }
 }
 
-/// <summary>Placeholder: an atlas is known by its name only.</summary>
-public class UIAtlas : MonoBehaviour
-{
-}
-
-/// <summary>Placeholder: a font is known by its name only.</summary>
-public class UIFont : MonoBehaviour
-{
-}
-
 public class UIRoot : MonoBehaviour
 {
-    public static List<UIRoot> list = new List<UIRoot>();
-
-    void OnEnable()
-    {
-        list.Add(this);
-    }
-
-    void OnDisable()
-    {
-        list.Remove(this);
-    }
-}
-
-public class UIAnchor : MonoBehaviour
-{
-    public enum Side
-    {
-        BottomLeft,
-        Left,
-        TopLeft,
-        Top,
-        TopRight,
-        Right,
-        BottomRight,
-        Bottom,
-        Center,
-    }
-
-    public Camera uiCamera;
-    public GameObject container;
-    public Side side = Side.Center;
-}
-
-public class UIStretch : MonoBehaviour
-{
-    public enum Style
-    {
-        None,
-        Horizontal,
-        Vertical,
-        Both,
-        BasedOnHeight,
-        FillKeepingRatio,
-        FitInternalKeepingRatio,
-    }
-
-    public Camera uiCamera;
-    public GameObject container;
-    public Style style = Style.None;
 }

@@ -1,5 +1,5 @@
-// Stand-in for the iTween plug-in's few calls the game makes: ScaleTo and MoveTo run linearly over
-// frames to their exact target and then remove themselves; Stop removes them early.
+// Stand-in for the iTween plug-in's few calls the game makes: ScaleTo runs linearly over
+// frames to its exact target and then removes itself; Stop removes them early.
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -44,12 +44,6 @@ public class iTween : MonoBehaviour
         Launch(target, "scale", target.transform.localScale, scale, time);
     }
 
-    /// <summary>Moves the world position.</summary>
-    public static void MoveTo(GameObject target, Vector3 position, float time)
-    {
-        Launch(target, "move", target.transform.position, position, time);
-    }
-
     static void Launch(GameObject target, string type, Vector3 from, Vector3 to, float time)
     {
         foreach (iTween old in target.GetComponents<iTween>())
@@ -75,12 +69,5 @@ public class iTween : MonoBehaviour
     public static void Stop(GameObject target)
     {
         foreach (iTween tween in target.GetComponents<iTween>()) Kill(tween);
-    }
-
-    public static void Stop(GameObject target, bool includechildren)
-    {
-        Stop(target);
-        if (!includechildren) return;
-        foreach (Transform child in target.transform) Stop(child.gameObject, true);
     }
 }

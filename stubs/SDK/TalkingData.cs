@@ -41,13 +41,10 @@ public class TalkingDataGA
 
 public class TDGAAccount
 {
-    public string accountId;
-
     public static TDGAAccount SetAccount(string accountId)
     {
         TalkingDataGA.Record("account", accountId);
         TDGAAccount account = new TDGAAccount();
-        account.accountId = accountId;
         return account;
     }
 }

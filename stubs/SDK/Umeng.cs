@@ -64,7 +64,7 @@ namespace Umeng
     {
         public enum PaySource
         {
-            AppStore = 1, 支付宝 = 2, 网银 = 3, 财付通 = 4, 移动 = 5, 联通 = 6, 电信 = 7, Paypal = 8
+            AppStore = 1
         }
 
         public static void Pay(double cash, PaySource source)

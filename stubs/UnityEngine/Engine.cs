@@ -349,13 +349,11 @@ namespace UnityEngine
         static void RunLevelLoad()
         {
             if (pendingLevel == null || pendingLevelFrame >= Time.frameCount) return;
-            string level = pendingLevel;
             pendingLevel = null;
             foreach (GameObject go in sceneObjects.ToArray())
             {
                 if (go.transform.parent == null && !Object.dontDestroy.Contains(go)) DestroyNow(go);
             }
-            Application.loadedLevelName = level;
             Application.loadedLevel++;
             Time.levelLoadTime = Time.time;
             if (pendingLevelOp != null)

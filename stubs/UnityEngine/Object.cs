@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -78,40 +77,15 @@ namespace UnityEngine
             if (go != null && !go.inScene) Engine.DestroyNow(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            Engine.DestroyNow(obj);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            Engine.DestroyNow(obj);
-        }
-
         public static void DestroyObject(Object obj)
         {
             Destroy(obj);
-        }
-
-        public static void DestroyObject(Object obj, float t)
-        {
-            Destroy(obj, t);
         }
 
         public static void DontDestroyOnLoad(Object target)
         {
             Component c = target as Component;
             dontDestroy.Add(c != null ? c.gameObject : target);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Prefab.Clone(original, null, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Prefab.Clone(original, position, rotation, null);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -175,11 +149,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, bool scene)
         {
             this.name = name;
@@ -217,12 +186,6 @@ namespace UnityEngine
             }
         }
 
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
-        }
-
         public void SetActive(bool value)
         {
             if (activeSelfValue == value) return;
@@ -246,11 +209,6 @@ namespace UnityEngine
             foreach (Transform child in go._transform.children.ToArray()) Collect(child.go, list);
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -260,13 +218,6 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
-            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
-                }
-            }
             Engine.Wake(c);
             return c;
         }
@@ -303,15 +254,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-            {
-                if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
@@ -333,12 +275,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            Component[] all = GetComponentsInChildren(type, false);
-            return all.Length > 0 ? all[0] : null;
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);
@@ -357,23 +293,6 @@ namespace UnityEngine
                 if (!includeInactive && !go.activeInHierarchy) continue;
                 list.AddRange(go.GetComponents(type));
             }
-            return list.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = _transform; t != null; t = t.parent)
-            {
-                T c = t.go.GetComponent<T>();
-                if (c != null && !c.Equals(null)) return c;
-            }
-            return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = _transform; t != null; t = t.parent) list.AddRange(t.go.GetComponents<T>());
             return list.ToArray();
         }
 
@@ -412,58 +331,14 @@ namespace UnityEngine
                 Debug.LogWarning("SendMessage " + methodName + " has no receiver on " + name);
         }
 
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            BroadcastMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            foreach (GameObject go in Tree())
-            {
-                if (parameter == null) go.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
-                else go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-            }
-        }
-
         public Renderer renderer
         {
             get { return GetComponent<Renderer>(); }
         }
 
-        public Collider collider
-        {
-            get { return GetComponent<Collider>(); }
-        }
-
-        public Camera camera
-        {
-            get { return GetComponent<Camera>(); }
-        }
-
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
-        }
-
-        public Animation animation
-        {
-            get { return GetComponent<Animation>(); }
-        }
-
         public GUITexture guiTexture
         {
             get { return GetComponent<GUITexture>(); }
-        }
-
-        public ParticleSystem particleSystem
-        {
-            get { return GetComponent<ParticleSystem>(); }
         }
 
         public static GameObject Find(string name)
@@ -521,36 +396,12 @@ namespace UnityEngine
             set { go.tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return go.tag == tag;
-        }
-
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return go.GetComponents(type); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }
-        public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return go.GetComponentsInParent<T>(includeInactive); }
         public void SendMessage(string methodName) { go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { go.BroadcastMessage(methodName, parameter); }
-
-        public Renderer renderer { get { return go.renderer; } }
-        public Collider collider { get { return go.collider; } }
-        public Camera camera { get { return go.camera; } }
-        public AudioSource audio { get { return go.audio; } }
-        public Animation animation { get { return go.animation; } }
-        public GUITexture guiTexture { get { return go.guiTexture; } }
-        public ParticleSystem particleSystem { get { return go.particleSystem; } }
     }
 
     public class Behaviour : Component
@@ -584,57 +435,14 @@ namespace UnityEngine
             Engine.AddInvoke(this, methodName, time, 0f);
         }
 
-        public void CancelInvoke()
-        {
-            foreach (InvokeTimer t in Engine.invokes) if (t.owner == this) t.cancelled = true;
-        }
-
         public void CancelInvoke(string methodName)
         {
             foreach (InvokeTimer t in Engine.invokes) if (t.owner == this && t.method == methodName) t.cancelled = true;
         }
 
-        public bool IsInvoking()
-        {
-            return Engine.invokes.Exists(t => t.owner == this && !t.cancelled);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Exists(t => t.owner == this && t.method == methodName && !t.cancelled);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = Engine.Find(GetType(), methodName, value == null ? 0 : 1);
-            if (m == null) m = Engine.Find(GetType(), methodName, 1);
-            object[] args = m.GetParameters().Length == 0 ? new object[0] : new[] { value };
-            return Engine.StartCoroutine(this, (IEnumerator)Engine.Invoke(m, this, args), methodName);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Engine.StopCoroutines(this, routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Engine.StopCoroutines(this, routine);
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            Engine.StopCoroutines(this, methodName);
         }
 
         public void StopAllCoroutines()
