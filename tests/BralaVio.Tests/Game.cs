@@ -61,6 +61,18 @@ namespace BralaVio.Tests
             NetManager.Instance.SendData(NetCommand.CMD_30001, step);
         }
 
+        /// <summary>A saved role 小明 past the tutorial battle: the game starts at home.</summary>
+        public static string StartAtHome()
+        {
+            Start();
+            string save = Application.persistentDataPath;
+            LocalManager.Instance.CreateRole(new BaseRoleVo { Name = "小明" });
+            NetManager.Instance.SendData(30001, new CCMD30001 { step = "5" });
+            Engine.RunFrames(5);
+            Start(save);
+            return save;
+        }
+
         public static GameObject Find(string path)
         {
             int slash = path.IndexOf('/');

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using Xunit;
 using UnityEngine;
-using BrateLix.Local;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Scene.BackPack;
 using BrateLix.Scene.Characters;
 using BrateLix.Scene.Task;
-using BrateLix.Scene.VO;
 using BrateLix.Scene.VO.BackPack;
 using BralaVio.FightCorpse.HUD.Windows;
 
@@ -19,18 +17,6 @@ namespace BralaVio.Tests
         const string TASK = "HomeInfoWindow/HomeInfoWnd/Bottom_Left/Task";
         const string LIST = "TaskWindow/Anchor/List/listView/listContent";
         const string CHECK_IN = "DialyCheckWindow/Anchor/btncheckIn";
-
-        /// <summary>A saved role past the tutorial battle: the game starts at home.</summary>
-        static string StartAtHome()
-        {
-            Game.Start();
-            string save = Application.persistentDataPath;
-            LocalManager.Instance.CreateRole(new BaseRoleVo { Name = "小明" });
-            NetManager.Instance.SendData(30001, new CCMD30001 { step = "5" });
-            Engine.RunFrames(5);
-            Game.Start(save);
-            return save;
-        }
 
         static int Gold
         {
@@ -62,7 +48,7 @@ namespace BralaVio.Tests
         [Fact]
         public void TabsListTheirTasksAndShowingOneMarksItsNewTasksRead()
         {
-            string save = StartAtHome();
+            string save = Game.StartAtHome();
             Game.Click(TASK);
             Assert.Equal(new[] { "每日签到 [33ffff](0/1)[-]", "小试身手 [33ffff](0/1)[-]",
                 "清剿丧尸 [33ffff](0/20)[-]" }, Rows());
@@ -83,7 +69,7 @@ namespace BralaVio.Tests
         [Fact]
         public void CheckingInGrantsTodaysRewardOnceADay()
         {
-            string save = StartAtHome();
+            string save = Game.StartAtHome();
             int gold = Gold;
             Assert.False(Shown(TASK + "/notice"));
             Game.Click("HomeInfoWindow/HomeInfoWnd/Bottom_Left/Dialy");
@@ -113,7 +99,7 @@ namespace BralaVio.Tests
         [Fact]
         public void AFinishedTaskIsClaimedOnceAndItsAwardReachesTheBag()
         {
-            StartAtHome();
+            Game.StartAtHome();
             NetManager.Instance.SendData(61000, new CCMD61000 { id = 1 });
             Engine.RunFrames(5);
             int gold = Gold;

@@ -2,11 +2,7 @@ using System.Reflection;
 using Xunit;
 using UnityEngine;
 using BrateLix.HUD.Windows;
-using BrateLix.Local;
-using BrateLix.Net;
-using BrateLix.Net.Command;
 using BrateLix.Scene;
-using BrateLix.Scene.VO;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.VO.Equip;
 using Welrinex.GameBase.SDK;
@@ -84,7 +80,7 @@ namespace BralaVio.Tests
         [Fact]
         public void SettingsOpenFromHomeAndTheSoundChoiceOutlivesARestart()
         {
-            string save = StartAtHome();
+            string save = Game.StartAtHome();
             Game.Click("HomeInfoWindow/Anchor/btnSetting");
             Assert.Equal("背景音乐|音效|关于", Game.Text(SET + "Label") + "|" + Game.Text(SET + "Label1") + "|" + Game.Text(SET + "Label2"));
             Assert.Equal("版本：" + Appstore.version + "\n" + Appstore.url, Game.Text(SET + "labMail"));
@@ -136,18 +132,6 @@ namespace BralaVio.Tests
             string tip = Game.Find("FontTip") == null ? null : Game.Text("FontTip/labMessage");
             Engine.RunFrames(75);
             return tip;
-        }
-
-        /// <summary>A saved role past the tutorial battle: the game starts at home.</summary>
-        static string StartAtHome()
-        {
-            Game.Start();
-            string save = Application.persistentDataPath;
-            LocalManager.Instance.CreateRole(new BaseRoleVo { Name = "小明" });
-            NetManager.Instance.SendData(30001, new CCMD30001 { step = "5" });
-            Engine.RunFrames(5);
-            Game.Start(save);
-            return save;
         }
     }
 }

@@ -661,11 +661,8 @@ namespace BrateLix.Local
         {
             Dictionary<int, MaterialDeComposeVO> dic = new Dictionary<int, MaterialDeComposeVO>();
             GoodsInfo goods = GoodsListManage.Instance.getGoodsInfo(gid);
-            if (goods == null || goods.bagID != GoodsListManage.BACK_PACK || !GoodsListManage.Instance.getBasicGood(goods.goods_id).isEquip())
-            {
-                return dic;
-            }
-            DeComposeEquipVO deComposeEquipVO = EquipManager.Instance.GetDeComposeEquipVO(GoodsListManage.Instance.getBasicGood(goods.goods_id).color + "_" + goods.star);
+            DeComposeEquipVO deComposeEquipVO = goods == null ? null
+                : EquipManager.Instance.GetDeComposeEquipVO(GoodsListManage.Instance.getBasicGood(goods.goods_id).color + "_" + goods.star);
             if (deComposeEquipVO == null)
             {
                 return dic;
