@@ -192,6 +192,22 @@ namespace BralaVio.Tests
         }
 
         [Fact]
+        public void TheMonstersHeldByTheTrialSkillStepComeOnWhenItCloses()
+        {
+            StartAtHome();
+            Game.Click("HomeInfoWindow/HomeInfoWnd/Right/HuoDong");
+            Engine.RunFrames(100);
+            Game.Click("ShiYongLiBao/Anchor/btnPay");
+            Game.Click("HomeInfoWindow/HomeInfoWnd/Botton_Right/Map");
+            Assert.True(Engine.RunUntil(() => Game.Find("NewStepWindow") != null, 100));
+            Game.Click("NewStepWindow/clickArea");
+
+            Dictionary<Character, Vector3> at = new Dictionary<Character, Vector3>();
+            foreach (Character monster in SceneManager.Instance.CurrentSence.MonsterDic.Values) at[monster] = monster.transform.position;
+            Assert.True(Engine.RunUntil(() => new List<Character>(at.Keys).Exists(m => m.transform.position != at[m]), 100));
+        }
+
+        [Fact]
         public void TheWheelsFirstSpinIsFreeTheNextTakes300GoldAndBelowThatItRefuses()
         {
             // 500 gold left after buying 钢材

@@ -104,6 +104,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
 
             Close();
+            // Joystick stops the monsters while the trial-skill step shows.
+            if (vo.key == NEW_STEP.TRY_SKILL)
+            {
+                SceneManager.Instance.CurrentSence.StoAllAI(false);
+            }
 
             switch (vo.clickfunction)
             {
