@@ -78,6 +78,14 @@ namespace BralaVio.Tests
             Assert.Equal(0f, pos.x, 3);
             Engine.RunFrames(10);
             Assert.Equal(pos, scene.Player.transform.position);
+
+            // pressed away from the area's centre, the stick walks the same way and its thumb
+            // goes back to the middle of its base when let go
+            Game.Find("Joystick/moveAera").transform.localPosition = new Vector3(-300, -150, 0);
+            HoldStick(300, 50);
+            Assert.InRange(scene.Player.transform.position.z - pos.z, 4.8f, 5.01f);
+            Assert.Equal(0f, scene.Player.transform.position.x, 3);
+            Assert.Equal(Vector3.zero, Game.Find("Joystick/Left/joystickLeft/joystickMove").transform.localPosition);
         }
 
         [Fact]

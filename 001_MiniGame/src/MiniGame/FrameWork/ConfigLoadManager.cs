@@ -45,6 +45,7 @@ namespace MiniGame.FrameWork
 
                 if (_www.error != null)
                 {
+                    _www.Dispose();
                     return null;
                 }
                 Stream stream = new MemoryStream(_www.bytes);

@@ -88,7 +88,7 @@ namespace BrateLix.Scene.Characters
         public bool isBeHug = false;
         public bool isShowBirth = false;
 
-        protected Color preSkinColor;
+        protected Color[] preSkinColor;
 
         protected CharacterType _characterType;
         protected LiveThingVo _dataVo;
@@ -388,11 +388,12 @@ namespace BrateLix.Scene.Characters
 
             InitSkill();
             
-            // Stores the colour that Update restores after the red hit flash. Reading .material
+            // Stores the colours that Update restores after the red hit flash. Reading .material
             // gives each renderer its own material instance.
-            foreach (SkinnedMeshRenderer render in skinnedMeshRenderer)
+            preSkinColor = new Color[skinnedMeshRenderer.Length];
+            for (int i = 0; i < skinnedMeshRenderer.Length; i++)
             {
-                preSkinColor = render.material.color;
+                preSkinColor[i] = skinnedMeshRenderer[i].material.color;
             }
         }
         /// <summary>
@@ -424,9 +425,9 @@ namespace BrateLix.Scene.Characters
             if (hitColorTime > 0 && Time.time > hitColorTime)
             {
                 hitColorTime = -1;
-                foreach (SkinnedMeshRenderer item in skinnedMeshRenderer)
+                for (int i = 0; i < skinnedMeshRenderer.Length; i++)
                 {
-                    item.material.color = preSkinColor;
+                    skinnedMeshRenderer[i].material.color = preSkinColor[i];
                 }
             }
             // Buffs are checked at most once a second. _buffTime starts at 0, so the first check

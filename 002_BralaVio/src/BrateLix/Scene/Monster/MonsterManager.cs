@@ -110,8 +110,8 @@ namespace BrateLix.Scene.Monster
                     // skillid and skilllv are parallel comma lists: "101,102" with "1,3" gives
                     // skill 101 at level 1 and skill 102 at level 3. When the counts differ,
                     // skillDic stays unset.
-                    skillIds = levelVo.skillid.Split(',');
-                    skillLvs = levelVo.skilllv.Split(',');
+                    skillIds = levelVo.skillid.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+                    skillLvs = levelVo.skilllv.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
                     if (skillIds.Length > 0 && skillIds.Length == skillLvs.Length)
                     {
                         vo.skillDic = new Dictionary<int, BrateLix.Scene.VO.MstSkillVO>();

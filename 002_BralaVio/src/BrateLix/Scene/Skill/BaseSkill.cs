@@ -61,13 +61,14 @@ namespace BrateLix.Scene.Skill
 		/// </summary>
 		public virtual void UseSkill(SkillVo skillVO)
         {
+			int lastSkillID = SkillID;
 			SkillID = 0;
 			if (skillVO == null)
 			{
 				return;
 			}
 			_skillVO = skillVO;
-			if (skillVO.skill_id != SkillID&&_skillVO!=null)
+			if (skillVO.skill_id != lastSkillID&&_skillVO!=null)
 			{
 				playing = false;
 			}

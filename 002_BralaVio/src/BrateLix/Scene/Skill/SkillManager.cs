@@ -272,9 +272,8 @@ namespace BrateLix.Scene.Skill
 
 		private static int SortCompare(SkillVo skillInfo1, SkillVo skillInfo2)
 		{
-			// Higher status comes first. On equal status, higher acttype wins, otherwise higher
-			// level. It never returns 0, so equal pairs give 1. Example: status 1 against 0 gives
-			// -1.
+			// Higher status comes first. On equal status, higher acttype wins, then on equal acttype
+			// higher level. Equal pairs give 0. Example: status 1 against 0 gives -1.
 			int result = 1;
 			//激活的放到前面
 			if (skillInfo1.status > skillInfo2.status) {
@@ -284,8 +283,11 @@ namespace BrateLix.Scene.Skill
 				if(skillInfo1.acttype > skillInfo2.acttype){
 					result = -1;
 				}
-				else if(skillInfo1.level > skillInfo2.level){
+				else if(skillInfo1.acttype == skillInfo2.acttype && skillInfo1.level > skillInfo2.level){
 					result = -1;
+				}
+				else if(skillInfo1.acttype == skillInfo2.acttype && skillInfo1.level == skillInfo2.level){
+					result = 0;
 				}
 			}
 			return result;

@@ -42,11 +42,11 @@ namespace BrateLix.Scene.State
 		}
 
 		/// <summary>
-		/// Re-enables on every call whatever the count. LockTimes is clamped so that extra unlocks
+		/// Re-enables when the last lock is taken off. LockTimes is clamped so that extra unlocks
 		/// never push it below zero.
 		/// </summary>
 		public virtual void UnLock(){
-			if (this.transform != null) {
+			if (this.transform != null && this.LockTimes <= 1) {
 				this.enabled = true;
 			}
 			this.LockTimes = this.LockTimes - 1;

@@ -176,7 +176,7 @@ namespace BrateLix.Scene.VO
                             _addHpEvent(_buffHp);
                     }
                 }
-                else if (item.type == 11 || item.type == 25)
+                if (item.type == 11 || item.type == 25)
                 {
                     if (item.levelVo != null)
                     {
@@ -361,7 +361,8 @@ namespace BrateLix.Scene.VO
                 {
                     if (str == skillId.ToString())
                     {
-                        _removeEvent(item.skillvo);
+                        if (_removeEvent != null)
+                            _removeEvent(item.skillvo);
                     }
                 }
             }
@@ -426,7 +427,7 @@ namespace BrateLix.Scene.VO
                         }
                     }
                 }
-                else if (item.type == 11 || item.type == 25)
+                if (item.type == 11 || item.type == 25)
                 {
                     // Same as type 1 but scaled by maxHp: maxHp 2000 with pre_hp -0.01 deals 20
                     // per tick.

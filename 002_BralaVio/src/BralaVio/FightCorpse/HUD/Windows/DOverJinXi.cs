@@ -127,11 +127,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
             // Subscribed before Show so that a claim's reply cannot arrive unheard.
             NetManager.Instance.OnReceiveServerData += OnReceiveServerData;
-            Show();
             // Claims hide the window by scaling it to zero, and setA, run through
-            // DOverDelegate.Run, scales it back.
+            // DOverDelegate.Run, scales it back. Added before Show, whose Close removes them.
             DOverDelegate.Instance.Add(setA);
             DropBoxDelegate.Instance.Add(tClose);
+            Show();
             base.OnStart();
             if (qinahuacg_cg != null)
             {

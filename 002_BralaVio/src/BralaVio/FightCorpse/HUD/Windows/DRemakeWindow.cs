@@ -142,7 +142,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             int work = 0;
             if (UnityEngine.Random.Range(1,10000) > 7000)
             {
-                work = UnityEngine.Random.Range(0,dropItem.items.Count - 1);
+                work = UnityEngine.Random.Range(0,dropItem.items.Count);
                 
             }
             

@@ -915,9 +915,10 @@ namespace BralaVio.FightCorpse.HUD.Windows
         {
             NetManager.Instance.OnReceiveServerData -= OnReceiveServerData;
             ChatManager.Instance.OnReciveChatMessageDelegateEvent -= OnReciveChatMessage;
-            this.CancelInvoke("getNewMessage");
+            this.CancelInvoke("GetAllNotice");
             this.CancelInvoke("showDanMuChat");
             this.CancelInvoke("ShowMessage");
+            this.CancelInvoke("hidenMessage");
             base.OnClose(button);
         }
     }

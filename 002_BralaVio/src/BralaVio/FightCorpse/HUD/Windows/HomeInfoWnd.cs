@@ -84,6 +84,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
             GetModular.GetTransformInChild(transform, _findName, _transforms);
             GetModular.GetTweenPosFormInchild(transform, _posName, _tweens);
+            GetModular.GetTransformInChild(transform, _effectName, _effecTransforms);
 
             if (_transforms.Any())
             {

@@ -199,8 +199,9 @@ namespace BralaVio.FightCorpse.HUD.Windows
         {
             foreach (UIButton button in btnSkills)
             {
-                SkillButton skill = button.gameObject.AddComponent<SkillButton>();
-                skill.HideCD();
+                SkillButton skill = button.gameObject.GetComponent<SkillButton>();
+                if (skill != null)
+                    skill.HideCD();
             }
         }
         /// <summary>

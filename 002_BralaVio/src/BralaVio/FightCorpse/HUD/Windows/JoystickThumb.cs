@@ -60,7 +60,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 	        mPressed = pressed;
 	        if (mPressed)
 	        {
-	            center = transform.position;
+	            center = transform.localPosition;
 	            thumbSprite.color = _thumbColor;
 	            // Kept so Update follows the finger that started the press, even while other
 	            // fingers touch.

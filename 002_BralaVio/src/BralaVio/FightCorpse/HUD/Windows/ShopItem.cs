@@ -54,8 +54,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 price_icon.spriteName = "gold";
             }
             else {
-        	    // The honour tab shows honour and sizes the icon to 50×50. Other tabs show price
-        	    // with the prefab's sprite.
+        	    // The honour tab shows honour and sizes the icon to 50×50. The gold tab shows gold
+        	    // and the diamond tab price, with the prefab's sprite.
         	    if (type == 1)
 	            {//荣誉
 	                labPrice.text = shopGoodsVO.honour.ToString() ;
@@ -64,7 +64,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 					price_icon.height=50;
 	            }
 	            else {
-	                labPrice.text = shopGoodsVO.price.ToString();
+	                labPrice.text = (type == 0 ? shopGoodsVO.gold : shopGoodsVO.price).ToString();
 	            }
 				
 				// Type 5 goods get the buy button moved and the try button shown.

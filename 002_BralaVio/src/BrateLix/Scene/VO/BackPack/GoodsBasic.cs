@@ -176,13 +176,13 @@ namespace BrateLix.Scene.VO.BackPack
 					case 1:
 						return "白色";
 					case 2:
-						return "白色";
+						return "绿色";
 					case 3:
-						return "白色";
+						return "蓝色";
 					case 4:
-						return "白色";
+						return "紫色";
 					case 5:
-						return "白色";
+						return "橙色";
 					default:
 						return string.Empty;
 				}
