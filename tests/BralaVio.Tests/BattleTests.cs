@@ -109,7 +109,7 @@ namespace BralaVio.Tests
         public void PotionsHealAtOnceOrEverySecondAndTheirCountsDrop()
         {
             NGameSence scene = EnterDungeon();
-            scene.StoAllAI(true);
+            scene.StopAllAI(true);
             LiveThingVo player = scene.Player.DataVo;
             player.hp = 500;
             Game.Click(DAOJU + "0");
@@ -200,7 +200,7 @@ namespace BralaVio.Tests
             Game.Click("FightOverPanel/btnOK");
             Engine.RunFrames(5);
             Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
-            Assert.Equal(2, MapManager.Instance.GeMapVOById(1, 101).status_1);
+            Assert.Equal(2, MapManager.Instance.GetMapVOById(1, 101).status_1);
         }
     }
 }

@@ -115,8 +115,8 @@ namespace BralaVio.Tests
             SceneManager.Instance.CurFubenLevel = 1;
             NetManager.Instance.SendData(NetCommand.CMD_15305, new BaseCommand());
             Engine.RunFrames(2);
-            Assert.True(MapManager.Instance.GeMapVOById(1, 103).isPass);
-            Assert.False(MapManager.Instance.GeMapVOById(0, 100).isOpened);
+            Assert.True(MapManager.Instance.GetMapVOById(1, 103).isPass);
+            Assert.False(MapManager.Instance.GetMapVOById(0, 100).isOpened);
         }
     }
 }

@@ -420,7 +420,7 @@ namespace BrateLix.Local
             int cityId = SceneManager.Instance.CurCityId;
             int mapId = SceneManager.Instance.CurMapId;
             int level = SceneManager.Instance.CurFubenLevel;
-            if (!HasRole || MapManager.Instance.GeMapVOById(cityId, mapId) == null)
+            if (!HasRole || MapManager.Instance.GetMapVOById(cityId, mapId) == null)
             {
                 return reply;
             }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using SDK.Pay;
 using SDK.UMeng;
 using UnityEngine;
+using BralaVio.FightCorpse.Configs;
 using BralaVio.FightCorpse.Scene.Drop;
 using BrateLix;
 using BrateLix.HUD;
@@ -269,12 +270,12 @@ namespace BrateLix.Scene
         /// <param name="scriptName"></param>
         public GameObject AddScriptToObject(string name, string scriptName)
         {
-            GameObject prefab = GetSenceObjectByName(name);
-            if (prefab != null)
+            GameObject go = GetSenceObjectByName(name);
+            if (go != null)
             {
-                prefab.AddComponent(scriptName);
+                go.AddComponent(scriptName);
             }
-            return prefab;
+            return go;
         }
 
         /// <summary>
@@ -384,7 +385,7 @@ namespace BrateLix.Scene
         /// The _winDic entry is removed by GameObject name, so it is dropped only when that name
         /// equals the key used in ShowWindow.
         /// </summary>
-        public void DelWinWin(GameObject win)
+        public void DelWin(GameObject win)
         {
 
             modelWinList.Remove(win);
@@ -421,11 +422,11 @@ namespace BrateLix.Scene
                 }
             }
 
-            int index = 8;
+            int layer = LayerType.LayerGUI;
 
             if (modelWinList.Count > 0)
             {
-                index = 18;
+                layer = 18;
                 LockHomeObjectButton(true);
             }
             else
@@ -437,8 +438,8 @@ namespace BrateLix.Scene
             {
                 if (tempWin != null && tempWin.transform != null)
                 {
-                    tempWin.layer = index;
-                    NGUITools.SetChildLayer(tempWin.transform, index);
+                    tempWin.layer = layer;
+                    NGUITools.SetChildLayer(tempWin.transform, layer);
                 }
             }
 
@@ -480,10 +481,8 @@ namespace BrateLix.Scene
         /// <param name="name">物体名称</param>        
         public GameObject GetSenceObjectByName(string name)
         {
-            GameObject result = null;
             // GameObject.Find only returns active objects, so an inactive name yields null.
-            result = GameObject.Find(name);
-            return result;
+            return GameObject.Find(name);
         }
 
         /// <summary>
@@ -507,13 +506,13 @@ namespace BrateLix.Scene
 
         public virtual Bounds GetSenceBounds()
         {
-            GameObject i = GameObject.Find("SenceBackground");
+            GameObject bg = GameObject.Find("SenceBackground");
             // The implicit bool test is false for a missing or destroyed object. The fallback is
             // centred at (150,0,150) with size 300, so it spans 0..300 on x and z with zero
             // height.
-            if (i && i.renderer != null)
+            if (bg && bg.renderer != null)
             {
-                return i.renderer.bounds;
+                return bg.renderer.bounds;
             }
             return new Bounds(new Vector3(150, 0, 150),
                                             new Vector3(300, 0, 300));
@@ -745,11 +744,11 @@ namespace BrateLix.Scene
         /// 尝试取场景物体
         /// </summary>
         /// <param name="guid"></param>
-        /// <param name="gameObject"></param>
+        /// <param name="item"></param>
         /// <returns></returns>
-        public bool TryGetSenceObject(ObjectGuid guid, out SenceObject gameObject)
+        public bool TryGetSenceObject(ObjectGuid guid, out SenceObject item)
         {
-            return senceCache.TryGetItem(guid, out gameObject);
+            return senceCache.TryGetItem(guid, out item);
         }
 
         /// <summary>
@@ -825,7 +824,7 @@ namespace BrateLix.Scene
         /// 停止其他玩家AI
         /// </summary>
         /// <param name="isStop"></param>
-        public virtual void StoAllAI(bool isStop)
+        public virtual void StopAllAI(bool isStop)
         {
 
         }

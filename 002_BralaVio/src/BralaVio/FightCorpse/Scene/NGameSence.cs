@@ -121,7 +121,7 @@ namespace BralaVio.FightCorpse.Scene
             int cityId = SceneManager.Instance.CurCityId;
             int mapId = SceneManager.Instance.CurMapId;
             _curCityVO = MapManager.Instance.GetCityVOById(cityId);
-            _curMapVO = MapManager.Instance.GeMapVOById(cityId, mapId);
+            _curMapVO = MapManager.Instance.GetMapVOById(cityId, mapId);
             _curArea = _curMapVO.area;
             _mapCompleteTypeVO = MapManager.Instance.GetMapCompleteTypeVO(mapId);
             _sceneType = SceneManager.Instance.CurSceneInfoVo.type;
@@ -146,7 +146,7 @@ namespace BralaVio.FightCorpse.Scene
             {
                 ShowTryWeapon(tryWeapon);
             }
-            StoAllAI(false);
+            StopAllAI(false);
             InitInfo();
 
             AnalysisManager.Instance.StartLevel(LevelName);
@@ -469,7 +469,7 @@ namespace BralaVio.FightCorpse.Scene
 
         private void StopFight()
         {
-            StoAllAI(true);
+            StopAllAI(true);
             SetAutoFlight(false);
             _player.LockPlayerInput(InputType.ALL);
         }
@@ -519,7 +519,7 @@ namespace BralaVio.FightCorpse.Scene
             DropManager.Instance.AddDrop(dropItem.itemVo);
         }
 
-        public override void StoAllAI(bool isStop)
+        public override void StopAllAI(bool isStop)
         {
             BaseAIController.isStop = isStop;
         }

@@ -97,7 +97,7 @@ namespace BralaVio.FightCorpse.Scene
             // base.InitInfo is deferred to here, because the InitInfo override is empty. Monsters
             // therefore spawn only after both intro windows close.
             base.InitInfo();
-            StoAllAI(false);
+            StopAllAI(false);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace BralaVio.FightCorpse.Scene
            _player.LockPlayerInput(InputType.ALL);
            TweenAlpha.Begin(mControlPanelWindow.gameObject, 0.5f, 0);
            TweenAlpha.Begin(mJoystick.gameObject, 0.5f, 0);
-           this.StoAllAI(true);
+           this.StopAllAI(true);
            AudioManager.Instance.PlaySound(SoundsManager.Instance.GetAudioVoById(this._curMapVO.bossAppear), mControlPanelWindow.gameObject);
            // The turn comes before the camera targets are computed, because those targets use the
            // boss's forward vector.
@@ -166,7 +166,7 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         private void MoveToBoss()
         {
-            this.StoAllAI(true);
+            this.StopAllAI(true);
            
             if ((Time.time - this.detalTime) > 0.3f)
             {

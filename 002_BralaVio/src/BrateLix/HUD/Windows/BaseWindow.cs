@@ -113,7 +113,7 @@ namespace BrateLix.HUD.Windows
             GameScene scene = SceneManager.Instance.CurrentSence;
             if (!_isDispose && scene != null)
             {
-                scene.DelWinWin(gameObject);
+                scene.DelWin(gameObject);
                 scene.SetWinModel();
             }
             if (OnCloseEvent != null)

@@ -293,26 +293,26 @@ namespace BrateLix.Scene.Characters
             }
             // The effect child is found by name, so a repeated buff replays the existing effect
             // instead of stacking another copy.
-            _fireTrans = transform.FindChild(_buffEffectVO.name);
-            if (_fireTrans == null)
+            _buffEffectTrans = transform.FindChild(_buffEffectVO.name);
+            if (_buffEffectTrans == null)
             {
                 _effObj = BralaVio.FightCorpse.Common.EffectManager.Instance.CreateEffect(transform.position, _buffEffectVO.name, transform.forward);
-                _fireTrans = _effObj.transform;
-                _fireTrans.name = _buffEffectVO.name;
-                _fireTrans.parent = transform;
-                _fireTrans.localScale = Vector3.one;
-                _fireTrans.localRotation = Quaternion.Euler(0, 0, 0);
+                _buffEffectTrans = _effObj.transform;
+                _buffEffectTrans.name = _buffEffectVO.name;
+                _buffEffectTrans.parent = transform;
+                _buffEffectTrans.localScale = Vector3.one;
+                _buffEffectTrans.localRotation = Quaternion.Euler(0, 0, 0);
                 // buffPos is relative to the character, and the effect turns and moves with it.
-                _fireTrans.localPosition = _buffEffectVO.buffPos;
-                _fireCls = _effObj.GetComponent<BralaVio.FightCorpse.Scene.Effect.BasicEffect>();
+                _buffEffectTrans.localPosition = _buffEffectVO.buffPos;
+                _buffEffect = _effObj.GetComponent<BralaVio.FightCorpse.Scene.Effect.BasicEffect>();
             }
             else
             {
-                _fireCls = _fireTrans.GetComponent<BralaVio.FightCorpse.Scene.Effect.BasicEffect>();
+                _buffEffect = _buffEffectTrans.GetComponent<BralaVio.FightCorpse.Scene.Effect.BasicEffect>();
             }
-            if (_fireCls != null)
+            if (_buffEffect != null)
             {
-                _fireCls.Play();
+                _buffEffect.Play();
             }
         }
 
@@ -329,13 +329,13 @@ namespace BrateLix.Scene.Characters
              }
              // The effect object is only stopped, not removed, so CreateBuffEffect can find and
              // replay it later.
-             _fireTrans = transform.FindChild(_buffEffectVO.name);
-             if (_fireTrans != null)
+             _buffEffectTrans = transform.FindChild(_buffEffectVO.name);
+             if (_buffEffectTrans != null)
              {
-                 _fireCls = _fireTrans.gameObject.GetComponent<BralaVio.FightCorpse.Scene.Effect.BasicEffect>();
-                 if (_fireCls != null)
+                 _buffEffect = _buffEffectTrans.gameObject.GetComponent<BralaVio.FightCorpse.Scene.Effect.BasicEffect>();
+                 if (_buffEffect != null)
                  {
-                     _fireCls.Stop();
+                     _buffEffect.Stop();
                  }
              }
              UnLockEvent();
@@ -475,17 +475,17 @@ namespace BrateLix.Scene.Characters
         public virtual void RotateTo(Vector3 targetPosition, Vector3 pos, float speed)
         {
             Quaternion lookRotation;
-            Vector3 _rotation;
+            Vector3 dir;
             Vector3 targetPosition1 = targetPosition;
             Vector3 pos1 = pos;
 
             // Heights are flattened so only yaw changes. Equal points leave the rotation as it is.
             targetPosition1.y = 0;
             pos1.y = 0;
-            _rotation = targetPosition1 - pos1;
-            if (_rotation != Vector3.zero)
+            dir = targetPosition1 - pos1;
+            if (dir != Vector3.zero)
             {
-                lookRotation = Quaternion.LookRotation(_rotation);
+                lookRotation = Quaternion.LookRotation(dir);
                 // speed is the Slerp fraction per call and is clamped to 0..1: 1 snaps to the
                 // target, 0.1 covers a tenth of the remaining angle.
                 transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, speed);
@@ -981,8 +981,8 @@ namespace BrateLix.Scene.Characters
         private SkinnedMeshRenderer[] skinnedMeshRenderer;
         float _buffTime;
 
-        Transform _fireTrans;
-        BralaVio.FightCorpse.Scene.Effect.BasicEffect _fireCls;
+        Transform _buffEffectTrans;
+        BralaVio.FightCorpse.Scene.Effect.BasicEffect _buffEffect;
         GameObject _effObj;
 
         private void AddHp(int hp)

@@ -74,7 +74,7 @@ namespace BrateLix.Scene.Map
             return null;
         }
 
-        public MapVO GeMapVOById(int cityId, int mapId)
+        public MapVO GetMapVOById(int cityId, int mapId)
         {
             CityVO vo = GetCityVOById(cityId);
             if (vo != null)

@@ -248,10 +248,10 @@ namespace BrateLix.Scene.Skill
 		{
 			return go.GetComponent<Character>();
 		}
-		protected void TargetPos(Transform trans , Vector3 vet3 ){
-			trans.position = vet3;
+		protected void TargetPos(Transform trans , Vector3 pos ){
+			trans.position = pos;
 			// Faces a point one unit along this object's forward from the new position.
-			trans.LookAt(this.transform.forward + vet3);
+			trans.LookAt(this.transform.forward + pos);
 		}
 		
 		/// <summary>

@@ -24,10 +24,10 @@ namespace BrateLix.Scene.Skill
 		
 		private int _selectId;//当前选择Id
 		
-		private Dictionary<int, SkillVo> _list;//技能总表
+		private Dictionary<int, SkillVo> _skillDic;//技能总表
 		
 		private List<int> _playerNotSkill;
-		private List<int> _zdlist;
+		private List<int> _zbList;
 		
 		private SkillVo _skillVO;
 
@@ -36,10 +36,10 @@ namespace BrateLix.Scene.Skill
 		/// </summary>
 		public void InitData()
 		{
-			// Must run before any lookup, because _list and _zdlist stay null until then.
+			// Must run before any lookup, because _skillDic and _zbList stay null until then.
 			using (Stream memoryFile = LocalDataManager.Instance.LoadProtoBufFile("cSkill.txt"))
 			{
-				this._list = Serializer.Deserialize<Dictionary<int, SkillVo>>(memoryFile);
+				this._skillDic = Serializer.Deserialize<Dictionary<int, SkillVo>>(memoryFile);
 				memoryFile.Close();
 				memoryFile.Dispose();
 			}
@@ -47,7 +47,7 @@ namespace BrateLix.Scene.Skill
 			//展示技能
 			using (Stream memoryFile = LocalDataManager.Instance.LoadProtoBufFile("zbskill.txt"))
 			{
-				this._zdlist = Serializer.Deserialize<List<int>>(memoryFile);
+				this._zbList = Serializer.Deserialize<List<int>>(memoryFile);
 				memoryFile.Close();
 				memoryFile.Dispose();
 			}
@@ -76,7 +76,7 @@ namespace BrateLix.Scene.Skill
 			// 9 with equal chance. It returns 0 when all are owned.
 			this._playerNotSkill = new List<int>();
 			
-			foreach (var skillId in this._zdlist)
+			foreach (var skillId in this._zbList)
 			{
 				if (this.GetPlayerSkillByTypeId(skillId) == null)
 				{
@@ -97,9 +97,9 @@ namespace BrateLix.Scene.Skill
 		/// </summary>
 		public SkillVo GetSkillVOByTypeId(int id)
 		{
-			if (this._list.ContainsKey(id))
+			if (this._skillDic.ContainsKey(id))
 			{
-				return this._list[id];
+				return this._skillDic[id];
 			}
 			return null;
 		}
@@ -149,11 +149,9 @@ namespace BrateLix.Scene.Skill
 			if (this._player_BD_List != null && this._player_BD_List.Count > 0)
 			{
 				List<SkillVo> list = new List<SkillVo>();
-                SkillVo vo = null;
 				foreach(int id in this._player_BD_List)
 				{
-					vo = this.GetPlayerSkillById(id);
-					list.Add(vo);
+					list.Add(this.GetPlayerSkillById(id));
 				}
 				return list;
 			}
@@ -213,7 +211,7 @@ namespace BrateLix.Scene.Skill
 		/// <value>The skill dic.</value>
 		public Dictionary<int, SkillVo> SkillDic
 		{
-			get { return _list; }
+			get { return _skillDic; }
 		}
 
 		public void UpdateSkill(List<SkillVo> skillList)
@@ -226,9 +224,9 @@ namespace BrateLix.Scene.Skill
 				// Entries with an unknown skill_id, or a level missing from levs, are skipped.
 				// Each kept entry is built from Clone() of the table entry with id, level and
 				// status copied in. An existing id is replaced.
-				if (this._list.ContainsKey(vo.skill_id)) 
+				if (this._skillDic.ContainsKey(vo.skill_id)) 
 				{
-					SkillVo temp=this._list[vo.skill_id].Clone();
+					SkillVo temp=this._skillDic[vo.skill_id].Clone();
 					if (temp.levs.ContainsKey(vo.level)) 
 					{
 						temp.id = vo.id;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
 using ProtoBuf;
+using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.LocalData;
 
@@ -194,7 +195,7 @@ namespace BrateLix.Scene.Task
 		
 		public override void OnReceiveServerData(int cmd, BaseCommand data)
 		{
-			if (cmd == 15607)
+			if (cmd == NetCommand.CMD_15607)
 			{
 				this.UpdateTask(((SCMD15607)data).taskList);
 			}
@@ -202,25 +203,25 @@ namespace BrateLix.Scene.Task
 		
 		public void GetAllTask()
 		{
-			this.SendDataToServer(15607);
+			this.SendDataToServer(NetCommand.CMD_15607);
 		}
 		
 		public void GetTaskAward(int task_id)
 		{
 			CCMD15608 ccmd = new CCMD15608();
 			ccmd.task_id = task_id;
-			this.SendDataToServer(15608,ccmd);
+			this.SendDataToServer(NetCommand.CMD_15608,ccmd);
 		}
 		
 		/// <summary>
 		/// 修改任务已读状态
 		/// </summary>
-		/// <param name="task_id">Task_id.</param>
-		public void ReadTask(List<int> task_id)
+		/// <param name="task_ids">Task_ids.</param>
+		public void ReadTask(List<int> task_ids)
 		{
 			CCMD15609 ccmd = new CCMD15609();
-			ccmd.task_ids = task_id;
-			this.SendDataToServer(15609,ccmd);
+			ccmd.task_ids = task_ids;
+			this.SendDataToServer(NetCommand.CMD_15609,ccmd);
 		}
 	}
 }

@@ -141,7 +141,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             // Pushes the window forward to z -600.
             pos.z = -600;
             transform.localPosition = pos;
-            SceneManager.Instance.CurrentSence.StoAllAI(true);
+            SceneManager.Instance.CurrentSence.StopAllAI(true);
            
             TweenAlpha.Begin(bgmask, 0f, 0.8f);
             // With no DropItem given, drop 10014 is loaded and InitUI waits for the opening
@@ -167,7 +167,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 InitUI();
 
             }
-            SceneManager.Instance.CurrentSence.StoAllAI(true);
+            SceneManager.Instance.CurrentSence.StopAllAI(true);
         }
 
         public override void OnShowAnimationEnd()
@@ -552,7 +552,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
 
             // Resumes the AI that OnStart stopped.
-            SceneManager.Instance.CurrentSence.StoAllAI(false);
+            SceneManager.Instance.CurrentSence.StopAllAI(false);
             if (SceneManager.Instance.CurrentSence.SceneType == 0)
             {
                 BralaVio.FightCorpse.Scene.HomeScene homeScene = SceneManager.Instance.CurrentSence as BralaVio.FightCorpse.Scene.HomeScene;

@@ -322,7 +322,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         private void tClose()
         {
             FuBenEndTimerWin.Instance.ShowFightOverPanel();
-            SceneManager.Instance.CurrentSence.StoAllAI(false);
+            SceneManager.Instance.CurrentSence.StopAllAI(false);
             Close();
         }
 

@@ -75,7 +75,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             (DropBoxDelegate.Instance as DOverDelegate).Add(tClose);
             // AI stays stopped while a box is open. OnClose restarts it unless it opens a chained
             // box, whose own OnStart and OnClose take over.
-            SceneManager.Instance.CurrentSence.StoAllAI(true);
+            SceneManager.Instance.CurrentSence.StopAllAI(true);
             
             base.OnStart();
 
@@ -250,11 +250,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
                     }
                 }else
                 {
-                    SceneManager.Instance.CurrentSence.StoAllAI(false);
+                    SceneManager.Instance.CurrentSence.StopAllAI(false);
                 }
             }else
             {
-                SceneManager.Instance.CurrentSence.StoAllAI(false);
+                SceneManager.Instance.CurrentSence.StopAllAI(false);
             }
 
             // After a submit, the fight-over panel follows the box.

@@ -498,7 +498,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             {
                 if (NewStepManager.Instance.CheckNewStep("61", true))
                 {
-                    SceneManager.Instance.CurrentSence.StoAllAI(true);
+                    SceneManager.Instance.CurrentSence.StopAllAI(true);
                 }
             }
         }

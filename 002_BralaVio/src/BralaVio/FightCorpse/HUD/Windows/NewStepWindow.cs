@@ -107,7 +107,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             // Joystick stops the monsters while the trial-skill step shows.
             if (vo.key == NEW_STEP.TRY_SKILL)
             {
-                SceneManager.Instance.CurrentSence.StoAllAI(false);
+                SceneManager.Instance.CurrentSence.StopAllAI(false);
             }
 
             switch (vo.clickfunction)
