@@ -59,7 +59,7 @@ namespace BralaVio.Tests
             scene.ShowLoading(false);
             Assert.Null(Game.Find("Loading"));
             scene.ShowLoading(true);
-            Assert.Equal(MessageManager.LOADING_TEXT_DEFUALT, Game.Text("Loading/labMessage"));
+            Assert.Equal(MessageManager.LOADING_TEXT_DEFAULT, Game.Text("Loading/labMessage"));
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace BrateLix.HUD
             }
             if (isShow)
             {
-                _loading.transform.FindChild("labMessage").GetComponent<UILabel>().text = msg == string.Empty ? MessageManager.LOADING_TEXT_DEFUALT : msg;
+                _loading.transform.FindChild("labMessage").GetComponent<UILabel>().text = msg == string.Empty ? MessageManager.LOADING_TEXT_DEFAULT : msg;
                 NGUITools.BringForward(_loading);
             }
             _loading.SetActive(isShow);

@@ -40,7 +40,7 @@ namespace BralaVio.FightCorpse.Common
 		private Dictionary<int, MaxAttributeVO> _dictMaxAttributeVO = new Dictionary<int, MaxAttributeVO>();
 		private Dictionary<int, WeaponAndExpVO> _dictWeaponAndExpVO = new Dictionary<int, WeaponAndExpVO>();
 		private Dictionary<int, MaterialComposeVO> _dictMaterialComposeVO = new Dictionary<int, MaterialComposeVO>();
-		private List<MaterialComposeListVO> _dictMaterialComposeListVO = new List<MaterialComposeListVO>();
+		private List<MaterialComposeListVO> _materialComposeList = new List<MaterialComposeListVO>();
 		private Dictionary<string, EquiStarVO> _dictEquiStarVO = new Dictionary<string, EquiStarVO>();
 		private Dictionary<string, EquipUpStarProVO> _dictEquipUpStarProVO = new Dictionary<string, EquipUpStarProVO>();
 		private Dictionary<int, PlayerLevelVO> _dictPlayerLevelVO = new Dictionary<int, PlayerLevelVO>();
@@ -219,7 +219,7 @@ namespace BralaVio.FightCorpse.Common
 
 			using(Stream fs = LocalDataManager.Instance.LoadProtoBufFile("materialComposeList.txt"))
 			{
-				_dictMaterialComposeListVO = Serializer.Deserialize<List<MaterialComposeListVO>>(fs);
+				_materialComposeList = Serializer.Deserialize<List<MaterialComposeListVO>>(fs);
 				fs.Close ();
 				fs.Dispose ();
 			}
@@ -336,7 +336,7 @@ namespace BralaVio.FightCorpse.Common
 		/// </summary>
 		public List<MaterialComposeListVO> MaterialComposeListVO{
 			get{
-				return   _dictMaterialComposeListVO;
+				return   _materialComposeList;
 			}
 		}
 
@@ -530,7 +530,7 @@ namespace BralaVio.FightCorpse.Common
 		/// Clears and refills the same list instance GetEquipList returns, so lists held by earlier
 		/// callers change too.
 		/// </summary>
-		public List<EquipVO> GetWeapoinList(){
+		public List<EquipVO> GetWeaponList(){
 
 			_equipList.Clear();
 			EquipVO eVO = null;
@@ -660,8 +660,7 @@ namespace BralaVio.FightCorpse.Common
 				if (tempGoods == null){
 					tempGoods =  GoodsListManage.Instance.MakeGoodsInfoByTypeId(itemId);
 				}
-				EquipVO tempEquipVO =  Instance.GetEquipByGoodsInfo(tempGoods);
-				retList.Add(tempEquipVO);
+				retList.Add(Instance.GetEquipByGoodsInfo(tempGoods));
 			}
 			return retList;
 		}
@@ -671,8 +670,7 @@ namespace BralaVio.FightCorpse.Common
 		/// </summary>
 		public EquipVO GetMainWeapon()
 		{
-			GoodsInfo temp = GoodsListManage.Instance.GetMainWeapon();
-			return GetEquipByGoodsInfo(temp);
+			return GetEquipByGoodsInfo(GoodsListManage.Instance.GetMainWeapon());
 		}
 	}
 }

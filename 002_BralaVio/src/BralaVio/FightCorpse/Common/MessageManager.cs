@@ -5,11 +5,11 @@ namespace BralaVio.FightCorpse.Common
 	/// </summary>
 	public class MessageManager
 	{
-		public const string LOADING_TEXT_DEFUALT = "正在加载...";
+		public const string LOADING_TEXT_DEFAULT = "正在加载...";
 		
 		public const string LOADING_TEXT_CONNECTING = "正在连接...";
 
-		public const string NET_CONNECT_FUAILED = "服务器链接失败，请检查您的网络是否已打开。";
+		public const string NET_CONNECT_FAILED = "服务器链接失败，请检查您的网络是否已打开。";
 
 		public const string NET_DISCONNECT = "网络异常断线，请重新登录！";
 

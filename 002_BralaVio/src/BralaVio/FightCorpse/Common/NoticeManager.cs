@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Scene;
 using BrateLix.Scene.BackPack;
@@ -137,13 +138,13 @@ namespace BralaVio.FightCorpse.Common
 			MAIL_NOTICE2 = false;
 			foreach (MailVO mail in MailManager.Instance.mailList.Values)
 			{
-				if (mail.state != 2)
+				if (mail.state != MailState.AWARD)
 				{
-					if (mail.type == 2)
+					if (mail.type == MailType.FRIEND)
 					{
 						MAIL_NOTICE1 = true;
 					}
-					else if (mail.type == 1)
+					else if (mail.type == MailType.SYSTEM)
 					{
 						MAIL_NOTICE2 = true;
 					}
@@ -155,7 +156,7 @@ namespace BralaVio.FightCorpse.Common
 		/// <summary>
 		/// Raised by any application still in state 0.
 		/// </summary>
-		public bool ChecFriendNotice()
+		public bool CheckFriendNotice()
 		{
 			FRIEND_NOTICE1 = false;
 			foreach (FriendVO vo in FriendManager.Instance.applyList.Values)
@@ -172,7 +173,7 @@ namespace BralaVio.FightCorpse.Common
 		/// Stops at the first award whose status is not 2 and whose star requirement cityVO.curStar
 		/// already meets.
 		/// </summary>
-		public bool ChecFubenNotice(CityVO cityVO)
+		public bool CheckFubenNotice(CityVO cityVO)
 		{
 			FUBEN_AWARD_NOTICE1 = false;
 
@@ -200,7 +201,7 @@ namespace BralaVio.FightCorpse.Common
 			var cmd = new CCMD15500();
 			cmd.type = 1;
 			cmd.id = ChatManager.Instance.lastMessageId;
-			SendDataToServer(15500, cmd);
+			SendDataToServer(NetCommand.CMD_15500, cmd);
 		}
 
 		/// <summary>
@@ -208,9 +209,9 @@ namespace BralaVio.FightCorpse.Common
 		/// </summary>
 		public bool CheckEquipUpGrade()
 		{
-			Dictionary<int, GoodsInfo> legionEquip = GoodsListManage.Instance.CurEquipGoodsList;
+			Dictionary<int, GoodsInfo> curEquipList = GoodsListManage.Instance.CurEquipGoodsList;
 			int equipLevel = 0;
-			foreach (GoodsInfo goods in legionEquip.Values)
+			foreach (GoodsInfo goods in curEquipList.Values)
 			{
 				// A stren_num of 0 counts as 1, and one is added. For example stren_num 5 gives 6,
 				// which is below role level 7 and returns true.

@@ -82,7 +82,7 @@ namespace BralaVio.FightCorpse.Common
             }
 		}
 
-	    public int socaiatyExp = 40;
+	    public int sociatyExp = 40;
 
 	    private SociatyVO _mySociaty;
 

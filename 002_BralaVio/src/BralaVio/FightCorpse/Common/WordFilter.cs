@@ -22,11 +22,11 @@ namespace BralaVio.FightCorpse.Common
 
         private Dictionary<char, WordGroup> _wordDic = new Dictionary<char, WordGroup>();
 
-        private string _sourctText = string.Empty;
+        private string _sourceText = string.Empty;
 
-        public string SourctText
+        public string SourceText
         {
-            set { _sourctText = value; }
+            set { _sourceText = value; }
         }
 
         public void InitData()
@@ -52,17 +52,17 @@ namespace BralaVio.FightCorpse.Common
         }
 
         /// <summary>
-        /// The text set by SourctText with every banned word replaced by mask, one mask per
+        /// The text set by SourceText with every banned word replaced by mask, one mask per
         /// character. There is nothing to filter in an empty text, which throws.
         /// </summary>
         public string Filter(char mask)
         {
-            if (_sourctText.Length == 0)
+            if (_sourceText.Length == 0)
             {
-                throw new ArgumentException("SourctText is empty");
+                throw new ArgumentException("SourceText is empty");
             }
-            string lowerText = _sourctText.ToLower();
-            char[] result = _sourctText.ToCharArray();
+            string lowerText = _sourceText.ToLower();
+            char[] result = _sourceText.ToCharArray();
             WordGroup group;
             for (int i = 0; i < lowerText.Length; i++)
             {

@@ -33,11 +33,11 @@ namespace BralaVio.FightCorpse.Configs
         {
             if (json != null)
             {
-                PlaseXMl();
+                ParseJson();
             }
         }
 
-		private void PlaseXMl()
+		private void ParseJson()
 		{
 
 		}

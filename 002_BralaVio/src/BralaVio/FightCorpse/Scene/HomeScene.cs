@@ -129,7 +129,7 @@ namespace BralaVio.FightCorpse.Scene
             GameObject win = ShowWindow("HomeInfoWindow");
             _homeInfoWindow = win.GetComponent<HomeInfoWindow>();
             _homeInfoWindow.ShowChatWinDelegate = OnShowChatWin;
-            _homeInfoWindow.ShowShopWinDelegate = OnShowSkopWin;
+            _homeInfoWindow.ShowShopWinDelegate = OnShowShopWin;
             _homeInfoWindow.ShowChongZhiWinDelegate = OnShowChongZhiWin;
             _homeInfoWindow.ShowArenaWinDelegate = OnShowArenaWin;
             _homeInfoWindow.ShowTaskWinDelegate = OnShowTaskWin;
@@ -481,7 +481,7 @@ namespace BralaVio.FightCorpse.Scene
         /// <summary>
         /// 商城
         /// </summary>
-        public void OnShowSkopWin()
+        public void OnShowShopWin()
         {
             ShowWindow("ShopWindow");
         }

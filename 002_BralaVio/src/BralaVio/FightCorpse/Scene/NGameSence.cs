@@ -479,7 +479,7 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         protected virtual void SubmitFuben()
         {
-            SendDataToServer((ushort)NetCommand.CMD_15305);
+            SendDataToServer(NetCommand.CMD_15305);
         }
 
         public override void OnReceiveServerData(int cmd, BaseCommand data)

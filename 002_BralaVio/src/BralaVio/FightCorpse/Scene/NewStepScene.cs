@@ -22,7 +22,7 @@ namespace BralaVio.FightCorpse.Scene
         private CameraFollow cameraFollow;
         private GameObject maskDark;
         private GameObject weaponGo;
-        private float detalTime;
+        private float bossShowTime;
         private int bossId = 0; 
         private int step = 0;
   
@@ -59,7 +59,7 @@ namespace BralaVio.FightCorpse.Scene
             TweenAlpha.Begin(mControlPanelWindow.gameObject, 0f, 0);
 
             // The welcome step opens one second after loading, through the delay callback.
-            MainManager.Instance.OnDelayCallDelegateEvent = ShowWelleome;
+            MainManager.Instance.OnDelayCallDelegateEvent = ShowWelcome;
             MainManager.Instance.DelayCall(1f);
 
             NewStepManager.Instance.overDropList = SceneManager.Instance.overDropList;
@@ -72,7 +72,7 @@ namespace BralaVio.FightCorpse.Scene
            
         }
 
-        private void ShowWelleome()
+        private void ShowWelcome()
         {
 
             // Each step window's close event starts the next stage. The step must still be pending
@@ -145,7 +145,7 @@ namespace BralaVio.FightCorpse.Scene
            _monsterDic[bossId].transform.Rotate(Vector3.up, 45);
            cameraFollow.EffCameraDelegate = MoveToBoss;
            // Start time for the MoveToBoss timeline.
-           this.detalTime = Time.time;
+           this.bossShowTime = Time.time;
            this.bossCharacter = _monsterDic[bossId];
 
         }
@@ -160,7 +160,7 @@ namespace BralaVio.FightCorpse.Scene
         }
 
         /// <summary>
-        /// Runs as the camera effect. Timeline from detalTime: the camera moves after 0.3 s, the
+        /// Runs as the camera effect. Timeline from bossShowTime: the camera moves after 0.3 s, the
         /// next step opens after 1 s, skill 50015 fires after 2 s, the first attack comes after 4
         /// s, then the boss attacks on every call.
         /// </summary>
@@ -168,7 +168,7 @@ namespace BralaVio.FightCorpse.Scene
         {
             this.StopAllAI(true);
            
-            if ((Time.time - this.detalTime) > 0.3f)
+            if ((Time.time - this.bossShowTime) > 0.3f)
             {
                 // A zero targetPos marks "not computed yet", so the targets are fixed once.
                 // Example: a boss at (10,0,20) facing +z with Height 2 gives a target of
@@ -200,20 +200,20 @@ namespace BralaVio.FightCorpse.Scene
 
             // step makes each event fire once. In the else-if chain at most one event fires per
             // call, so later events fall on following frames.
-            if ((Time.time - this.detalTime) > 1.0f && this.step == 0)
+            if ((Time.time - this.bossShowTime) > 1.0f && this.step == 0)
             {
                 //进入下一步，对boss的讲师
                 NewStepManager.Instance.ShowNextStep();
                 this.step = 1;
             }
-            else if ((Time.time - this.detalTime) > 2.0f &&  this.step == 1)
+            else if ((Time.time - this.bossShowTime) > 2.0f &&  this.step == 1)
             {
                 bossCharacter.UserSkill(50015,1);
                 this.step = 2;
                 
 
             }
-            else if ((Time.time - this.detalTime) > 4.0f && this.step == 2)
+            else if ((Time.time - this.bossShowTime) > 4.0f && this.step == 2)
             {                
                 this.step = 3;
                 this.bossCharacter.DoAttack();

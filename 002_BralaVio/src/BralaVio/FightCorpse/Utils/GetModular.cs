@@ -27,7 +27,7 @@ namespace BralaVio.FightCorpse.Utils
         /// <summary>
         /// Appends the TweenPosition of each descendant of root whose name is in names.
         /// </summary>
-        public static void GetTweenPosFormInchild(Transform root, List<string> names, List<TweenPosition> found)
+        public static void GetTweenPosInChild(Transform root, List<string> names, List<TweenPosition> found)
         {
             List<Transform> transforms = new List<Transform>();
             GetTransformInChild(root, names, transforms);

@@ -168,7 +168,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
 
             string name = roleName.text.Trim();
-            WordFilter.Instance.SourctText = name;
+            WordFilter.Instance.SourceText = name;
             try
             {
                 string str = WordFilter.Instance.Filter('*');

@@ -83,7 +83,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 _homeScene = (HomeScene)(BrateLix.Scene.SceneManager.Instance.CurrentSence);
 
             GetModular.GetTransformInChild(transform, _findName, _transforms);
-            GetModular.GetTweenPosFormInchild(transform, _posName, _tweens);
+            GetModular.GetTweenPosInChild(transform, _posName, _tweens);
             GetModular.GetTransformInChild(transform, _effectName, _effecTransforms);
 
             if (_transforms.Any())
@@ -230,7 +230,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             //好友
             var friendTrans = _transforms.FirstOrDefault(a => a.name == "Friend");
             if (friendTrans != null)
-                friendTrans.GetComponent<NoticeItem>().isNotice = NoticeManager.Instance.ChecFriendNotice();
+                friendTrans.GetComponent<NoticeItem>().isNotice = NoticeManager.Instance.CheckFriendNotice();
             //武器
             var strenTrans = _transforms.FirstOrDefault(a => a.name == "Weapon");
             if (strenTrans != null)
@@ -349,7 +349,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                     }
                     else
                     {
-                        _homeScene.OnShowSkopWin();
+                        _homeScene.OnShowShopWin();
                     }
                     break;
                 case "Dialy": //签到

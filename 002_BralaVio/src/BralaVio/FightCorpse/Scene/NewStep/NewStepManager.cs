@@ -2,6 +2,7 @@ using System.IO;
 using System.Collections.Generic;
 using ProtoBuf;
 using UnityEngine;
+using BrateLix.Net;
 using BrateLix.Net.Command;
 using BralaVio.FightCorpse.VO.Funciton;
 using BralaVio.FightCorpse.HUD.Windows;
@@ -204,7 +205,7 @@ namespace BralaVio.FightCorpse.Scene.NewStep
         {
             CCMD30001 cmd = new CCMD30001();
             cmd.step = step;
-            SendDataToServer(30001, cmd);
+            SendDataToServer(NetCommand.CMD_30001, cmd);
         }
 
         /// <summary>

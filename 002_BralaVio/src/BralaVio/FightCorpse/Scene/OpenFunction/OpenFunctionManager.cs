@@ -134,7 +134,7 @@ namespace BralaVio.FightCorpse.Scene.OpenFunction {
                 GameObject window = null;
                 foreach (string key in homeScene.WinDic.Keys)
                 {
-                    window = (GameObject)homeScene.WinDic[key];
+                    window = homeScene.WinDic[key];
                     // Any other active window postpones the effect. Home is unlocked and the queue
                     // is kept for a later call.
                     if (window != null && window.transform != null && window.activeInHierarchy && key != "MainInfoWindow" && key != "HomeInfoWindow" && key != "LockHomeWindow" && key != "NewStepWindow")
