@@ -10,7 +10,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
     {
         private static BagDelegate _instance;
 
-        private BagInfoDelegate _czDelegate;
+        private BagInfoDelegate _biDelegate;
 
         private ReFlushDelegate _rfDelegate;
 
@@ -45,7 +45,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         }
         public void AddDelegate(BagInfoDelegate fun)
         {
-            this._czDelegate += fun;
+            this._biDelegate += fun;
         }
 
         /// <summary>
@@ -53,30 +53,30 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// </summary>
         public void RemoveDelegate(BagInfoDelegate fun)
         {
-            this._czDelegate -= fun;
+            this._biDelegate -= fun;
         }
 
         public void RunDelegate(GoodsBasic basic)
         {
             // The field is null until a handler is added, so invoking it without this check would
             // throw.
-            if (_czDelegate != null)
+            if (_biDelegate != null)
             {
-                _czDelegate(basic);
+                _biDelegate(basic);
             }
         }
 
-        public void AddDelegate1(ReFlushDelegate fun)
+        public void AddReFlushDelegate(ReFlushDelegate fun)
         {
             this._rfDelegate += fun;
         }
 
-        public void RemoveDelegate1(ReFlushDelegate fun)
+        public void RemoveReFlushDelegate(ReFlushDelegate fun)
         {
             this._rfDelegate -= fun;
         }
 
-        public void RunDelegate1(int gunid)
+        public void RunReFlushDelegate(int gunid)
         {
             if (_rfDelegate != null)
             {
@@ -84,17 +84,17 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
         }
 
-        public void AddDelegate2(StrengCloseDelegate fun)
+        public void AddStrengCloseDelegate(StrengCloseDelegate fun)
         {
             this._scDelegate += fun;
         }
 
-        public void RemoveDelegate2(StrengCloseDelegate fun)
+        public void RemoveStrengCloseDelegate(StrengCloseDelegate fun)
         {
             this._scDelegate -= fun;
         }
 
-        public void RunDelegate2()
+        public void RunStrengCloseDelegate()
         {
             if (_scDelegate != null)
             {
@@ -106,12 +106,12 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// HomeBtn close
         /// </summary>
         /// <param name="fun"></param>
-        public void AddDelegate3(HomeInfoCloseDelegate fun)
+        public void AddHomeInfoCloseDelegate(HomeInfoCloseDelegate fun)
         {
             this._hmDelegate += fun;
         }
 
-        public void RemoveDelegate3(HomeInfoCloseDelegate fun)
+        public void RemoveHomeInfoCloseDelegate(HomeInfoCloseDelegate fun)
         {
             this._hmDelegate -= fun;
         }
@@ -119,7 +119,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// <summary>
         /// Always raises the close channel with false.
         /// </summary>
-        public void RunDelegate3()
+        public void RunHomeInfoCloseDelegate()
         {
             if (_hmDelegate != null)
             {
@@ -131,12 +131,12 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// HomeBtn OPEN
         /// </summary>
         /// <param name="fun"></param>
-        public void AddDelegate4(HomeInfoOpenDelegate fun)
+        public void AddHomeInfoOpenDelegate(HomeInfoOpenDelegate fun)
         {
             this._hmoDelegate += fun;
         }
 
-        public void RemoveDelegate4(HomeInfoOpenDelegate fun)
+        public void RemoveHomeInfoOpenDelegate(HomeInfoOpenDelegate fun)
         {
             this._hmoDelegate -= fun;
         }
@@ -144,7 +144,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// <summary>
         /// Always raises the open channel with true.
         /// </summary>
-        public void RunDelegate4()
+        public void RunHomeInfoOpenDelegate()
         {
             if (_hmoDelegate != null)
             {

@@ -298,13 +298,13 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         private void AddDropArr(ItemVO vo)
         {
-            List<ItemVO> dorpLt = DropManager.Instance.DropList;
+            List<ItemVO> dropList = DropManager.Instance.DropList;
             int gNum = 0;
             int bNum = 0;
-            if (dorpLt != null)
+            if (dropList != null)
             {
                 int num = 0;
-                foreach (ItemVO d in dorpLt)
+                foreach (ItemVO d in dropList)
                 {
                     num = d.num;
                     switch (d.type)

@@ -127,9 +127,9 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
             // Subscribed before Show so that a claim's reply cannot arrive unheard.
             NetManager.Instance.OnReceiveServerData += OnReceiveServerData;
-            // Claims hide the window by scaling it to zero, and setA, run through
+            // Claims hide the window by scaling it to zero, and ResetScale, run through
             // DOverDelegate.Run, scales it back. Added before Show, whose Close removes them.
-            DOverDelegate.Instance.Add(setA);
+            DOverDelegate.Instance.Add(ResetScale);
             DropBoxDelegate.Instance.Add(tClose);
             Show();
             base.OnStart();
@@ -296,7 +296,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 Close();
             }          
         }
-        void setA()
+        void ResetScale()
         {           
             transform.localScale = Vector3.one;
         }
@@ -353,7 +353,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         public override void OnClose(GameObject button)
         {
             DropBoxDelegate.Instance.Remove(tClose);
-            DOverDelegate.Instance.Remove(setA);
+            DOverDelegate.Instance.Remove(ResetScale);
             BaseAIController.isStop = true;
             NetManager.Instance.OnReceiveServerData -= OnReceiveServerData;
             base.OnClose(button);

@@ -337,8 +337,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                         sbs.Append(" :[66ff00]");
                         // Fire rate alone is formatted through MakeEquipPropertyValue and gets a
                         // unit suffix.
-                        string ws = EquipUtils.MakeEquipPropertyValue(ev.weapon_speed, false);
-                        sbs.Append(ws);
+                        sbs.Append(EquipUtils.MakeEquipPropertyValue(ev.weapon_speed, false));
                         sbs.Append(LanguageManager.Instance.GetValueByKey("SHE_SHU_DANWEI") + "[-]");
                         WeapoProArr[i].text = sbs.ToString();
                         break;
@@ -475,8 +474,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                     skillInfoTip = null;
                 }
             
-                string idStr = go.transform.FindChild("labID").GetComponent<UILabel>().text;
-                int id = int.Parse(idStr);
+                int id = int.Parse(go.transform.FindChild("labID").GetComponent<UILabel>().text);
                 SkillVo skillVo = SkillManager.Instance.GetSkillVOByTypeId(id);
                 GameObject hudGO = ShowWindow(typeof(SkillInfoTip).Name);
                 skillInfoTip = hudGO.GetComponent<SkillInfoTip>();

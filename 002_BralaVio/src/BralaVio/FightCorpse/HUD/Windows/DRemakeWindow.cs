@@ -191,20 +191,20 @@ namespace BralaVio.FightCorpse.HUD.Windows
             icon.mainTexture = ResourcesManager.Instance.LoadGoodsIcon(vo.icon);
             label = trans.FindChild("Label").GetComponent<UILabel>();
             label.text = vo.name + "x" + vo.num;
-            GameObject start = trans.FindChild("star").gameObject;
-            start.SetActive(false);
+            GameObject star = trans.FindChild("star").gameObject;
+            star.SetActive(false);
             if (vo.star > 0)
             {
-                start.SetActive(true);
+                star.SetActive(true);
                 for (int j = 1; j < 6; j++)
                 {
                     if (j <= vo.star)
                     {
-                        start.transform.FindChild("star" + j).gameObject.SetActive(true);
+                        star.transform.FindChild("star" + j).gameObject.SetActive(true);
                     }
                     else
                     {
-                        start.transform.FindChild("star" + j).gameObject.SetActive(false);
+                        star.transform.FindChild("star" + j).gameObject.SetActive(false);
                     }
                 }
             }
@@ -231,19 +231,19 @@ namespace BralaVio.FightCorpse.HUD.Windows
             for (int i = 0; i < cardGoItems.Count; i++)
             {
                 vo = dropItem.items[i];
-                Transform go = cardGoItems[i];
+                Transform trans = cardGoItems[i];
                 // 修改物品
-                icon = go.FindChild("goods").GetComponent<UITexture>();
-                label = go.FindChild("labGet").GetComponent<UILabel>();
+                icon = trans.FindChild("goods").GetComponent<UITexture>();
+                label = trans.FindChild("labGet").GetComponent<UILabel>();
                 label.gameObject.SetActive(false);
 
                 label = cardGoItems[i].FindChild("Label").GetComponent<UILabel>();
                 label.text = vo.name + "x" + vo.num;
                 icon.mainTexture = ResourcesManager.Instance.LoadGoodsIcon(vo.icon);
-                go.gameObject.AddComponent<UIEventListener>().onClick = OnClickCard;
-                go.FindChild("bg").gameObject.SetActive(false);
-                go.localPosition = new Vector3(-Screen.currentResolution.width, 0, 0);
-                go.localScale = Vector3.one*3;
+                trans.gameObject.AddComponent<UIEventListener>().onClick = OnClickCard;
+                trans.FindChild("bg").gameObject.SetActive(false);
+                trans.localPosition = new Vector3(-Screen.currentResolution.width, 0, 0);
+                trans.localScale = Vector3.one*3;
 
                 // 修改星星
                 GameObject star = cardGoItems[i].FindChild("star").gameObject;

@@ -27,10 +27,10 @@ namespace BralaVio.FightCorpse.HUD.Windows
             {
                 GameObject go = ResourcesManager.Instance.InstantiateHUDObject("WeaponItem");
                 var tran = go.transform;
-                row = i % 4;
-                col = i / 4;
+                col = i % 4;
+                row = i / 4;
                 tran.parent = listTr;
-                tran.localPosition = new Vector3(96 * row, -col * 96, 0);
+                tran.localPosition = new Vector3(96 * col, -row * 96, 0);
                 tran.localScale = Vector3.one;
                 go.AddComponent<UIEventListener>();
                 selGoodsUIList.Add(go);
@@ -40,8 +40,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         public override void OnStart()
         {
             base.OnStart();
-            var vo = SoundsManager.Instance.GetAudioVoById(1139);
-            AudioManager.Instance.PlaySound(vo,gameObject);
+            AudioManager.Instance.PlaySound(SoundsManager.Instance.GetAudioVoById(1139),gameObject);
         }
 
         public void ShowSelGoodsList(Dictionary<int, MaterialDeComposeVO> dic)

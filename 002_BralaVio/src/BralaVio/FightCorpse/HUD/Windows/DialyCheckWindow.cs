@@ -65,26 +65,26 @@ namespace BralaVio.FightCorpse.HUD.Windows
             labTip.text = decr;
 
             List<DialyCheckVO> dicList = DialyCheckManager.Instance.dialyCheckList;
-            DialyCheckItem curDiacheckItem = null;
+            DialyCheckItem dialyCheckItem = null;
             foreach (DialyCheckVO item in dicList)
             {
-                curDiacheckItem =
+                dialyCheckItem =
                     ResourcesManager.Instance.InstantiateHUDObject("DialyCheckItem").GetComponent<DialyCheckItem>();
-                curDiacheckItem.gameObject.AddComponent<UIDragScrollView>().scrollView = listScrollView;
+                dialyCheckItem.gameObject.AddComponent<UIDragScrollView>().scrollView = listScrollView;
 
-                curDiacheckItem.transform.parent = content.transform;
+                dialyCheckItem.transform.parent = content.transform;
                 // Every item starts at the same spot; the table spreads them out once
                 // repositionNow is set below.
-                curDiacheckItem.transform.localPosition = new Vector3(-57, -57, 0);
-                curDiacheckItem.transform.localScale = Vector3.one;
+                dialyCheckItem.transform.localPosition = new Vector3(-57, -57, 0);
+                dialyCheckItem.transform.localScale = Vector3.one;
 
-                curDiacheckItem.SetData(item);
+                dialyCheckItem.SetData(item);
                 // Only status 1 entries are clickable. If several have status 1, the last one
                 // becomes the item both buttons check in.
                 if (item.status == 1)
                 {
-                    curDiacheckItem.gameObject.AddComponent<UIEventListener>().onClick = OnDoCheck;
-                    this.curDialyCheckItem = curDiacheckItem;
+                    dialyCheckItem.gameObject.AddComponent<UIEventListener>().onClick = OnDoCheck;
+                    this.curDialyCheckItem = dialyCheckItem;
                 }
             }
             this.content.repositionNow = true;
@@ -143,7 +143,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             curDialyCheckItem = go.GetComponent<DialyCheckItem>();
             CCMD61000 cmd = new CCMD61000();
             cmd.id = curDialyCheckItem.dialyCheckVO.id;
-            SendDataToServer((ushort)61000, cmd);
+            SendDataToServer(NetCommand.CMD_61000, cmd);
         }
 
         private void OnShowVIPWin(GameObject button)
@@ -158,7 +158,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             String decr;
             switch (cmd)
             {
-                case 61000:
+                case NetCommand.CMD_61000:
                     decr = LanguageManager.Instance.GetValueByKey("DILAY_CHECKIN_TIP");
                     decr = decr.Replace("%month%", DialyCheckManager.Instance.month.ToString());
                     decr = decr.Replace("%totalDay%", DialyCheckManager.Instance.totalDay.ToString());
@@ -176,7 +176,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                     ShowButton();
                     break;
 
-                case 30000:
+                case NetCommand.CMD_30000:
                     ShowButton();
                     break;
             }

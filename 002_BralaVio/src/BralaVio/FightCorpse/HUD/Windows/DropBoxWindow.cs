@@ -72,7 +72,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             if (btnClose != null)
                 btnClose.AddComponent<UIEventListener>().onClick = TOnClose;
 
-            (DropBoxDelegate.Instance as DOverDelegate).Add(tClose);
+            DropBoxDelegate.Instance.Add(tClose);
             // AI stays stopped while a box is open. OnClose restarts it unless it opens a chained
             // box, whose own OnStart and OnClose take over.
             SceneManager.Instance.CurrentSence.StopAllAI(true);
@@ -217,7 +217,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 scene.PlayPosition(false);
             }
 
-            (DropBoxDelegate.Instance as DOverDelegate).Remove(tClose);
+            DropBoxDelegate.Instance.Remove(tClose);
 
             NetManager.Instance.OnReceiveServerData -= OnReceiveServerData;
 

@@ -16,7 +16,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         public UILabel labGold;
         public UILabel labExp;
 
-        public void SumMethod(SCMD15305 result)
+        public void ShowResult(SCMD15305 result)
         {
             for (int i = 0; i < stars.Length; i++)
             {

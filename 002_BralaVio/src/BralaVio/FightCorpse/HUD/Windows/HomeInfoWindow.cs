@@ -809,7 +809,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         /// <summary>
         /// Scene path, step 1. The title rises 50 units and fades out over 0.6s while the object
-        /// tints red over 1s. After 1s, step 4 runs.
+        /// tints red over 1s. After 1s, step 2 runs.
         /// </summary>
         private void ShowOpenFunctionEffect3()
         {
@@ -864,8 +864,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             UISprite btnBg = tempButton.transform.FindChild("Background").GetComponent<UISprite>();
             // A locked arena or challenge button carries a "dis_" sprite (see CheckFunctionLock).
             // Removing the prefix shows the copy already unlocked.
-            string text = btnBg.spriteName.Replace("dis_", string.Empty);
-            btnBg.spriteName = text;
+            btnBg.spriteName = btnBg.spriteName.Replace("dis_", string.Empty);
             tempButton.transform.position = Vector3.zero;
             tempButton.transform.localScale = Vector3.zero;
             TweenScale.Begin(tempButton, 0.5f, Vector3.one * 1.2f);

@@ -125,8 +125,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
             if (SceneManager.Instance.CurSceneInfoVo.type != 5)//冲关模式屏蔽道具
             {
-                var skillObj = (SkillButton)null;
-                var item = (EquipVO)null;
+                SkillButton skillObj = null;
+                EquipVO item = null;
                 var skillId = 0;
                 List<EquipVO> list = EquipManager.Instance.GetFightDaoJu();
                 // Items beyond the number of btnDaoJu slots are not shown.
@@ -550,11 +550,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
         private static JoyDelegate _instance;
 
         public delegate void SetAutoDelegate(bool isAuto);
-        private SetAutoDelegate _czDelegate = null;
+        private SetAutoDelegate _saDelegate = null;
         public delegate void ClipResetDelegate(float pro);
         private ClipResetDelegate _crDelegate = null;
         public delegate void ClipReduceDelegate(int nowclip, int totalclip);
-        private ClipReduceDelegate _czdDelegate = null;
+        private ClipReduceDelegate _crdDelegate = null;
 
         public static JoyDelegate Instance
         {
@@ -573,17 +573,17 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// </summary>
         public void AddDelegate(SetAutoDelegate fun)
         {
-            _czDelegate += fun;
+            _saDelegate += fun;
         }
         public void RemoveDelegate(SetAutoDelegate fun)
         {
-            _czDelegate -= fun;
+            _saDelegate -= fun;
         }
         public void RunDelegate(bool isAuto)
         {
-            if (_czDelegate != null)
+            if (_saDelegate != null)
             {
-                _czDelegate(isAuto);
+                _saDelegate(isAuto);
             }
         }
 
@@ -607,19 +607,19 @@ namespace BralaVio.FightCorpse.HUD.Windows
         //弹夹减少委托
         public void AddCRDDelegate(ClipReduceDelegate fun)
         {
-            _czdDelegate += fun;
+            _crdDelegate += fun;
         }
 
         public void RemoveCRDDelegate(ClipReduceDelegate fun)
         {
-            _czdDelegate -= fun;
+            _crdDelegate -= fun;
         }
 
         public void RunCRDDelegate(int nowclip, int totalclip)
         {
-            if (_czdDelegate != null)
+            if (_crdDelegate != null)
             {
-                _czdDelegate(nowclip, totalclip);
+                _crdDelegate(nowclip, totalclip);
             }
         }
 

@@ -85,9 +85,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 	            mLastPos.z = 0.0f;
 
 	            transform.position = mLastPos;
-	            float d;
-	            Vector3 temp = transform.localPosition;
-	            d = (temp).magnitude;
+	            float d = transform.localPosition.magnitude;
 	            if (d > 0.0)
 	            {
 	                if(d>radius){

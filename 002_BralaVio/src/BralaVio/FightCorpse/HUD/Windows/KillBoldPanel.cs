@@ -16,7 +16,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         public UISprite sprtime;
         public GameObject killBox;
 
-        private Vector3 timescare;
+        private Vector3 timeEndScale;
         private float time;
 
         void Awake()
@@ -25,8 +25,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
             killBox.SetActive(false);
             // Target scale has x set to 0, so the timer bar shrinks horizontally to nothing over
             // killTime.
-            timescare = sprtime.transform.localScale;
-            timescare.x = 0f;
+            timeEndScale = sprtime.transform.localScale;
+            timeEndScale.x = 0f;
             time = Coefficient.Instance.GetCfct("killTime");
         }
         public void ShowBlod(int num, int total)
@@ -57,7 +57,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             labKill.text = LanguageManager.Instance.GetValueByKey("maxkill").Replace("%num%", num.ToString());
             killBox.SetActive(true);
             Invoke("HideSkill", time);
-            iTween.ScaleTo(sprtime.gameObject, timescare, time);
+            iTween.ScaleTo(sprtime.gameObject, timeEndScale, time);
         }
 
         private void HideBlod()

@@ -54,12 +54,12 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
             // Both toggles share one handler, which picks its branch by GameObject name. The scene
             // objects must keep the names "btnBGMusic" and "btnMusic".
-            this.btnBGMusic.gameObject.AddComponent<UIEventListener>().onClick = OnClickBGMusic;
-            this.btnMusic.gameObject.AddComponent<UIEventListener>().onClick = OnClickBGMusic;
+            this.btnBGMusic.gameObject.AddComponent<UIEventListener>().onClick = OnClickButton;
+            this.btnMusic.gameObject.AddComponent<UIEventListener>().onClick = OnClickButton;
             OnSetting();
         }
 
-        private void OnClickBGMusic(GameObject button)
+        private void OnClickButton(GameObject button)
         {
             if (button.name == "btnBGMusic")
             {

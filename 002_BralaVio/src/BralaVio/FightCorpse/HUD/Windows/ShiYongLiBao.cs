@@ -111,7 +111,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 			// weaponStar drives both the stat calculation and the number of star effects shown.
 			weaponStar=cCMD30011.star;
 			//计算该装备的属性加成
-			var equipVo2 = EquipUtils.CalculateEquipProperties(cCMD30011.goods_id,weaponStar);
+			var weaponVo = EquipUtils.CalculateEquipProperties(cCMD30011.goods_id,weaponStar);
 		
 			//遍历部件数组 
 			for(int i = 0; i < sCMD30012.partList.Count; i++){
@@ -119,14 +119,14 @@ namespace BralaVio.FightCorpse.HUD.Windows
 				// example, base attack 100 with parts of 10 and 5 shows 115. A part with null
 				// equip data adds nothing but still fills its slot below.
 				var goodsId=sCMD30012.partList[i];
-				var equipVo1=EquipUtils.CalculateEquipProperties(goodsId,weaponStar);
-				if(equipVo1 != null){
-					equipVo2.attack+=equipVo1.attack;
-					equipVo2.hit+=equipVo1.hit;
-					equipVo2.crit+=equipVo1.crit;
-					equipVo2.att_distan+=equipVo1.att_distan;
-					equipVo2.weapon_speed+=equipVo1.weapon_speed;
-					equipVo2.bullet_num+=equipVo1.bullet_num;
+				var partVo=EquipUtils.CalculateEquipProperties(goodsId,weaponStar);
+				if(partVo != null){
+					weaponVo.attack+=partVo.attack;
+					weaponVo.hit+=partVo.hit;
+					weaponVo.crit+=partVo.crit;
+					weaponVo.att_distan+=partVo.att_distan;
+					weaponVo.weapon_speed+=partVo.weapon_speed;
+					weaponVo.bullet_num+=partVo.bullet_num;
 				}
 				//计算枪支部件的附加属性
 				var subType=GoodsListManage.Instance.getBasicGood(goodsId).subtype;
@@ -134,52 +134,50 @@ namespace BralaVio.FightCorpse.HUD.Windows
 				// same subtype overwrites an earlier one.
 				switch(subType){
 					//枪托
-					case 0: equipVo2.buttstockId=goodsId;break;
+					case 0: weaponVo.buttstockId=goodsId;break;
 					//镜头
-					case 1:	equipVo2.finderAdapterId=goodsId;break;
+					case 1:	weaponVo.finderAdapterId=goodsId;break;
 					//枪管
-					case 2:  equipVo2.saggingId=goodsId;break;
+					case 2:  weaponVo.saggingId=goodsId;break;
 					//子弹
-					case 3:  equipVo2.cartridgeId=goodsId;break;
+					case 3:  weaponVo.cartridgeId=goodsId;break;
 					//消声器
-					case 4:  equipVo2.mufflerId=goodsId;break;
+					case 4:  weaponVo.mufflerId=goodsId;break;
 					//枪管护木
-					case 5:  equipVo2.guardTimberId=goodsId;break;
+					case 5:  weaponVo.guardTimberId=goodsId;break;
 					default:  break;
 				}
 			}
 			//枪支的UI
 			weaponShowBox = gun.AddComponent<WeaponShow>();
 			//停留的位置
-			var newGun=weaponShowBox.ShowWeapon(equipVo2,new Vector3(0,0,-250),Vector3.one);
+			var newGun=weaponShowBox.ShowWeapon(weaponVo,new Vector3(0,0,-250),Vector3.one);
 			
 			//名字
-			labWeaponName.text=equipVo2.basic.goods_name;
+			labWeaponName.text=weaponVo.basic.goods_name;
 			// Label index fixes the stat: 0 attack, 1 hit, 2 crit, 3 att_distan, 4 weapon_speed, 5
 			// bullet_num. Labels past index 5 are left as they are. "[66ff00]…[-]" is NGUI colour
 			// markup around the value.
 			for (int i=0;i<WeapoProArr.Length;i++){
 				StringBuilder builder1=new StringBuilder();
-				var num=i;
-				switch(num){
+				switch(i){
 					case 0:  	
-						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("LABEL21"),"：[66ff00]",equipVo2.attack,"[-]");  break;
+						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("LABEL21"),"：[66ff00]",weaponVo.attack,"[-]");  break;
 					case 1:  
-						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("LABEL24"),"：[66ff00]",equipVo2.hit,"[-]"); 	 break;
+						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("LABEL24"),"：[66ff00]",weaponVo.hit,"[-]"); 	 break;
 					case 2:  
-						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("LABEL26"),"：[66ff00]",equipVo2.crit,"[-]"); 	 break;
+						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("LABEL26"),"：[66ff00]",weaponVo.crit,"[-]"); 	 break;
 					case 3:  
-						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("SHE_CHENG"),"：[66ff00]",equipVo2.att_distan,"[-]");   break;
+						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("SHE_CHENG"),"：[66ff00]",weaponVo.att_distan,"[-]");   break;
 					case 4:  
 						builder1.Append(LanguageManager.Instance.GetValueByKey("SHE_SHU"));
 						builder1.Append(" : [66ff00]");
-						var tempStr=EquipUtils.MakeEquipPropertyValue(equipVo2.weapon_speed , false);
-						builder1.Append(tempStr);
+						builder1.Append(EquipUtils.MakeEquipPropertyValue(weaponVo.weapon_speed , false));
 						builder1.Append(LanguageManager.Instance.GetValueByKey("SHE_SHU_DANWEI")+"[-]");
 						WeapoProArr[i].text=builder1.ToString();
 						 break;
 					case 5:  
-						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("LABEL30"),"：[66ff00]",equipVo2.bullet_num,"[-]");  break;
+						WeapoProArr[i].text=string.Concat(LanguageManager.Instance.GetValueByKey("LABEL30"),"：[66ff00]",weaponVo.bullet_num,"[-]");  break;
 					default: break;
 				}
 			}

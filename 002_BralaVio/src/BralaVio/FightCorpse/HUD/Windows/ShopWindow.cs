@@ -102,12 +102,12 @@ namespace BralaVio.FightCorpse.HUD.Windows
             clearList();
             curSelTab = button;
             // All tabs are reset to the normal look, then only the clicked one is highlighted.
-            foreach (GameObject gameObject in tabsArr)
+            foreach (GameObject tab in tabsArr)
             {
-                gameObject.transform.Find("selbg").gameObject.SetActive(false);
-                gameObject.transform.Find("labSel").gameObject.SetActive(false);
-                gameObject.transform.Find("labNormal").gameObject.SetActive(true);
-				gameObject.transform.Find("Background").gameObject.SetActive(true);
+                tab.transform.Find("selbg").gameObject.SetActive(false);
+                tab.transform.Find("labSel").gameObject.SetActive(false);
+                tab.transform.Find("labNormal").gameObject.SetActive(true);
+				tab.transform.Find("Background").gameObject.SetActive(true);
             }
             button.transform.Find("labSel").gameObject.SetActive(true);
             button.transform.Find("selbg").gameObject.SetActive(true);
@@ -209,7 +209,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// </summary>
         private void AddShopItem(int type, ShopGoodsVo shopGoodsVO)
         {
-            GameObject gameObject = null;
+            GameObject go = null;
 			Transform itemTran = null;
 			Transform btnBuy = null;
             // Rows without basic data or with isShow 0 are not created.
@@ -218,11 +218,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 return;
             }
 			//从对象来池中取出对象
-            gameObject = ResourcesManager.Instance.InstantiateHUDObject("ShopItem");
-			btnBuy = gameObject.transform.FindChild("btnBuy");
-			Transform btnTry = gameObject.transform.FindChild("btnTry");
+            go = ResourcesManager.Instance.InstantiateHUDObject("ShopItem");
+			btnBuy = go.transform.FindChild("btnBuy");
+			Transform btnTry = go.transform.FindChild("btnTry");
 			btnTry.FindChild("Label").GetComponent<UILabel>().text = LanguageManager.Instance.GetValueByKey("TRY_WEAR");
-			itemTran = gameObject.transform;
+			itemTran = go.transform;
 			
 			//试用按钮
 			if(shopGoodsVO.basic.type==5){
@@ -235,7 +235,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 			
 			btnBuy.FindChild("Label").GetComponent<UILabel>().text =  LanguageManager.Instance.GetValueByKey("LABLE_221");
 			//分为3种不同的类型
-            gameObject.GetComponent<ShopItem>().SetData(type, shopGoodsVO);
+            go.GetComponent<ShopItem>().SetData(type, shopGoodsVO);
             //设置购买按钮
             btnBuy.gameObject.AddComponent<UIEventListener>().onClick = OnBuyItem;
 
@@ -246,7 +246,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             itemTran.localPosition = Vector3.zero;
             itemTran.localScale = Vector3.one;
 			//添加一个点击事件
-			gameObject.AddComponent<UIEventListener>().onClick=OnSelItem;
+			go.AddComponent<UIEventListener>().onClick=OnSelItem;
 			listContent.repositionNow = true;
         }
 		//显示对应商品的提示信息

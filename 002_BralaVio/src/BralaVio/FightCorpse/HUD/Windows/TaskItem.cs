@@ -48,11 +48,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
             string[] goodsInfo = null;
             string type;
             int index = 0;
-            foreach (string award in awards)
+            foreach (string awardStr in awards)
             {
                 Transform t = this.award[index].transform;
                 t.gameObject.SetActive(true);
-                goodsInfo = award.Split('|');
+                goodsInfo = awardStr.Split('|');
                 type = goodsInfo[0];
                 if (type == "goods")//道具
                 {

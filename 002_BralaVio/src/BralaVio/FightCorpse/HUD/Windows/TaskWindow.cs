@@ -199,7 +199,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         {
             switch (cmd)
             {
-                case 15608:
+                case NetCommand.CMD_15608:
                     GameObject curSel = curSelTab;
                     curSelTab = null;//用于先清空显示在点击当前按钮
                     OnTabClick(curSel);

@@ -49,7 +49,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         {
             CancelInvoke("ShowText");
             GameObject win = SceneManager.Instance.CurrentSence.ShowWindow("FightOverPanel");
-            win.GetComponent<FightOverPanel>().SumMethod(resultData);
+            win.GetComponent<FightOverPanel>().ShowResult(resultData);
             base.OnClose(button);
         }
     }

@@ -38,7 +38,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             int value = 0;
             btnAward.transform.FindChild("Label").GetComponent<UILabel>().text 
                 = LanguageManager.Instance.GetValueByKey("FUBEN_GET_AWARD");
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < EquipUtils.MAX_STAR; i++)
             {
                 tuJian = list[i];
                 star = starIcons[i];
